@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class BezierCurve : MonoBehaviour {
+
+	/// <summary>
+	/// Points are local to this transform, and the curve methods read indexes 0 to 3, so the array
+	/// needs at least four entries.
+	/// </summary>
+	public Vector3[] points;
+
+	public Vector3 GetPoint (float t) {
+		return transform.TransformPoint(Bezier.GetPoint(points[0], points[1], points[2], points[3], t));
+	}
+
+	public Vector3 GetVelocity (float t) {
+		// Subtracting transform.position keeps rotation and scale but drops translation, so the
+		// result is a direction.
+		return transform.TransformPoint(Bezier.GetFirstDerivative(points[0], points[1], points[2], points[3], t)) -
+		transform.position;
+	}
+
+	public Vector3 GetDirection (float t) {
+		return GetVelocity(t).normalized;
+	}
+
+	public void Reset () {
+		points = new[] {
+			new Vector3(1f, 0f, 0f),
+			new Vector3(2f, 0f, 0f),
+			new Vector3(3f, 0f, 0f),
+			new Vector3(4f, 0f, 0f),
+		};
+	}
+}

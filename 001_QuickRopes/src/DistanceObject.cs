@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DistanceObject:DistanceObjectBase
+{
+    public DistanceObject()
+    {
+    }
+}

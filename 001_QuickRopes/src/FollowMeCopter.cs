@@ -1,0 +1,209 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives the chase mission: the helicopter follows a route of ParcoursInit points while the score
+/// records the largest gap to the car.
+/// </summary>
+public class FollowMeCopter : MonoBehaviour {
+
+	public  string defaultParcoursString="ParcoursPos1";
+	public bool isDummyChopper=false;
+	public bool buzzAroundFirstPoint=false;
+	
+	private ParcoursInit currentPos;
+
+	private AiPointToPointMove myPointToPointMove;
+	private AiMove aiMove;
+	private   Transform myPlayer { get { return CarCache.cachedCar.transform; } }
+	private Vector3 vGoal;
+	public  Transform aiHeli;
+	public float DistanceFailed=2f;
+
+	private bool _stillFlying = true;
+	public bool  stillFlying {
+	get {
+			return _stillFlying;
+		}
+	set  {
+			_stillFlying =value;
+		}
+	}
+
+	private bool isFinnished=false;
+	private Write myWrite;
+	private bool once=false;
+	private float wait1sec=0f;
+	private Vector2 v2Heli=new Vector2();
+	private Vector2 v2Car=new Vector2();
+
+	public AudioClip heliStop;
+	private HeliRotateY rotatePale1;
+	private HeliRotateX rotatePale2;
+	
+	private bool _stillScoring = true;
+	public bool  stilLScoring {
+	get {
+			return _stillScoring;
+		}
+	set  {
+			_stillScoring =value;
+		}
+	}
+	float velocity2=0.0F;
+	float velocity3=0.0F;
+
+	private string Msg10="Nobody can outrun you !";
+	private string Msg1="Follow the chopper!";
+
+	public float waitBegin=0f;
+	private float countBegin;
+
+	private ManageMission manageMission;
+
+	[Header ("Debug (Readonly-ish)")]
+	public 	float distance=1000.0f;
+	public 	float 	maxDistance=0f;
+
+	void Start () {
+		wait1sec=0f;
+		_stillScoring=true;
+		stillFlying=true;
+		if (!isDummyChopper) {
+		Config.levelTime="0";
+		Config.currentScore=-1f;}
+		distance=1000.0f;
+		isFinnished=false;
+		maxDistance=0f;
+		audio.volume=0.8f;
+		once=false;
+		currentPos=(ParcoursInit)(GameObject.Find(defaultParcoursString).GetComponent(typeof(ParcoursInit)));
+		aiHeli=GameObject.Find("AI").transform;
+		myPointToPointMove = (AiPointToPointMove)gameObject.GetComponent(typeof(AiPointToPointMove));
+		aiMove = (AiMove)gameObject.GetComponent(typeof(AiMove));
+		vGoal=currentPos.transform.position;
+		myWrite=(Write)(GameObject.Find("Main Camera").GetComponent(typeof(Write)));
+		v2Heli=Vector2.zero;
+		v2Car=Vector2.zero;
+		
+		rotatePale1=(HeliRotateY)(GameObject.Find("ai_pale1").GetComponent(typeof(HeliRotateY)));
+		rotatePale2=(HeliRotateX)(GameObject.Find("ai_pale2").GetComponent(typeof(HeliRotateX)));
+		if (!isDummyChopper) {
+		myWrite.ecrireTopLeft(Msg1,0,true);
+		myWrite.changeTextNotFin();}
+		manageMission= GameObject.Find("Missions").GetComponent<ManageMission>();
+	}
+	
+	void Update () 
+	{
+	
+		// The start is held back for waitBegin seconds; countBegin is clamped to waitBegin so the
+		// check stops once the wait is over.
+		if (waitBegin!=0 && countBegin!=waitBegin && Config.Step==1 ) { countBegin+=Time.deltaTime; if (countBegin>waitBegin) {countBegin=waitBegin;} else {return; } }
+	
+		if (Config.Step==5) { return; }
+		if (Config.Step==1 && !isFinnished) { 
+			if (!once) { once=true;  aiHeli.audio.Play(); }
+			} 
+		else {
+			if (isFinnished || !stillFlying) {
+			rotatePale1.setSpeedAbs(Mathf.SmoothDamp(rotatePale1.getSpeed(),20f,ref velocity2, 1.8f));
+			rotatePale2.setSpeedAbs(Mathf.SmoothDamp(rotatePale2.getSpeed(),20f,ref velocity3, 1.8f));
+			}
+		
+		}
+		
+	
+		
+		v2Heli.x=myPlayer.position.x;
+		v2Heli.y=myPlayer.position.z;
+		v2Car.x=aiHeli.position.x;
+		v2Car.y=aiHeli.position.z;
+		
+		// Distance on the ground plane only, floored to whole metres and then divided by 1.5.
+		distance=Mathf.Floor(Vector2.Distance(v2Heli,v2Car))/1.5f;
+		
+		if (!isDummyChopper  && _stillScoring) {
+			// The first three seconds are not scored, so the starting gap cannot fail the mission.
+			if (wait1sec<3f) { wait1sec+=Time.deltaTime; } else {
+				
+				if (Config.Step==1) { //do not update if not in GameState
+					if (distance > DistanceFailed) {
+						missionFailed();
+					}
+					// Stars use the largest gap, not the current one.
+					if(distance > maxDistance ){
+						maxDistance=distance;
+						Config.levelTime=maxDistance.ToString("F1");
+					}
+					Config.currentScore=distance;
+				}
+				
+			}
+		}
+		
+		
+		float goalDistance=myPointToPointMove.go (vGoal);
+		if (!buzzAroundFirstPoint && goalDistance < currentPos.minDistanceOK) { 
+			// With more than one next point, one of them is picked at random, which branches the
+			// route.
+			if (currentPos.nextId.Length>1) { 
+				if (currentPos.isLastScoring) { stopScoring(); }
+				if (currentPos.dropRopes) { RopeDrop.dropRopes=true; }
+				int tmpRandom=Random.Range(0,currentPos.nextId.Length);
+				currentPos=(ParcoursInit)(currentPos.nextId[tmpRandom].GetComponent(typeof(ParcoursInit)));
+			} else if (currentPos.nextId.Length==1) {
+				if (currentPos.isLastScoring) { stopScoring(); }
+				if (currentPos.dropRopes) { RopeDrop.dropRopes=true; }
+				currentPos=(ParcoursInit)(currentPos.nextId[0].GetComponent(typeof(ParcoursInit)));}
+			else { // fin atteinte 
+				// At the end point it only stops once within a quarter of the arrival radius;
+				// ropes drop on every frame inside the radius.
+				if (goalDistance<(currentPos.minDistanceOK/4)) { stopTheChopper(); }
+				RopeDrop.dropRopes=true;}
+			vGoal=currentPos.transform.position; } 
+
+	
+	}
+	
+	public void stopTheChopper() {
+		// Guard so the stop sound and the kinematic switch happen only once.
+		if (!stillFlying) { return; }
+		Debug.Log ("Stop called");
+		stopScoring();
+		stillFlying=false;
+		aiMove.AllStop();
+		rigidbody.isKinematic=true;
+		audio.clip=heliStop;
+		audio.volume=0.8f;
+		audio.loop=false;
+		audio.pitch=1f;
+		audio.Play();
+	}
+	
+	public void forceFinish() {
+		Debug.Log ("forcefinish "+isFinnished);
+		if (isFinnished) { return; }
+		stopScoring();
+		isFinnished=true;
+	}
+	
+	public void stopScoring() {
+		if (!_stillScoring) { return; }
+		_stillScoring=false;
+		myWrite.ecrireTopLeft(Msg10,0,false);
+		float tmpS=maxDistance;
+		// Lower gap is better: at or under star3 gives three stars, at or under star2 gives two.
+		if( tmpS <=Config.currentMISSION.star3) {Config.winNbStar=3;}
+		else if( tmpS <=Config.currentMISSION.star2) {Config.winNbStar=2;}
+		else { Config.winNbStar=1;}
+		myWrite.changeTextFin();
+		
+	}
+
+	private void missionFailed() {
+		myWrite.hasFailedExplication=true;
+		myWrite.failedExplication="You have been outrun...";
+		manageMission.LostMission();
+
+	}
+}

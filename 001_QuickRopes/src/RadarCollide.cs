@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards continuous contact with the player (layer 8) to RadarMain as arrest time.
+/// </summary>
+public class RadarCollide : MonoBehaviour {
+    public RadarMain myMission;
+    void Start () {
+    }
+
+    void OnCollisionStay(Collision check)
+    {
+        // Contact only counts during steps 1 and 5.
+        if (Config.Step != 1 && Config.Step != 5) return;
+
+        if (check.gameObject.layer == 8 && myMission != null)
+            myMission.currentlyCollide();
+    }
+}
