@@ -89,7 +89,7 @@ public class CheckBoxes : MonoBehaviour
 
             isFinnished = true;
             audio.Play();
-            myWrite.ecrireTopLeft("Good Work!", 2);
+            myWrite.ecrireTopLeft("Good Work!", 2, false);
 
             if (isCheckpointMainMission)
             {

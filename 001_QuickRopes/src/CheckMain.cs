@@ -120,7 +120,7 @@ public class CheckMain : MonoBehaviour
 
             isFinnished = true;
             audio.Play();
-            myWrite.ecrireTopLeft("Good Work!", 2);
+            myWrite.ecrireTopLeft("Good Work!", 2, false);
 
             if (isCheckpointMainMission)
             {

@@ -216,7 +216,7 @@ public class ManageMission : MonoBehaviour
 			// Position and rotation are stored now, and again when the loading screen appears 1.5
 			// s later. A loss or abort can then return the car to the point where it entered the
 			// trigger.
-			playerMove.Reset(reset: false);
+			playerMove.Reset(turn: false);
 			Invoke("LaunchLoadingMission", 1.5f);
 			lastRot = myPlayer.rotation;
 			lastPos = myPlayer.position;
@@ -232,7 +232,7 @@ public class ManageMission : MonoBehaviour
 	{
 		lastRot = myPlayer.rotation;
 		lastPos = myPlayer.position;
-		myLoadingMissionGui.showLoadingMission(arrived: true, 0);
+		myLoadingMissionGui.showLoadingMission(yes: true, 0);
 		myWrite.Clear();
 	}
 
@@ -243,7 +243,7 @@ public class ManageMission : MonoBehaviour
 		// is rebuilt.
 		myPlayer.rotation = currentMissionStart.SpawnStart.rotation;
 		myPlayer.position = currentMissionStart.SpawnStart.position;
-		myLoadingMissionGui.showLoadingMission(arrived: false, 0);
+		myLoadingMissionGui.showLoadingMission(yes: false, 0);
 		ActiveAllMissions(yes: false);
 		Config.MissionStep = 2;
 		allControl.SetActive(true);
@@ -279,7 +279,7 @@ public class ManageMission : MonoBehaviour
 			}
 		}
 		Config.Step = 5;
-		StoryCanvas.doYourThing(active: true, playIntro: true);
+		StoryCanvas.doYourThing(doOverride: true, overrideValue: true);
 	}
 
 	public void onClickAbortMission()
@@ -300,7 +300,7 @@ public class ManageMission : MonoBehaviour
 		{
 			CancelInvoke();
 			SpawnCar(null, false);
-			myLoadingMissionGui.showLoadingMission(arrived: false, 0);
+			myLoadingMissionGui.showLoadingMission(yes: false, 0);
 			allControl.SetActive(true);
 			Config.showGUI = true;
 			Config.Step = 1;
@@ -367,7 +367,7 @@ public class ManageMission : MonoBehaviour
 		myWrite.Clear();
 		Config.MissionStep = 0;
 		ActiveAllMissions(yes: true);
-		playerMove.Reset(reset: false);
+		playerMove.Reset(turn: false);
 		// Velocities are cleared after the move, so the car does not keep its earlier motion at
 		// the new spot.
 		myPlayer.rigidbody.velocity = Vector3.zero;
@@ -414,8 +414,8 @@ public class ManageMission : MonoBehaviour
 		GoogleAnalytics.Instance.LogEvent("Level Complete", "NumComplete", string.Empty, lastCompletedLevelCount);
 		Config.Step = 9;
 		Config.MissionStep = 3;
-		myWinGui.showWin(state: true);
-		playerMove.Reset(reset: true);
+		myWinGui.showWin(yes: true);
+		playerMove.Reset(turn: true);
 		allControl.SetActive(false);
 		Config.showGUI = false;
 	}
@@ -443,7 +443,7 @@ public class ManageMission : MonoBehaviour
 				}
 			}
 		}
-		myWinGui.showWin(state: false);
+		myWinGui.showWin(yes: false);
 		ClearMission();
 		myWrite.Clear();
 		Config.Step = 5;
@@ -463,14 +463,14 @@ public class ManageMission : MonoBehaviour
 		Config.Step = 6;
 		Config.showGUI = false;
 		allControl.SetActive(false);
-		playerMove.Reset(reset: false);
-		myLostGui.showLost(state: true);
+		playerMove.Reset(turn: false);
+		myLostGui.showLost(yes: true);
 	}
 
 	public void onClickLostEndRetry()
 	{
 		MapGui.mustUpdateMap = true;
-		myLostGui.showLost(state: false);
+		myLostGui.showLost(yes: false);
 		// A retry while the mission is still in a loading, running or won state restarts the
 		// loading flow. Otherwise the car is only respawned.
 		if (Config.MissionStep != 0)
@@ -501,14 +501,14 @@ public class ManageMission : MonoBehaviour
 				}
 			}
 		}
-		myLostGui.showLost(state: false);
+		myLostGui.showLost(yes: false);
 		onClickAbortMission();
 	}
 
 	public void onClickRetryMission()
 	{
 		MapGui.mustUpdateMap = true;
-		myWinGui.showWin(state: false);
+		myWinGui.showWin(yes: false);
 		sub_retryMission();
 	}
 
@@ -528,7 +528,7 @@ public class ManageMission : MonoBehaviour
 	{
 		if (PauseGui.lastInstance != null)
 		{
-			PauseGui.lastInstance.askForPause(state: false);
+			PauseGui.lastInstance.askForPause(areWeReturningToTheGame: false);
 		}
 		if (myPlayer != null)
 		{
@@ -542,7 +542,7 @@ public class ManageMission : MonoBehaviour
 	{
 		if (PauseGui.lastInstance != null)
 		{
-			PauseGui.lastInstance.askForPause(state: true);
+			PauseGui.lastInstance.askForPause(areWeReturningToTheGame: true);
 			PauseGui.lastInstance.myMissions.onClickAbortMission();
 		}
 	}
@@ -552,20 +552,20 @@ public class ManageMission : MonoBehaviour
 		allControl.SetActive(false);
 		Config.showGUI = false;
 		Config.Step = 10;
-		playerMove.Reset(reset: false);
-		myWrite.ecrireLimit(state: true, "Need gas !");
+		playerMove.Reset(turn: false);
+		myWrite.ecrireLimit(write: true, "Need gas !");
 		Invoke("LoadingFuelStart", 1.8f);
 	}
 
 	private void LoadingFuelStart()
 	{
-		myWrite.ecrireLimit(state: false, string.Empty);
-		myLoadingMissionGui.showLoadingMission(arrived: true, 1);
+		myWrite.ecrireLimit(write: false, string.Empty);
+		myLoadingMissionGui.showLoadingMission(yes: true, 1);
 	}
 
 	public void onClickLoadingRefuelEnd()
 	{
-		myLoadingMissionGui.showLoadingMission(arrived: false, 1);
+		myLoadingMissionGui.showLoadingMission(yes: false, 1);
 		Config.Step = 5;
 		Config.MissionStep = 0;
 		allControl.SetActive(true);
