@@ -12,7 +12,8 @@ public class TimedInput
 	public string kind, what;
 	public float value = 1f, from, to;
 
-	// kind:what[=value]@from[-to], e.g. key:Escape@2, axis:Vertical=1@1-4, click:GoButton@3, touch:StartMission1@5, gui:640,360@2, tap:100,200@1-2
+	// kind:what[=value]@from[-to], e.g. key:Escape@2, axis:Vertical=1@1-4, click:GoButton@3,
+	// touch:StartMission1@5-6 (the car inside the object's trigger from 5 to 6 s), gui:640,360@2, tap:100,200@1-2
 	public static TimedInput Parse(string s)
 	{
 		var at = s.LastIndexOf('@');
@@ -84,6 +85,7 @@ public static class Game
 		float end = Time.time + seconds;
 		inputs = inputs ?? new List<TimedInput>();
 		var fired = new HashSet<TimedInput>();
+		var ended = new HashSet<TimedInput>();
 		while (Time.time < end - 1e-4f)
 		{
 			float now = Time.time + Step;
@@ -99,6 +101,11 @@ public static class Game
 				{
 					var p = i.what.Split(',');
 					Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)), phase = now - Step < i.from ? TouchPhase.Began : TouchPhase.Stationary });
+				}
+				if (i.kind == "touch" && fired.Contains(i) && !ended.Contains(i))
+				{
+					if (on) Touch(i.what, "Stay");
+					else { ended.Add(i); Touch(i.what, "Exit"); }
 				}
 				if (now >= i.from && !fired.Contains(i) && (i.kind == "click" || i.kind == "touch" || i.kind == "gui"))
 				{
@@ -123,15 +130,16 @@ public static class Game
 		button.onClick.Invoke();
 	}
 
-	// The player's car touching an object by name: a trigger where the object's collider is one, else a collision.
-	public static void Touch(string name)
+	// The player's car touching an object by name: a trigger where the object's collider is one,
+	// else a collision; the phase is Enter, Stay or Exit.
+	public static void Touch(string name, string phase = "Enter")
 	{
 		var other = GameObject.Find(name);
 		var car = GameObject.Find("Player");
 		if (other == null || car == null) { Console.WriteLine("Nothing to touch: " + name); return; }
 		var col = other.GetComponent<Collider>();
-		if (col != null && !col.isTrigger) Engine.Collide(car, other, car.GetComponent<Rigidbody>() != null ? car.GetComponent<Rigidbody>().velocity : Vector3.zero);
-		else Engine.Trigger(car, other);
+		if (col != null && !col.isTrigger) Engine.Collide(car, other, car.GetComponent<Rigidbody>() != null ? car.GetComponent<Rigidbody>().velocity : Vector3.zero, phase);
+		else Engine.Trigger(car, other, phase);
 	}
 
 	// Prints what changed on screen: IMGUI lines drawn, uGUI texts, buttons shown.

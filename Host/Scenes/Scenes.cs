@@ -19,7 +19,7 @@ public static partial class Scenes
 		Engine.Resources["IASController"] = () => { var go = Obj("IASController"); Add<IAS_Manager>(go); return go; };
 		Engine.Resources["GoogleAnalytics"] = () => { var go = Obj("GoogleAnalytics"); Add<GoogleAnalytics>(go); return go; };
 		Engine.Resources["Admob"] = () => { var go = Obj("Admob"); Add<AdmobController>(go); return go; };
-		Engine.Resources["SpawnStart_Main"] = () => Obj("SpawnStart_Main");
+		RegisterMissions();
 		for (int i = 1; i <= CarCount; i++)
 		{
 			int id = i;
