@@ -13,7 +13,8 @@ public class TimedInput
 	public float value = 1f, from, to;
 
 	// kind:what[=value]@from[-to], e.g. key:Escape@2, axis:Vertical=1@1-4, click:GoButton@3,
-	// touch:StartMission1@5-6 (the car inside the object's trigger from 5 to 6 s), gui:640,360@2, tap:100,200@1-2
+	// touch:StartMission1@5-6 (the car inside the object's trigger from 5 to 6 s), gui:640,360@2, tap:100,200@1-2,
+	// where:TrafficCar@3 (prints where the active objects whose names start so are)
 	public static TimedInput Parse(string s)
 	{
 		var at = s.LastIndexOf('@');
@@ -82,14 +83,14 @@ public static class Game
 	// Runs frames for the given time, feeding the inputs whose times fall in each frame.
 	public static void Run(float seconds, IList<TimedInput> inputs = null)
 	{
-		float end = Time.time + seconds;
+		float end = Time.realtimeSinceStartup + seconds; // the player's clock: it runs on while timeScale is 0 (pause)
 		inputs = inputs ?? new List<TimedInput>();
 		var fired = new HashSet<TimedInput>();
 		var ended = new HashSet<TimedInput>();
-		while (Time.time < end - 1e-4f)
+		while (Time.realtimeSinceStartup < end - 1e-4f)
 		{
-			float now = Time.time + Step;
-			Input.Held.RemoveWhere(k => inputs.Any(i => i.kind == "key" && i.what == k));
+			float now = Time.realtimeSinceStartup + Step;
+			Input.Held.RemoveWhere(k => inputs.Any(i => i.kind == "key" && i.what == k || i.kind == "gui" && k == "Mouse0"));
 			foreach (var i in inputs.Where(i => i.kind == "axis")) Input.Axes.Remove(i.what);
 			Input.Touches.Clear();
 			foreach (var i in inputs)
@@ -97,35 +98,42 @@ public static class Game
 				bool on = now >= i.from && now < i.to + 1e-4f;
 				if (i.kind == "key" && on) Input.Held.Add(i.what);
 				if (i.kind == "axis" && on) Input.Axes[i.what] = i.value;
-				if (i.kind == "tap" && on)
+				if (i.kind == "gui" && on) { var p = i.what.Split(','); Input.Held.Add("Mouse0"); Input.mousePosition = new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), Screen.height - float.Parse(p[1], CultureInfo.InvariantCulture), 0f); } // the mouse too
+				if (i.kind == "tap" && (on || now - Step >= i.from && now - Step < i.to + 1e-4f)) // the frame after: the finger lifted
 				{
 					var p = i.what.Split(',');
-					Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)), phase = now - Step < i.from ? TouchPhase.Began : TouchPhase.Stationary });
+					Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)), phase = !on ? TouchPhase.Ended : now - Step < i.from ? TouchPhase.Began : TouchPhase.Stationary });
 				}
 				if (i.kind == "touch" && fired.Contains(i) && !ended.Contains(i))
 				{
 					if (on) Touch(i.what, "Stay");
 					else { ended.Add(i); Touch(i.what, "Exit"); }
 				}
-				if (now >= i.from && !fired.Contains(i) && (i.kind == "click" || i.kind == "touch" || i.kind == "gui"))
+				if (now >= i.from && !fired.Contains(i) && (i.kind == "click" || i.kind == "touch" || i.kind == "gui" || i.kind == "where"))
 				{
 					fired.Add(i);
 					if (Print) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] > {1}:{2}", now, i.kind, i.what));
 					if (i.kind == "click") Click(i.what);
 					if (i.kind == "touch") Touch(i.what);
+					if (i.kind == "where") foreach (var go in Engine.AllObjects()) if (go.activeInHierarchy && go.name.StartsWith(i.what)) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] where {1}: {2:0.0}, {3:0.0}, {4:0.0}", now, go.name, go.transform.position.x, go.transform.position.y, go.transform.position.z));
 					if (i.kind == "gui") { var p = i.what.Split(','); GUI.PendingClick = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)); }
 				}
 			}
 			Engine.Frame(Step);
 			Report();
 		}
+		// What this run held is let go when it ends.
+		Input.Held.RemoveWhere(k => inputs.Any(i => i.kind == "key" && i.what == k));
+		foreach (var i in inputs.Where(i => i.kind == "axis")) Input.Axes.Remove(i.what);
 	}
 
-	// A uGUI button clicked by its object's name, as a player's tap on it.
+	// A uGUI button (or toggle) clicked by its object's name, as a player's tap on it.
 	public static void Click(string name)
 	{
 		var go = GameObject.Find(name);
 		var button = go != null ? go.GetComponent<Button>() : null;
+		var toggle = go != null ? go.GetComponent<Toggle>() : null;
+		if (toggle != null) { toggle.Press(); return; }
 		if (button == null) { Console.WriteLine("No button " + name + " on screen"); return; }
 		button.onClick.Invoke();
 	}
@@ -146,7 +154,7 @@ public static class Game
 	static void Report()
 	{
 		if (!Print) return;
-		string t = Time.time.ToString("0.00", CultureInfo.InvariantCulture);
+		string t = Time.realtimeSinceStartup.ToString("0.00", CultureInfo.InvariantCulture);
 		var drawn = new HashSet<string>(GUI.Drawn);
 		foreach (var d in GUI.Drawn.Distinct()) if (!lastDrawn.Contains(d)) Console.WriteLine("[" + t + "] gui " + d);
 		lastDrawn.Clear(); lastDrawn.UnionWith(drawn);

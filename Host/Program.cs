@@ -31,7 +31,7 @@ public static class Program
 		if (Application.platform == RuntimePlatform.Android) AdPluginStandIn.Install();
 		Game.Load(args[0]);
 		Game.Run(float.Parse(args[1], CultureInfo.InvariantCulture), inputs);
-		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] end of run in scene {1}", Time.time, Engine.CurrentScene));
+		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] end of run in scene {1}", Time.realtimeSinceStartup, Engine.CurrentScene));
 		return 0;
 	}
 }

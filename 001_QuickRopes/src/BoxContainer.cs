@@ -62,8 +62,9 @@ public class BoxContainer : MonoBehaviour {
             // Find the *real* cached originalParent
             originalParent = transform.parent;
 
-            // Cache our source position lazily, in case collisions reset our local c0ord
-            cachedPositionSource = GameObject.Find("pos_boxtrigger").transform;
+            // Cache our source position lazily, in case collisions reset our local c0ord; the
+            // truck is the current car, as the car it replaced is only destroyed at frame end
+            cachedPositionSource = CarCache.cachedCar.transform.Find("pos_boxtrigger");
 
             // Attach ourself to this location every frame
             transform.parent = cachedPositionSource;
@@ -93,9 +94,8 @@ public class BoxContainer : MonoBehaviour {
     }
 
     void Update () {
-        // Both references must be non-null from the first frame; if unset, the container is
-        // destroyed before the LateUpdate setup runs.
-        if (!isAiVehicle) {
+        // Once set up, the container goes when the mission prefab or the truck is gone.
+        if (!isAiVehicle && didLateStart) {
             // If we're a redundant box container, destroy ourself. Our parent or original buddy was destroyed :/
             if ((originalParent == null) || // Crashed vehicle? Or re-enable?
                 (cachedPositionSource == null)

@@ -42,6 +42,9 @@ public class CarCache : MonoBehaviour
 
         if (cachedAllControls != null)
             cachedAllControls.SetActive(true);
+        nuCar.GetComponent<PlayerMove>().StartMe();
+        nuCar.GetComponent<InputClavier>().StartMe();
+        nuCar.GetComponent<InputTactil>().StartMe();
     }
 
 }

@@ -59,12 +59,23 @@ public class EndMission : MonoBehaviour {
 			myMission.GetComponent<ParcoursMain>().MissionOK();
 		}
 		
+		if(myMission!=null && myMission.GetComponent<ParkingMain>()!=null)
+		{
+			myMission.GetComponent<ParkingMain>().MissionOK();
+		}
+		
+		if(myMission!=null && myMission.GetComponent<SanglierMain>()!=null)
+		{
+			myMission.GetComponent<SanglierMain>().MissionOK();
+		}
+		
 		if(FindObjectOfType<FollowMeCopter>() != null) {
 		    FindObjectOfType<FollowMeCopter>().forceFinish();
 		}
 		
-		// This runs whether or not a mission component was found on "Mission".
-		manageMission.WinMission();
+		// Wins here unless a mission component's MissionOK has already ended the mission.
+		if(Config.Step == 1)
+			manageMission.WinMission();
 		
 		// Clearing isFin lets the finish trigger again.
 		isFin=false;

@@ -28,6 +28,10 @@ public static partial class Scenes
 			Add<StartMission>(start, s =>
 			{
 				s.ID = id; s.ReSpawn = respawn.transform; s.SpawnStart = spawnStart.transform; s.loadCarID = 1 + i % CarCount;
+				// "Extreme Towing #2" needs the tow truck (car 4); "Special XP #1" opens on a timer and a notification.
+				if (id == 14) s.requiresUnlockedVehicle = s.loadCarID = 4;
+				if (id == 21) { s.isSpecialXPMission = true; s.eventID = 1; s.timeToUnlockInMinutes = 30; }
+				s.spawnSubVehicle = id == 9 || id == 14; s.subVehicleID = 1; // towing: the buggy
 				s.Star1 = Add<MeshRenderer>(Obj("Star1", start)); s.Star2 = Add<MeshRenderer>(Obj("Star2", start)); s.Star3 = Add<MeshRenderer>(Obj("Star3", start));
 				s.Text = Add<TextMesh>(Obj("Text", start)); s.xpText = Add<TextMesh>(Obj("xpText", start));
 				s.emit1 = Add<ParticleSystem>(Obj("emit1", start)); s.emit2 = Add<ParticleSystem>(Obj("emit2", start));
@@ -95,6 +99,7 @@ public static partial class Scenes
 		ButtonObj("WinRetryButton", winUI, manage.onClickRetryMission);
 
 		var lost = Add<LostGui>(Obj("LostBox", dialogs));
+		Add<AudioSource>(lost.gameObject);
 		lost.myRetry = Label("myRetry", lostUI);
 		ButtonObj("LostRetryButton", lostUI, manage.onClickLostEndRetry);
 		lost.myBTAbortMission = ButtonObj("LostAbortButton", lostUI, manage.onClickLostEndAbort);
@@ -107,6 +112,10 @@ public static partial class Scenes
 		var skip = ButtonObj("SkipButton", null, manage.onClickedSkipIntro);
 		skip.SetActive(false);
 		manage.skipButton = skip;
+
+		var gained = Obj("GainedXPCanvas");
+		var xpPanel = Obj("XPPanel", gained);
+		Add<GainedXPCanvas>(gained, g => { g.backgroundPanelTransform = Add<RectTransform>(xpPanel); g.backgroundPanel = Add<Image>(xpPanel); g.foregroundText = Label("GainedText", xpPanel); });
 
 		var story = Obj("panel_story");
 		Add<StoryCanvas>(story, s =>

@@ -11,6 +11,7 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.Scenes["FreeFlight"] = FreeFlight;
+		Engine.Scenes["Menu"] = Menu; Engine.Scenes["Garage"] = Garage; RegisterCarModels();
 		Engine.Resources["MainGui"] = () => new GUISkin { name = "MainGui" };
 		Engine.Resources["img/break0"] = () => new Texture2D(1, 1) { name = "break0" };
 		Engine.Resources["img/break1"] = () => new Texture2D(1, 1) { name = "break1" };
@@ -65,6 +66,8 @@ public static partial class Scenes
 		Add<InputClavier>(car);
 		Add<InputTactil>(car);
 		Add<InputGyro>(car);
+		SoloCarParts(car);
+		CarEffects(car);
 		return car;
 	}
 
@@ -127,7 +130,11 @@ public static partial class Scenes
 		Add<AudioSource>(missions);
 		MissionStarts(missions);
 		var manage = Add<ManageMission>(missions, m => { m.StarOn = new Material((Shader)null); m.StarOff = new Material((Shader)null); });
+		RadarFlashes(manage);
 
 		Dialogs(manage);
+		QuickBuy();
+		Traffic(manage); Effects();
+		FreeRoam();
 	}
 }

@@ -31,6 +31,7 @@ public static class AdPluginStandIn
 	static object Handle(string className, string method, object[] args)
 	{
 		if (className != ClassName) return other != null ? other(className, method, args) : null;
+		Debug.Log("AdPlugin: " + method);
 		switch (method)
 		{
 			case "initBanner":
