@@ -1,5 +1,4 @@
 // Job 19, ads and analytics on Android: AdmobController through the Java bridge to the ad stand-in.
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +16,7 @@ public class AdsTests
 		var manage = Play.Find<ManageMission>("Missions");
 		Assert.Equal(!noAds, AdPluginStandIn.interstitialLoaded);
 		if (noAds) AdPluginStandIn.interstitialLoaded = true;
-		Game.Run(3f, new List<TimedInput> { TimedInput.Parse("touch:StartMission1@" + (Time.realtimeSinceStartup + 1f) + "-" + (Time.realtimeSinceStartup + 1.5f)) });
+		Game.Run(3f, MissionFlowTests.Soon("touch", "StartMission1", 1f, 1.5f));
 		Assert.Equal(!noAds, AdPluginStandIn.bannerShown);
 		for (int i = 0; i < 2; i++)
 		{

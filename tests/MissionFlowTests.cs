@@ -11,11 +11,13 @@ public class MissionFlowTests
 	static int Prefabs(int id) { return Engine.AllObjects().Count(o => o.name == "M" + id + "-prefab"); }
 	static bool Shown(string name) { var go = GameObject.Find(name); return go != null && go.activeInHierarchy; }
 
-	// The car touches a mission start; the loading screen comes up and its Go button after the loading animation.
-	static void Touch(int id, float seconds = 7f)
+	// One timed input, its times counted from now.
+	internal static List<TimedInput> Soon(string kind, string what, float from, float to)
 	{
-		Game.Run(seconds, new List<TimedInput> { TimedInput.Parse("touch:StartMission" + id + "@" + (Time.realtimeSinceStartup + 1f) + "-" + (Time.realtimeSinceStartup + 1.5f)) });
+		return new List<TimedInput> { new TimedInput { kind = kind, what = what, from = Time.realtimeSinceStartup + from, to = Time.realtimeSinceStartup + to } };
 	}
+	// The car touches a mission start; the loading screen comes up and its Go button after the loading animation.
+	static void Touch(int id, float seconds = 7f) { Game.Run(seconds, Soon("touch", "StartMission" + id, 1f, 1.5f)); }
 	static void Go() { Game.Click("GoButton"); Game.Run(0.5f); }
 	static void Win(int stars) { Config.winNbStar = stars; Manage.WinMission(); Game.Run(1.5f); }
 
@@ -93,7 +95,7 @@ public class MissionFlowTests
 		Play.Fresh();
 		Game.Load("FreeFlight");
 		Touch(1); Go();
-		Game.Run(0.2f, new List<TimedInput> { TimedInput.Parse("key:Escape@" + (Time.realtimeSinceStartup + 0.05f)) });
+		Game.Run(0.2f, Soon("key", "Escape", 0.05f, 0.1f));
 		Assert.Equal(3, Config.Step);
 		Game.Click("AbortButton");
 		Game.Run(0.1f);
@@ -102,7 +104,7 @@ public class MissionFlowTests
 		Assert.Equal(1f, Time.timeScale);
 		Touch(1, 3f);
 		Assert.True(Shown("NameMission"));
-		Game.Run(0.2f, new List<TimedInput> { TimedInput.Parse("key:Escape@" + (Time.realtimeSinceStartup + 0.05f)) });
+		Game.Run(0.2f, Soon("key", "Escape", 0.05f, 0.1f));
 		Assert.False(Shown("NameMission"));
 		Assert.Equal(0, Config.MissionStep);
 		Assert.Equal(1, Config.Step);

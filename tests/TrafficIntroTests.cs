@@ -55,7 +55,7 @@ public class TrafficIntroTests
 		Game.Load("FreeFlight");
 		var car = Spawned()[0];
 		var spawn = car.transform.position;
-		Config.MissionStep = 2;
+		Config.MissionStep = 1; // a mission loading
 		Game.Run(1.1f);
 		Assert.False(car.gameObject.activeSelf);
 		Config.MissionStep = 0;
