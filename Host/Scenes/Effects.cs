@@ -23,7 +23,8 @@ public static partial class Scenes
 	}
 
 	// On every car: the body the mud dents, the wheels KeepUpright reads, a suspension spring, the
-	// shadow, the water splash; the six-wheeled Car6 mirrors its rear wheels onto the second axle.
+	// shadow, the water splash, the towed buggy removed once its car is gone; the six-wheeled Car6
+	// mirrors its rear wheels onto the second axle.
 	static void CarEffects(GameObject car)
 	{
 		Shape("Body", car, new Vector3(0f, 0.5f, 0f), new Vector3(2f, 1f, 4f));
@@ -38,6 +39,8 @@ public static partial class Scenes
 		Add<MudDamage>(car, m => { m.DeformMeshes = new System.Collections.Generic.List<MeshFilter>(); m.DeformColliders = new System.Collections.Generic.List<MeshCollider>(); m.outerRadius = 1.5f; m.rippleShapeCurve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 0f)); });
 		Add<KeepUpright>(car);
 		Add<Ombre>(car);
+		var buggy = car.transform.Find("Buggy");
+		if (buggy != null) Add<ParentCheck>(buggy.gameObject, p => p.originalParentRoot = car.transform);
 		car.GetComponent<CarPhysics>().heliSplash = Engine.Prefab(() => { var s = Obj("Splash"); Add<ParticleSystem>(s); Add<KillInSeconds>(s); return s; }).transform;
 		if (car.name == "Car6")
 			Add<WheelClone>(car, c =>

@@ -97,7 +97,8 @@ public static partial class Scenes
 	static void Copter(GameObject m)
 	{
 		var ai = Obj("AI", m, 0f, 10f, 15f);
-		Add<Rigidbody>(ai); Add<AudioSource>(ai);
+		Add<Rigidbody>(ai);
+		Add<HeliScratch>(ai, h => h.myAudio = Add<AudioSource>(ai));
 		var model = Obj("AIModele", ai);
 		Add<HeliRotateY>(Obj("ai_pale1", model, 0f, 2f, 0f));
 		Add<HeliRotateX>(Obj("ai_pale2", model, 0f, 1f, -6f));
