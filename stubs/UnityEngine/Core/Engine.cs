@@ -90,7 +90,7 @@ namespace UnityEngine
 			CurrentScene = op.scene;
 			using (DeferAwake()) build();
 			op.progress = 1f; op.isDone = true;
-			foreach (var go in AllObjects()) foreach (var c in go.components.ToArray()) if (c is MonoBehaviour mb) Call(mb, "OnLevelWasLoaded", 0, false);
+			foreach (var go in AllObjects()) foreach (var c in go.components.ToArray()) if (c is MonoBehaviour mb) Call(mb, "OnLevelWasLoaded", 0);
 		}
 
 		sealed class Defer : IDisposable
@@ -113,8 +113,8 @@ namespace UnityEngine
 		internal static void Wake(Component c)
 		{
 			if (deferDepth > 0 || !(c is MonoBehaviour mb) || mb.destroyed) return;
-			if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake", null, false); }
-			if (mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Call(mb, "OnEnable", null, false);
+			if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
+			if (mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Call(mb, "OnEnable");
 		}
 		internal static void Activated(GameObject go)
 		{
@@ -124,7 +124,7 @@ namespace UnityEngine
 		internal static void Deactivated(GameObject go)
 		{
 			foreach (var c in go.components.ToArray())
-				if (c is MonoBehaviour mb && mb.awoken && mb.enabled) { Call(mb, "OnDisable", null, false); coroutines.RemoveAll(co => co.owner == (object)mb); }
+				if (c is MonoBehaviour mb && mb.awoken && mb.enabled) { Call(mb, "OnDisable"); coroutines.RemoveAll(co => co.owner == (object)mb); }
 			foreach (var ch in go.transform.children.ToArray()) if (ch.gameObject.activeSelfFlag) Deactivated(ch.gameObject);
 		}
 
@@ -149,8 +149,8 @@ namespace UnityEngine
 			if (c.destroyed) return;
 			if (c is MonoBehaviour mb && mb.awoken)
 			{
-				if (active && mb.enabled) Call(mb, "OnDisable", null, false);
-				if (active) Call(mb, "OnDestroy", null, false);
+				if (active && mb.enabled) Call(mb, "OnDisable");
+				if (active) Call(mb, "OnDestroy");
 			}
 			c.destroyed = true;
 			invokes.RemoveAll(i => i.target == (object)c);
@@ -176,7 +176,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { OnException(e.InnerException); return null; }
 		}
 		// Calls a message; returns whether the script has it. A message that returns IEnumerator runs as a coroutine.
-		public static bool Call(MonoBehaviour mb, string name, object arg = null, bool evenIfDisabled = false)
+		public static bool Call(MonoBehaviour mb, string name, object arg = null)
 		{
 			if (mb.destroyed || Method(mb.GetType(), name) == null) return false;
 			var r = Invoke(mb, name, arg);
@@ -231,7 +231,6 @@ namespace UnityEngine
 			foreach (var d in delayedDestroy.ToArray()) if (d.Key <= Time.time) { delayedDestroy.Remove(d); pendingDestroy.Add(d.Value); }
 			foreach (var o in pendingDestroy.ToArray()) DestroyNow(o);
 			pendingDestroy.Clear();
-			Input.EndFrame();
 		}
 		static void Run(List<MonoBehaviour> list, string message)
 		{

@@ -117,12 +117,12 @@ namespace UnityEngine
 		{
 			bool found = false;
 			foreach (var c in components.ToArray())
-				if (c is MonoBehaviour mb) found |= Engine.Call(mb, methodName, value, true);
+				if (c is MonoBehaviour mb) found |= Engine.Call(mb, methodName, value);
 			if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			foreach (var mb in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(mb, methodName, value, true);
+			foreach (var mb in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(mb, methodName, value);
 		}
 
 		public static GameObject Find(string name)
@@ -232,7 +232,7 @@ namespace UnityEngine
 				if (this is MonoBehaviour mb && owner != null && owner.activeInHierarchy)
 				{
 					if (value) Engine.Wake(mb);
-					else Engine.Call(mb, "OnDisable", null, false);
+					else Engine.Call(mb, "OnDisable", null);
 				}
 			}
 		}

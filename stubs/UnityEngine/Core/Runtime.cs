@@ -49,7 +49,6 @@ namespace UnityEngine
 			foreach (var k in prev) if (!Held.Contains(k)) up.Add(k);
 			prev.Clear(); prev.UnionWith(Held);
 		}
-		internal static void EndFrame() { }
 
 		public static bool GetKey(KeyCode key) { return Held.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
