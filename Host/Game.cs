@@ -13,7 +13,8 @@ public class TimedInput
 	public float value = 1f, from, to;
 
 	// kind:what[=value]@from[-to], e.g. key:Escape@2, axis:Vertical=1@1-4, click:GoButton@3,
-	// touch:StartMission1@5-6 (the car inside the object's trigger from 5 to 6 s), gui:640,360@2, tap:100,200@1-2,
+	// touch:StartMission1@5-6 (the car inside the object's trigger from 5 to 6 s), gui:640,360@2, tap:100,200@1-2
+	// (each tap its own finger; tap:100,200>300,200@1-2 moves it), tilt:0.3,0,-1@1-4, slide:SliderQuality=0@3,
 	// where:TrafficCar@3 (prints where the active objects whose names start so are)
 	public static TimedInput Parse(string s)
 	{
@@ -87,33 +88,39 @@ public static class Game
 		inputs = inputs ?? new List<TimedInput>();
 		var fired = new HashSet<TimedInput>();
 		var ended = new HashSet<TimedInput>();
-		while (Time.realtimeSinceStartup < end - 1e-4f)
+		while (Time.realtimeSinceStartup < end - 1e-4f && !Application.quitRequested) // Quit ends the run as closing the app would
 		{
 			float now = Time.realtimeSinceStartup + Step;
 			Input.Held.RemoveWhere(k => inputs.Any(i => i.kind == "key" && i.what == k || i.kind == "gui" && k == "Mouse0"));
 			foreach (var i in inputs.Where(i => i.kind == "axis")) Input.Axes.Remove(i.what);
 			Input.Touches.Clear();
+			if (inputs.Any(i => i.kind == "tilt")) Input.acceleration = Vector3.zero;
 			foreach (var i in inputs)
 			{
 				bool on = now >= i.from && now < i.to + 1e-4f;
 				if (i.kind == "key" && on) Input.Held.Add(i.what);
 				if (i.kind == "axis" && on) Input.Axes[i.what] = i.value;
 				if (i.kind == "gui" && on) { var p = i.what.Split(','); Input.Held.Add("Mouse0"); Input.mousePosition = new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), Screen.height - float.Parse(p[1], CultureInfo.InvariantCulture), 0f); } // the mouse too
+				if (i.kind == "tilt" && on) { var p = i.what.Split(','); Input.acceleration = new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture)); }
 				if (i.kind == "tap" && (on || now - Step >= i.from && now - Step < i.to + 1e-4f)) // the frame after: the finger lifted
 				{
-					var p = i.what.Split(',');
-					Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)), phase = !on ? TouchPhase.Ended : now - Step < i.from ? TouchPhase.Began : TouchPhase.Stationary });
+					var ends = i.what.Split('>');
+					Vector2 a = Point(ends[0]), b = ends.Length > 1 ? Point(ends[1]) : a;
+					Vector2 at = Vector2.Lerp(a, b, (now - i.from) / (i.to - i.from)), before = Vector2.Lerp(a, b, (now - Step - i.from) / (i.to - i.from));
+					var phase = !on ? TouchPhase.Ended : now - Step < i.from ? TouchPhase.Began : at != before ? TouchPhase.Moved : TouchPhase.Stationary;
+					Input.Touches.Add(new Touch { fingerId = inputs.IndexOf(i), position = at, deltaPosition = at - before, phase = phase });
 				}
 				if (i.kind == "touch" && fired.Contains(i) && !ended.Contains(i))
 				{
 					if (on) Touch(i.what, "Stay");
 					else { ended.Add(i); Touch(i.what, "Exit"); }
 				}
-				if (now >= i.from && !fired.Contains(i) && (i.kind == "click" || i.kind == "touch" || i.kind == "gui" || i.kind == "where"))
+				if (now >= i.from && !fired.Contains(i) && (i.kind == "click" || i.kind == "touch" || i.kind == "gui" || i.kind == "where" || i.kind == "slide"))
 				{
 					fired.Add(i);
 					if (Print) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] > {1}:{2}", now, i.kind, i.what));
 					if (i.kind == "click") Click(i.what);
+					if (i.kind == "slide") { var go = GameObject.Find(i.what); if (go != null && go.GetComponent<Slider>() != null) go.GetComponent<Slider>().value = i.value; else Console.WriteLine("No slider " + i.what + " on screen"); }
 					if (i.kind == "touch") Touch(i.what);
 					if (i.kind == "where") foreach (var go in Engine.AllObjects()) if (go.activeInHierarchy && go.name.StartsWith(i.what)) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] where {1}: {2:0.0}, {3:0.0}, {4:0.0}", now, go.name, go.transform.position.x, go.transform.position.y, go.transform.position.z));
 					if (i.kind == "gui") { var p = i.what.Split(','); GUI.PendingClick = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)); }
@@ -126,6 +133,8 @@ public static class Game
 		Input.Held.RemoveWhere(k => inputs.Any(i => i.kind == "key" && i.what == k));
 		foreach (var i in inputs.Where(i => i.kind == "axis")) Input.Axes.Remove(i.what);
 	}
+
+	static Vector2 Point(string xy) { var p = xy.Split(','); return new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)); }
 
 	// A uGUI button (or toggle) clicked by its object's name, as a player's tap on it.
 	public static void Click(string name)

@@ -11,7 +11,7 @@ public static class Program
 	{
 		if (args.Length < 2)
 		{
-			Console.WriteLine("usage: Host <Scene> <seconds> [--android] [--screen=1920x1080@320] [--prefs=FILE] [key:Name@t0-t1] [axis:Name=v@t0-t1] [click:Object@t] [touch:Object@t] [gui:x,y@t] [tap:x,y@t0-t1]");
+			Console.WriteLine("usage: Host <Scene> <seconds> [--android] [--screen=1920x1080@320] [--prefs=FILE] [key:Name@t0-t1] [axis:Name=v@t0-t1] [click:Object@t] [touch:Object@t] [gui:x,y@t] [tap:x,y[>x2,y2]@t0-t1] [tilt:x,y,z@t0-t1] [slide:Slider=v@t]");
 			return 2;
 		}
 		Game.Reset();
@@ -31,6 +31,7 @@ public static class Program
 		if (Application.platform == RuntimePlatform.Android) AdPluginStandIn.Install();
 		Game.Load(args[0]);
 		Game.Run(float.Parse(args[1], CultureInfo.InvariantCulture), inputs);
+		PlayerPrefs.Save(); // as Unity writes the saved settings when the player quits
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] end of run in scene {1}", Time.realtimeSinceStartup, Engine.CurrentScene));
 		return 0;
 	}

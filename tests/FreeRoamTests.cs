@@ -89,6 +89,10 @@ public class FreeRoamTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Shown("ResumeButton") && !Shown("AllControls"));
 		Assert.True(PlayerPrefs.GetFloat("distancekm") > 0f); // progress saved as the dialog opens
+		var car = CarCache.cachedCar.transform;
+		var stopped = car.position;
+		RunTo(3f, "axis:Vertical=1@2.5-3");
+		Assert.Equal(stopped, car.position); // the paused car stands still
 		Game.Click("CtrlWheel");
 		Assert.Equal(2, PlayerPrefs.GetInt("pad"));
 		Play.Find<UnityEngine.UI.Slider>("SliderQuality").value = 0f;
@@ -99,8 +103,7 @@ public class FreeRoamTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Shown("SteerPad") && !Shown("RightPad"));
 
-		var car = CarCache.cachedCar.transform;
-		RunTo(3f, "gui:10,10@2.6"); // the pause button, top left
+		RunTo(3.5f, "gui:10,10@3.1"); // the pause button, top left
 		Assert.Equal(3, Config.Step);
 		car.position = new Vector3(500f, 1f, 600f);
 		Game.Click("RespawnButton");

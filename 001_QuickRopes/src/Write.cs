@@ -598,8 +598,8 @@ public class Write : MonoBehaviour{
 							couleur2= new Color(0.9f,0.46f,0.17f);
 					   	}
 					   	
-						msg = "Distance : "+Config.currentScore.ToString("F1")+" m";
-						msg2 = "Max Distance : "+Config.levelTime+" m";
+						msg = "Max Distance : "+Config.currentScore.ToString("F1")+" m";
+						msg2 = "Distance : "+Config.levelTime+" m";
 					}else if(isFin == true){
 						couleur1= new Color(1f,1f,1f);
 						

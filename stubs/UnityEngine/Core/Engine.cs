@@ -36,7 +36,7 @@ namespace UnityEngine
 		{
 			foreach (var go in roots.ToArray()) DestroyNow(go);
 			roots.Clear(); invokes.Clear(); coroutines.Clear(); pendingDestroy.Clear(); delayedDestroy.Clear();
-			loadedResources.Clear(); pendingLoad = null; CurrentScene = null;
+			loadedResources.Clear(); pendingLoad = null; CurrentScene = null; Application.quitRequested = false;
 			Time.Reset(); Input.Reset(); GUI.BeginFrame(); GUI.PendingClick = null;
 		}
 
@@ -215,7 +215,8 @@ namespace UnityEngine
 			foreach (var go in AllObjects()) foreach (var c in go.components) if (c is MonoBehaviour mb) behaviours.Add(mb);
 			foreach (var mb in behaviours)
 				if (!mb.started && mb.awoken && mb.isActiveAndEnabled) { mb.started = true; Call(mb, "Start"); }
-			Run(behaviours, "FixedUpdate");
+			// Fixed steps follow scaled time, as in Unity: none while timeScale is 0.
+			for (; Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f; Time.fixedTime += Time.fixedDeltaTime) Run(behaviours, "FixedUpdate");
 			Run(behaviours, "Update");
 			foreach (var inv in invokes.ToArray())
 			{

@@ -9,10 +9,10 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, unscaledDeltaTime, smoothDeltaTime, realtimeSinceStartup, timeSinceLevelLoad;
+		public static float time, fixedTime, deltaTime, unscaledDeltaTime, smoothDeltaTime, realtimeSinceStartup, timeSinceLevelLoad;
 		public static float fixedDeltaTime = 0.02f, maximumDeltaTime = 0.3333333f, timeScale = 1f;
 		public static int frameCount;
-		internal static void Reset() { time = deltaTime = unscaledDeltaTime = smoothDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f; timeScale = 1f; frameCount = 0; }
+		internal static void Reset() { time = fixedTime = deltaTime = unscaledDeltaTime = smoothDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f; timeScale = 1f; frameCount = 0; }
 		internal static void Advance(float dt)
 		{
 			unscaledDeltaTime = dt;
