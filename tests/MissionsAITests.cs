@@ -139,6 +139,16 @@ public class MissionsAITests
 	}
 
 	[Fact]
+	public void DodgeIsLostOffTheBridge()
+	{
+		Launch(17);
+		Run(1f, "touch:FallBridge@0.5");
+		Assert.Equal(6, Config.Step);
+		Assert.Equal("Out of bounds!", Failed);
+		Assert.True(GameObject.Find("LostRetryButton").activeInHierarchy);
+	}
+
+	[Fact]
 	public void RamJamFillsTheGaugeOnContactAndCountsTheStarsPickedUp()
 	{
 		Launch(6);

@@ -86,8 +86,6 @@ public static partial class Scenes
 		Add<RotateMe>(Obj("Fan", village, 0f, 4.5f, 0f));
 		Add<RotateY>(Obj("RadarDish", village, 24f, 5f, 0f));
 		Add<SinRotate>(Obj("Weathervane", village, 12f, 5f, 0f), s => { s.HzX = 0.5f; s.DistX = 30f; });
-		var beacon = Add<Beacon>(Obj("Beacon", root, 10f, 0f, 10f), b => { b.Speed = 2f; b.minY = 0f; b.maxY = 6f; });
-		for (int i = 0; i < 3; i++) Add<BeaconRing>(Obj("Ring" + (i + 1), beacon.gameObject, 0f, 2f * i, 0f));
 		Add<BillBoard>(Obj("TreeBillboard", root, -20f, 3f, 20f));
 		Add<BillboardLook>(Obj("Cloud", root, 0f, 80f, 100f));
 		var tree = Obj("Tree", root, -25f, 0f, 25f);
@@ -102,13 +100,6 @@ public static partial class Scenes
 		circle.AddComponent<RectTransform>().sizeDelta = new Vector2(100f, 100f);
 		Add<Image>(circle);
 		Add<PingPong>(circle, p => { p.opacityForTimeCurve = Wave(); p.sizeForTimeCurve = Wave(); });
-		foreach (var go in Engine.AllObjects())
-			if (go.name == "GarageButton")
-			{
-				var flash = Obj("GarageFlasher", go);
-				var image = Add<Image>(flash);
-				Add<ButtonFlasher>(flash, f => { f.allGraphics.Add(image); f.transparencyForTimeCurve = Wave(); f.wiggleForTimeCurve = Wave(); });
-			}
 
 		DebugTools();
 	}

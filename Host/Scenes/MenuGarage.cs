@@ -59,7 +59,9 @@ public static partial class Scenes
 		m.uiMenu = Obj("UIMenu", canvas);
 		m.StarNbLabel = Label("StarNbLabel", m.uiMenu);
 		ButtonObj("PlayButton", m.uiMenu, m.onClickLoading);
-		ButtonObj("GarageButton", m.uiMenu, m.onClickGarage);
+		var flash = Obj("GarageFlasher", ButtonObj("GarageButton", m.uiMenu, m.onClickGarage));
+		var image = Add<Image>(flash);
+		Add<ButtonFlasher>(flash, f => { f.allGraphics.Add(image); f.transparencyForTimeCurve = Wave(); f.wiggleForTimeCurve = Wave(); });
 		ButtonObj("OptionButton", m.uiMenu, m.onClickOption);
 		ButtonObj("AboutButton", m.uiMenu, m.onClickAbout);
 		ButtonObj("IntroButton", m.uiMenu, m.onClickIntro);

@@ -65,6 +65,8 @@ public static partial class Scenes
 		var end = Obj("EndMission", mission, 0f, 0f, 160f);
 		Add<SphereCollider>(end, c => { c.isTrigger = true; c.radius = 8f; });
 		Add<EndMission>(end);
+		GoalBeacon(end);
+		Add<FallBridge>(SoloPiece("FallBridge", mission, new Vector3(0f, -20f, 80f), true)); // off the bridge: out of bounds
 	}
 
 	static void RamJam(GameObject mission, OneMission data)

@@ -94,6 +94,15 @@ public static partial class Scenes
 		var end = SoloPiece("EndMission", mission, SoloOrigin(data) + new Vector3(0f, 0f, z), true);
 		Add<Clignote>(end, c => { c.isWarning = warning; c.colorWarn = Color.red; });
 		Add<EndMission>(end);
+		GoalBeacon(end);
+	}
+
+	// The sinking rings over a mission's finish, which the objective arrow points at.
+	static void GoalBeacon(GameObject end)
+	{
+		float y = end.transform.position.y;
+		var beacon = Add<Beacon>(Obj("Beacon", end), b => { b.Speed = 2f; b.minY = y; b.maxY = y + 6f; });
+		for (int i = 0; i < 3; i++) Add<BeaconRing>(Obj("Ring" + (i + 1), beacon.gameObject, 0f, 2f * i, 0f));
 	}
 
 	// On every car: the truck bed the delivery container sits on, and the towed buggy (sub vehicle 1)

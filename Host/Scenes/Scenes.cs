@@ -16,10 +16,10 @@ public static partial class Scenes
 		Engine.Resources["img/break0"] = () => new Texture2D(1, 1) { name = "break0" };
 		Engine.Resources["img/break1"] = () => new Texture2D(1, 1) { name = "break1" };
 		Engine.Resources["img/fleche"] = () => new Texture2D(1, 1) { name = "fleche" };
-		Engine.Resources["ClicButton"] = () => { var go = Obj("ClicButton"); Add<AudioSource>(go); return go; };
-		Engine.Resources["IASController"] = () => { var go = Obj("IASController"); Add<IAS_Manager>(go); return go; };
-		Engine.Resources["GoogleAnalytics"] = () => { var go = Obj("GoogleAnalytics"); Add<GoogleAnalytics>(go); return go; };
-		Engine.Resources["Admob"] = () => { var go = Obj("Admob"); Add<AdmobController>(go); return go; };
+		Engine.Resources["ClicButton"] = () => { var go = Obj("ClicButton"); Add<AudioSource>(go); Add<DontDestroy>(go); return go; };
+		Engine.Resources["IASController"] = () => { var go = Obj("IASController"); Add<IAS_Manager>(go); Add<DontDestroy>(go); return go; };
+		Engine.Resources["GoogleAnalytics"] = () => { var go = Obj("GoogleAnalytics"); Add<GoogleAnalytics>(go); Add<DontDestroy>(go); return go; };
+		Engine.Resources["Admob"] = () => { var go = Obj("Admob"); Add<AdmobController>(go); Add<DontDestroy>(go); return go; };
 		RegisterMissions();
 		for (int i = 1; i <= CarCount; i++)
 		{
