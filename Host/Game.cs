@@ -100,7 +100,7 @@ public static class Game
 				bool on = now >= i.from && now < i.to + 1e-4f;
 				if (i.kind == "key" && on) Input.Held.Add(i.what);
 				if (i.kind == "axis" && on) Input.Axes[i.what] = i.value;
-				if (i.kind == "gui" && on) { var p = i.what.Split(','); Input.Held.Add("Mouse0"); Input.mousePosition = new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), Screen.height - float.Parse(p[1], CultureInfo.InvariantCulture), 0f); } // the mouse too
+				if (i.kind == "gui" && on) { var p = Point(i.what); Input.Held.Add("Mouse0"); Input.mousePosition = new Vector3(p.x, Screen.height - p.y, 0f); } // the mouse too
 				if (i.kind == "tilt" && on) { var p = i.what.Split(','); Input.acceleration = new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture)); }
 				if (i.kind == "tap" && (on || now - Step >= i.from && now - Step < i.to + 1e-4f)) // the frame after: the finger lifted
 				{
@@ -120,10 +120,10 @@ public static class Game
 					fired.Add(i);
 					if (Print) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] > {1}:{2}", now, i.kind, i.what));
 					if (i.kind == "click") Click(i.what);
-					if (i.kind == "slide") { var go = GameObject.Find(i.what); if (go != null && go.GetComponent<Slider>() != null) go.GetComponent<Slider>().value = i.value; else Console.WriteLine("No slider " + i.what + " on screen"); }
+					if (i.kind == "slide") { var go = GameObject.Find(i.what); var slider = go != null ? go.GetComponent<Slider>() : null; if (slider != null) slider.value = i.value; else Console.WriteLine("No slider " + i.what + " on screen"); }
 					if (i.kind == "touch") Touch(i.what);
 					if (i.kind == "where") foreach (var go in Engine.AllObjects()) if (go.activeInHierarchy && go.name.StartsWith(i.what)) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0:0.00}] where {1}: {2:0.0}, {3:0.0}, {4:0.0}", now, go.name, go.transform.position.x, go.transform.position.y, go.transform.position.z));
-					if (i.kind == "gui") { var p = i.what.Split(','); GUI.PendingClick = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)); }
+					if (i.kind == "gui") GUI.PendingClick = Point(i.what);
 				}
 			}
 			Engine.Frame(Step);
