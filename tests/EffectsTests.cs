@@ -26,12 +26,16 @@ public class EffectsTests
 		var dented = Enumerable.Range(0, 8).Where(i => after[i] != before[i]).ToArray();
 		Assert.NotEmpty(dented);
 		Assert.All(dented, i => Assert.True(after[i].y > before[i].y && before[i].z > 0f));
+		var normals = body.mesh.normals;
+		body.mesh.RecalculateNormals();
+		Assert.Equal(normals, body.mesh.normals); // lit from the dented shape
 		Assert.False(crate.GetComponent<Rigidbody>().isKinematic);
 
 		var village = Named("Village");
 		Assert.Equal(24, village.GetComponent<MeshFilter>().sharedMesh.vertices.Length);
 		Assert.Equal("brick", village.GetComponent<MeshRenderer>().sharedMaterial.name);
 		Assert.False(Named("House1").GetComponent<MeshRenderer>().enabled);
+		Assert.Equal(8, Named("AdBoard").GetComponent<MeshRenderer>().sharedMaterial.mainTexture.width);
 		Assert.Equal(10f * Time.time, Named("Muehlenrad").transform.localEulerAngles.z, 1);
 
 		Config.Step = 1;

@@ -32,10 +32,12 @@ public class FreeRoamTests
 		RunTo(4f, "key:Brake@3.7");
 		Assert.False(gyro.isActive || gyro.gyro1.isActive);
 
+		var miniMap = Play.Find<MapGui>("MapButton")._updatedMap;
 		RunTo(4.5f, "gui:1270,10@4.1"); // the map button, top right
 		Assert.Equal(3, MapStep);
 		RunTo(5f, "gui:640,400@4.6"); // any click closes the whole map
 		Assert.Equal(0, MapStep);
+		Assert.True(miniMap == null && Play.Find<MapGui>("MapButton")._updatedMap != null); // each rebuilt map replaces the last
 	}
 
 	[Fact]

@@ -96,7 +96,8 @@ public class MissionsOtherTests
 	[Fact]
 	public void ConesHitAreCountedOnceAndThrownAway()
 	{
-		var m = Launch(33);
+		var m = Launch(33, opt1: 1f, opt2: 2f);
+		Config.currentMISSION.opt3 = 4f; // fewer than 2 is one star
 		Throttle();
 		Game.Touch("Cone1");
 		Game.Touch("Cone1");
@@ -107,6 +108,7 @@ public class MissionsOtherTests
 		Game.Run(1f);
 		Assert.Equal(9, Config.Step);
 		Assert.Equal(1f, Config.currentScore);
+		Assert.Equal(1, Config.winNbStar);
 	}
 
 	[Fact]

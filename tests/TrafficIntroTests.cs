@@ -58,8 +58,15 @@ public class TrafficIntroTests
 		Config.MissionStep = 1; // a mission loading
 		Game.Run(1.1f);
 		Assert.False(car.gameObject.activeSelf);
+		var player = CarCache.cachedCar.transform;
+		var fence = Named("Fence");
+		fence.transform.position = player.position + Vector3.forward * 1000f;
+		Game.Run(1.1f);
+		Assert.False(fence.activeSelf);
+		fence.transform.position = player.position + Vector3.right; // it would show inside the car
 		Config.MissionStep = 0;
 		Game.Run(1.1f);
+		Assert.False(fence.activeSelf);
 		Assert.True(car.gameObject.activeSelf);
 		car.GetComponent<CarControl>().enabled = false; // stuck
 		car.GetComponent<Rigidbody>().velocity = Vector3.zero;
@@ -68,7 +75,6 @@ public class TrafficIntroTests
 
 		var parked = Named("ParkedCar1");
 		Assert.False(parked.activeSelf);
-		var player = CarCache.cachedCar.transform;
 		player.position = parked.transform.position - Vector3.forward * 30f;
 		player.rotation = Quaternion.identity;
 		Game.Run(0.1f);
@@ -87,7 +93,8 @@ public class TrafficIntroTests
 		Assert.Equal(0, PlayerPrefs.GetInt("showIntro"));
 		Assert.NotEqual(7, Config.Step);
 		Assert.Null(GameObject.Find("IntroCam"));
-		Assert.False(Named("IntroStuff").activeSelf || Named("IntroPages").activeSelf || Named("SkipButton").activeSelf);
+		Assert.False(Named("IntroStuff").activeSelf || Named("SkipButton").activeSelf);
+		Assert.True(Named("AfterIntro").activeSelf);
 		Assert.True(GameObject.Find("Main Camera").GetComponent<Camera>().enabled);
 		Assert.Contains("Screen: intro_skipped", GoogleAnalytics.Logged);
 		var spline = Named("IntroSpline").GetComponent<BezierSpline>();
@@ -123,7 +130,7 @@ public class TrafficIntroTests
 		Assert.False(follower.isMoving);
 		Assert.True((follower.transform.position - spline.GetPoint(1f)).magnitude < 2f);
 		Assert.NotEqual(7, Config.Step);
-		Assert.False(Named("IntroStuff").activeSelf || Named("IntroPages").activeSelf || Named("SkipButton").activeSelf);
+		Assert.False(Named("IntroStuff").activeSelf || Named("SkipButton").activeSelf);
 		Assert.True(GameObject.Find("Main Camera").GetComponent<Camera>().enabled);
 	}
 

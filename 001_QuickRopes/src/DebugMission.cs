@@ -30,10 +30,10 @@ public class DebugMission : MonoBehaviour
 		// screen.
 		var computeSize = Screen.width*0.05f;
 		
-		if (GUI.Button(new Rect(Screen.width/2f,0,computeSize,computeSize*0.3f), "--"))
+		if (GUI.Button(new Rect(Screen.width/2f,0,computeSize,computeSize*0.3f), "--") && nbmission > 1)
 			nbmission--;
 		
-		if (GUI.Button(new Rect(Screen.width/2f+computeSize*1.1f,0,computeSize,computeSize*0.3f), "++"))
+		if (GUI.Button(new Rect(Screen.width/2f+computeSize*1.1f,0,computeSize,computeSize*0.3f), "++") && nbmission < allLevelPositions.Length)
 			nbmission++;
 			
 		GUI.Label (new Rect(Screen.width/2f+computeSize*2.2f,0,computeSize,computeSize*0.3f), nbmission.ToString(),"GameLabelMission");	

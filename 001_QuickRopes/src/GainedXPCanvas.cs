@@ -125,8 +125,8 @@ public class GainedXPCanvas : MonoBehaviour
 				for (int i = 0; i < 100; i++) {
 					yield return new WaitForSeconds (0.01f);
 
-					backgroundPanelTransform.position +=
-						(targetPosition - backgroundPanelTransform.position) * 0.02f;
+					backgroundPanelTransform.localPosition +=
+						(targetPosition - backgroundPanelTransform.localPosition) * 0.02f;
 				}
 
 				backgroundPanelTransform.gameObject.SetActive (false);

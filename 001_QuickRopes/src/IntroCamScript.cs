@@ -47,7 +47,7 @@ public class IntroCamScript : MonoBehaviour
 
 			mainCamera.enabled = true;
 			mainCamera.GetComponent<AudioListener>().enabled = true;
-			stuffToEnable.SetActive (false);
+			stuffToEnable.SetActive (true);
 			stuffToDistableOnExit.SetActive (false);
 
 			GoogleAnalytics.Instance.LogScreen("intro_skipped");

@@ -130,7 +130,6 @@ public class ManageObject : MonoBehaviour {
 						vis = false;
 						dist.stopCheckingMeUntill = Time.time + debugtimestop;
 						dist.stopCheckingReasonIsProximity = true;
-						break; // end of this loop, we scrapped this object already
 				}
 				
 				// look at all the other objects and check proximity

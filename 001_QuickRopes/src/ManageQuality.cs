@@ -99,7 +99,7 @@ public class ManageQuality : MonoBehaviour {
 		// Values of 0.5 and above count as high quality here and below.
 		if (i < 0.5f) {
 			Fog = false;
-			Anisotropic = true;
+			Anisotropic = false;
 		}
 		foreach(Terrain t in allTerrain) {
 			t.heightmapPixelError = PixelError;

@@ -73,6 +73,8 @@ public class MapGui : MonoBehaviour {
 			if (mustUpdateMap)
 			{
 				mustUpdateMap = false;
+				if (_updatedMap != null)
+					Destroy(_updatedMap);
 				_updatedMap = new Texture2D(txtMap.width, txtMap.height, TextureFormat.RGBA32, false);
 				_updatedMap.wrapMode = TextureWrapMode.Clamp;
 				Color[] buffer = txtMap.GetPixels(0, 0, txtMap.width, txtMap.height);
@@ -408,7 +410,7 @@ public class MapGui : MonoBehaviour {
 				positionWorld = new Vector3(positionWorld.x - passSize.x/2, positionWorld.y - passSize.y/2);
 				positionWorld = new Vector3(
 					Mathf.Clamp(positionWorld.x, 0, inTexture.width - passTexture.width), 
-					Mathf.Clamp(positionWorld.y, passTexture.height, inTexture.height - passTexture.height));
+					Mathf.Clamp(positionWorld.y, 0, inTexture.height - passTexture.height));
 				
 				mission.myMinimapData.textureRect = new Rect(positionWorld.x, positionWorld.y, passSize.x, passSize.y);
 				mission.myMinimapData.bgTexture = passTexture;

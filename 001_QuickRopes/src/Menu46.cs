@@ -308,7 +308,8 @@ public class Menu46 : MonoBehaviour {
 
 	public void onClickPlayAbort(){
 
-		loadingLevel.allowSceneActivation = true;
+		if(loadingLevel != null)
+			loadingLevel.allowSceneActivation = true;
 		loadingLevel = null;
 
 		hideAdmob();
@@ -386,6 +387,7 @@ public class Menu46 : MonoBehaviour {
 
 			if(StepDraw == "Menu" || StepDraw == "Ads"){
 				audioClic.Play();
+				CancelInvoke("SelectUiMenu");
 				SelectUi("Quit");
 			}else if(StepLoading != 0){
 				// back from loading...

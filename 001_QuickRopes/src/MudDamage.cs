@@ -21,6 +21,7 @@ public class MudDamage : MonoBehaviour
 	private class VertexData
 	{
 		public Vector3[] permaVerts;
+		public Mesh deformedMesh;
 	}
 
 	private VertexData[] m_meshData;
@@ -158,7 +159,7 @@ public class MudDamage : MonoBehaviour
 
 	/// <summary>
 	/// Compares squared distances from the renderer bounds, so deformCenterCheck 4 tests against
-	/// 16. Each contact overwrites the result, so the last contact decides.
+	/// 16. One contact near enough is enough.
 	/// </summary>
 	public bool meshIsnearAContact(Collision inCollision, Transform inTransform)
 	{
@@ -174,10 +175,6 @@ public class MudDamage : MonoBehaviour
 			if(closestDist<sqrRad)
 			{
 				returnBool=true;
-			}
-			else
-			{
-				returnBool=false;
 			}
 
 		}
@@ -251,6 +248,10 @@ public class MudDamage : MonoBehaviour
 								DeformColliders[i].sharedMesh=colMesh;
 							}
 							catch(System.Exception){}
+							// Only the meshes made here are destroyed, never the original asset.
+							if(m_colliderData[i].deformedMesh!=null)
+								Destroy(m_colliderData[i].deformedMesh);
+							m_colliderData[i].deformedMesh=colMesh;
 						}
 					}
 
@@ -345,6 +346,9 @@ public class MudDamage : MonoBehaviour
 
 		}
 
+		// set mesh to new mesh
+		mesh.vertices = vertices;
+
 		// Only render meshes need normals and bounds. Colliders skip this step.
 		if(changesWereMade && !isCollider)
 		{
@@ -354,8 +358,6 @@ public class MudDamage : MonoBehaviour
 			if(doRecalculateBounds)
 				mesh.RecalculateBounds();
 		}
-		// finally - set mesh to new mesh
-		mesh.vertices = vertices;
 	}
 
 

@@ -40,7 +40,7 @@ public class PackageOne : MonoBehaviour
         {
             isCollected = true;
             GameObject.Find("ClicButton").audio.Play();
-            audio.Play();
+            AudioSource.PlayClipAtPoint(audio.clip, transform.position);
 
             myMission.OneMore();
 

@@ -12,8 +12,9 @@ public class ParkingStar : MonoBehaviour
 
     private void OnTriggerEnter(Collider check)
     {
-        // No active check, so two trigger events in one frame can count this star twice.
-        if (check.gameObject.layer == 8)
+        // activeInHierarchy check prevents counting the same star twice before deactivation takes
+        // effect.
+        if (check.gameObject.layer == 8 && gameObject.activeInHierarchy)
         {
             gameObject.SetActive(false);
             myMission.getStar();

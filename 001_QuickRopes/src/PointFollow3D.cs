@@ -81,8 +81,8 @@ public class PointFollow3D : MonoBehaviour {
 		}
 
 
-		transform.position=targetIntroPos.transform.position;
-		transform.rotation=targetIntroPos.transform.rotation;
+		transform.position=lastIntroPos.transform.position;
+		transform.rotation=lastIntroPos.transform.rotation;
 		trackingPoint=transform.position;
 		trackingRotation=transform.rotation;
 		isMoving=true;
@@ -394,7 +394,7 @@ public class PointFollow3D : MonoBehaviour {
 		
 		object3Alpha+=(object3TargetAlpha-object3Alpha)*Time.deltaTime*fadeSpeed*faster3;
 		
-		object4Alpha+=(object4targetAlpha-object4Alpha)*Time.deltaTime*fadeSpeed*2.8f;
+		object4Alpha+=(object4targetAlpha-object4Alpha)*Time.deltaTime*fadeSpeed*faster4;
 		
 		
 		
@@ -436,16 +436,16 @@ public class PointFollow3D : MonoBehaviour {
 		
 		if(triggerObject1!=null)
 		{
-			// Objects switch off when nearly transparent. Because the enable check runs second, an
-			// alpha between 0.01 and 0.02 leaves them active.
-			if(object1Alpha<0.02f && triggerObject1.gameObject.activeSelf)
+			// Objects switch off when nearly transparent and on again past 0.02, so an alpha between
+			// 0.01 and 0.02 keeps the current state.
+			if(object1Alpha<0.01f && triggerObject1.gameObject.activeSelf)
 			{
 				
 				triggerObject1.gameObject.SetActive(false);
 				
 			}
 			
-			if(object1Alpha>0.01f && !triggerObject1.gameObject.activeSelf)
+			if(object1Alpha>0.02f && !triggerObject1.gameObject.activeSelf)
 			{
 				
 				triggerObject1.gameObject.SetActive(true);
@@ -458,14 +458,14 @@ public class PointFollow3D : MonoBehaviour {
 		
 		if(triggerObject2!=null)
 		{
-			if(object2Alpha<0.02f && triggerObject2.gameObject.activeSelf)
+			if(object2Alpha<0.01f && triggerObject2.gameObject.activeSelf)
 			{
 				
 				triggerObject2.gameObject.SetActive(false);
 				
 			}
 			
-			if(object2Alpha>0.01f && !triggerObject2.gameObject.activeSelf)
+			if(object2Alpha>0.02f && !triggerObject2.gameObject.activeSelf)
 			{
 				
 				triggerObject2.gameObject.SetActive(true);
@@ -478,14 +478,14 @@ public class PointFollow3D : MonoBehaviour {
 		
 		if(triggerObject3!=null)
 		{
-			if(object3Alpha<0.02f && triggerObject3.gameObject.activeSelf)
+			if(object3Alpha<0.01f && triggerObject3.gameObject.activeSelf)
 			{
 				
 				triggerObject3.gameObject.SetActive(false);
 				
 			}
 			
-			if(object3Alpha>0.01f && !triggerObject3.gameObject.activeSelf)
+			if(object3Alpha>0.02f && !triggerObject3.gameObject.activeSelf)
 			{
 				
 				triggerObject3.gameObject.SetActive(true);
@@ -498,14 +498,14 @@ public class PointFollow3D : MonoBehaviour {
 		
 		if(triggerObject4!=null)
 		{
-			if(object4Alpha<0.02f && triggerObject4.gameObject.activeSelf)
+			if(object4Alpha<0.01f && triggerObject4.gameObject.activeSelf)
 			{
 				
 				triggerObject4.gameObject.SetActive(false);
 				
 			}
 			
-			if(object4Alpha>0.01f && !triggerObject4.gameObject.activeSelf)
+			if(object4Alpha>0.02f && !triggerObject4.gameObject.activeSelf)
 			{
 				
 				triggerObject4.gameObject.SetActive(true);

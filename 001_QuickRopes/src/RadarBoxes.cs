@@ -71,7 +71,7 @@ public class RadarBoxes : MonoBehaviour {
             }
             else
             {
-                Invoke("RetourCam", (2f * waitCoef) + 0.2f);
+                Invoke("RetourCam", (2f * waitCoef) + 0.5f);
                 Invoke("ActiveGyro", 2f * waitCoef);
             }
             myCameraMove.setRotate(new Vector3(0f,80f,0f));

@@ -27,7 +27,7 @@ public class StarsOne : MonoBehaviour {
     }
 
 	void Awake(){
-        // The static list is never cleared, so it keeps entries from every scene load.
+        // Each star leaves the static list when it is destroyed, as at a scene load.
         allStars.Add(this);
 		myStars = GameObject.Find("MainStars").GetComponent<StarsMain>();
 		int starOpen = PlayerPrefs.GetInt("star-" + ID.ToString(),0);
@@ -40,6 +40,9 @@ public class StarsOne : MonoBehaviour {
 			Available = false;
 			gameObject.SetActive(false);
 		}
+	}
+	void OnDestroy(){
+		allStars.Remove(this);
 	}
 	void OnTriggerEnter(Collider check)
 	{	

@@ -20,7 +20,7 @@ public class SuspensionSpring : MonoBehaviour {
 		float thisDist = (transform.position - targetTransform.position).magnitude;
 		// Ratio of current to rest length, clamped to 0..1, so the spring only squashes, never
 		// stretches past its modelled size.
-		float targetDistance = thisDist / originalDistance;
+		targetDistance = thisDist / originalDistance;
 
 		transform.localScale = new Vector3(1, Mathf.Clamp01(targetDistance * scaleFudge), 1);
 

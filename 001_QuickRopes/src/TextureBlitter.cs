@@ -12,6 +12,7 @@ public class TextureBlitter : MonoBehaviour {
     public static Texture2D CreateDrawableTexture(Texture2D inTexture) {
         if (inTexture == null) {
             Debug.LogError("TextureBlitter.CreateDrawableTeture(" + inTexture + ") - null texture in arg0");
+            return null;
         }
 
         // Create an empty texture of the right size:
@@ -35,6 +36,6 @@ public class TextureBlitter : MonoBehaviour {
         Material _material = GetComponent<Renderer>().sharedMaterial;
         // sharedMaterial changes every renderer using this material, and the asset itself in the
         // editor.
-        _material.SetTexture(0, editableTexture);
+        _material.mainTexture = editableTexture;
     }    
 }

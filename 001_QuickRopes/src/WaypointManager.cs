@@ -88,10 +88,10 @@ public class WaypointManager {
 		// This overrides the line above, so the random error branch below never runs and
 		// inChanceOfError has no effect.
 		hasErrored = true;
-        // Entries are not null-checked here, so a destroyed waypoint left in the list throws on
-        // p.transform.
+        // Destroyed waypoints from an earlier level stay in the list, so each one is null-checked.
         foreach (Waypoint p in _waypointList)
         {
+            if (p == null) continue;
             //Do they meet the location requirement at test position
             if (inPreferedLocation == Waypoint.WaypointLocation.loc_either || p.m_Location == inPreferedLocation)
             {

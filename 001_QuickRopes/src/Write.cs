@@ -163,6 +163,8 @@ public class Write : MonoBehaviour{
 		deltaIntro = 0.0f ;
 		ecrireLimit(false,string.Empty);
 		radarAlert=false;
+		activeAlert = false;
+		beginCountAlert = 0;
 		hasFailedExplication = false;
 		
 	}
@@ -441,7 +443,7 @@ public class Write : MonoBehaviour{
 				case 33 :
 					// When opt1 is 0, a higher score is worse: reaching opt2 gives 1 star and
 					// reaching opt3 gives 2 stars. When opt1 is 1, a lower score is worse: below
-					// opt2 gives 2 stars, below opt3 gives 1 star, and otherwise 3 stars.
+					// opt2 gives 1 star, below opt3 gives 2 stars, and otherwise 3 stars.
 					if(Config.currentMISSION.opt1 == 0){ 
 						if( Config.currentScore >= Config.currentMISSION.opt2 ) {
 							couleur1=colorRouge;
@@ -458,10 +460,10 @@ public class Write : MonoBehaviour{
 						Config.winNbStar = 3;
 						if( Config.currentScore < Config.currentMISSION.opt2 ) {
 							couleur1=colorRouge;
-							Config.winNbStar = 2;
+							Config.winNbStar = 1;
 						}else if(Config.currentScore < Config.currentMISSION.opt3 ){
 							couleur1=colorRouge*2;
-							Config.winNbStar = 1;
+							Config.winNbStar = 2;
 						}
 						
 						msg = "Cones: " +Config.currentScore;
@@ -656,6 +658,8 @@ public class Write : MonoBehaviour{
 		deltaIntro = time;
 		labelIntro = true ;
 		initLabelIntro = false ;
+		initLabelTopLeft = false ;
+		initLabelMission = false ;
 		msgIntro = msg;
 	}
 	

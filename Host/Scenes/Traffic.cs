@@ -91,7 +91,8 @@ public static partial class Scenes
 	}
 
 	// The intro camera: it flies a Bezier spline through its CamIntroPos stops, fading in the
-	// intro pages, and hands over to the main camera when it ends or is skipped.
+	// intro pages, and hands over to the main camera when it ends or is skipped: the intro's objects
+	// go and what the intro keeps hidden (a blank placeholder) comes on.
 	static void Intro(ManageMission manage)
 	{
 		var stuff = Obj("IntroStuff");
@@ -114,12 +115,12 @@ public static partial class Scenes
 		var flag = Engine.Prefab(() => Obj("IntroFlag")).transform;
 		Add<SplineDecorator>(Obj("IntroFlags", stuff), d => { d.spline = spline; d.frequency = 2; d.items = new[] { flag }; });
 
-		var pages = Obj("IntroPages");
+		var pages = Obj("IntroPages", stuff);
 		var page1 = Inactive(Obj("IntroPage1", pages));
 		var cam = Obj("IntroCam", stuff);
 		Add<Camera>(cam);
 		Add<PointFollow3D>(cam, f => { f.myFuckingSpline = spline; f.firstIntroPosition = stops[0]; f.targetObject = Obj("IntroTarget", stuff); f.triggerObject1 = page1; });
-		var intro = Add<IntroCamScript>(cam, s => { s.mainCamera = GameObject.Find("Main Camera").GetComponent<Camera>(); s.stuffToEnable = stuff; s.stuffToDistableOnExit = pages; });
+		var intro = Add<IntroCamScript>(cam, s => { s.mainCamera = GameObject.Find("Main Camera").GetComponent<Camera>(); s.stuffToEnable = Inactive(Obj("AfterIntro")); s.stuffToDistableOnExit = stuff; });
 		manage.skipButton.GetComponent<Button>().onClick.AddListener(intro.Skip);
 	}
 }

@@ -16,6 +16,13 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
+		// A one-shot source of its own at the point, gone when the clip ends.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			var go = new GameObject("One shot audio"); go.transform.position = position;
+			var source = go.AddComponent<AudioSource>(); source.clip = clip; source.Play();
+			Destroy(go, clip != null ? clip.length : 0f);
+		}
 	}
 
 	public class AudioListener : Behaviour { public static bool pause; }

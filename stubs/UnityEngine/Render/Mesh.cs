@@ -136,6 +136,7 @@ namespace UnityEngine
 		public Shader shader;
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset = Vector2.zero, mainTextureScale = Vector2.one;
+		public Texture mainTexture;
 		Dictionary<string, object> props = new Dictionary<string, object>();
 		internal Object instanceOwner;
 
@@ -143,12 +144,11 @@ namespace UnityEngine
 		public Material(Material source)
 		{
 			name = source.name; shader = source.shader; color = source.color;
-			mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale;
+			mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; mainTexture = source.mainTexture;
 			props = new Dictionary<string, object>(source.props);
 		}
 
 		public void SetColor(string propertyName, Color value) { if (propertyName == "_Color") color = value; else props[propertyName] = value; }
-		public void SetTexture(int nameID, Texture value) { props["#" + nameID] = value; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { if (propertyName == "_MainTex") mainTextureScale = scale; else props[propertyName + "_Scale"] = scale; }
 	}
 
