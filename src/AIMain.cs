@@ -74,23 +74,23 @@ public class AIMain : MonoBehaviour {
 		if(!isStoryVehicle && !generalTraffic && !introTraffic) {
 			if ( logMe ) Debug.Log ("B");
 			
-			if(Config.currentMISSION.Type == 35) {
+			if(Config.currentMISSION.Type == Config.typeRadarBoxes) {
 				if ( logMe ) Debug.Log ("CA");
 				
 				myBoxes = GameObject.Find("Mission").GetComponent<RadarBoxes>();
-			}else if(Config.currentMISSION.Type == 25) {
+			}else if(Config.currentMISSION.Type == Config.typeNoEscape) {
 				if ( logMe ) Debug.Log ("C");
 				
 				myNoEscape = (NoescapeMain) GameObject.Find("Mission").GetComponent(typeof(NoescapeMain));
-			}else if(Config.currentMISSION.Type == 29) {
+			}else if(Config.currentMISSION.Type == Config.typeDodge) {
 				if ( logMe ) Debug.Log ("D");
 				
 				myDodge = (DodgeMain) GameObject.Find("Mission").GetComponent(typeof(DodgeMain));
-			} else if(Config.currentMISSION.Type == 32) {
+			} else if(Config.currentMISSION.Type == Config.typeRadar) {
 				if ( logMe ) Debug.Log ("E");
 				
 				myRadar = GameObject.Find("Mission").GetComponent<RadarMain>();
-			} else if(Config.currentMISSION.Type == 8) {
+			} else if(Config.currentMISSION.Type == Config.typeFollowMe) {
 				if ( logMe ) Debug.Log ("F");
 				myFollow = GameObject.Find("Mission").GetComponent<FollowCar>();
 			}		
@@ -127,9 +127,9 @@ public class AIMain : MonoBehaviour {
 	public bool playerInStartArea {
 		get {
 			if ( myPlayer != null ) {
-				float dd = Utils.DistanceFast ( transform.position, myPlayer.transform.position );
+				float distance = Utils.DistanceFast ( transform.position, myPlayer.transform.position );
 				
-				if ( dd < waitPlayerDistance ) {
+				if ( distance < waitPlayerDistance ) {
 					return true;
 				}
 				return false;
@@ -176,8 +176,9 @@ public class AIMain : MonoBehaviour {
 			return;
 		}
 	
-		// Mission cars with WaitPlayerStart only drive during steps 1, 2, 6 and 9.
-		if(!isStoryVehicle && !introTraffic && Config.Step != 1 && Config.Step != 2 && Config.Step != 6 && Config.Step != 9 && WaitPlayerStart) {
+		// Mission cars with WaitPlayerStart only drive during stepInGame, stepFin, stepFinFailed and
+		// stepWinMission.
+		if(!isStoryVehicle && !introTraffic && Config.Step != Config.stepInGame && Config.Step != Config.stepFin && Config.Step != Config.stepFinFailed && Config.Step != Config.stepWinMission && WaitPlayerStart) {
 			return;
 		}
 		
@@ -213,8 +214,8 @@ public class AIMain : MonoBehaviour {
 		}
 		
 		// countBegin is clamped to exactly waitBegin, which makes this test false from then on.
-		// With waitBegin 3, the car holds for about 3 s of step 1 and then never waits again.
-		if(waitBegin != 0 && countBegin != waitBegin && Config.Step == 1) {
+		// With waitBegin 3, the car holds for about 3 s of stepInGame and then never waits again.
+		if(waitBegin != 0 && countBegin != waitBegin && Config.Step == Config.stepInGame) {
 			countBegin += Time.deltaTime;
 			
 			if(countBegin > waitBegin) {
@@ -349,7 +350,7 @@ public class AIMain : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter (Collider check) {
-		if(Config.Step != 1 && Config.Step != 5)
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
 			return;
 
 		if(aiMainFinished)
@@ -365,16 +366,16 @@ public class AIMain : MonoBehaviour {
 		if(isStoryVehicle || generalTraffic || introTraffic)
 			return;
 
-		if(Config.Step != 1 && Config.Step != 5)
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
 			return;
 
 		if(aiMainFinished)
 			return;
 
-		if(Config.currentMISSION.Type == 29 && check.gameObject.layer == 8) {
+		if(Config.currentMISSION.Type == Config.typeDodge && check.gameObject.layer == 8) {
 			if(myDodge != null)
 				myDodge.CollisionAi(this);
-		}else if(Config.currentMISSION.Type == 8 && DontHit && check.gameObject.layer == 8) {
+		}else if(Config.currentMISSION.Type == Config.typeFollowMe && DontHit && check.gameObject.layer == 8) {
 			if(myFollow != null) {
 				myFollow.CollisionAi();
 			}

@@ -19,34 +19,34 @@ public class BoxContainer : MonoBehaviour {
     bool didLateStart = false;
 
     /// <summary>
-    /// Setup runs once, on the first LateUpdate where Step is 5 (stepInGameButNotReady); the flag
+    /// Setup runs once, on the first LateUpdate where Step is stepInGameButNotReady; the flag
     /// is set before any lookup, so a throw below is not retried.
     /// </summary>
     void LateUpdate () {
         // Only do this once
-        if (Config.Step != 5) return;
+        if (Config.Step != Config.stepInGameButNotReady) return;
         if (didLateStart)     return;
         didLateStart = true;
 
-        // Mission type picks the counter: 8 follow-me, 5 checkpoint, 35 radar boxes, 34 carry
-        // things. Each branch expects an object named "Mission" with that component.
+        // Mission type picks the counter: follow-me, checkpoint, radar boxes or carry things.
+        // Each branch expects an object named "Mission" with that component.
         if (Config.currentMISSION != null &&
-            Config.currentMISSION.Type == 8 &&
+            Config.currentMISSION.Type == Config.typeFollowMe &&
             Config.currentMISSION.opt3 == 3
         ) {
             myFollowCar = GameObject.Find("Mission").GetComponent<FollowCar>();
         } else if (Config.currentMISSION != null &&
-            Config.currentMISSION.Type == 5 &&
+            Config.currentMISSION.Type == Config.typeCheckpoint &&
             Config.currentMISSION.opt1 == 1 &&
             Config.currentMISSION.opt2 == 1
         ) {
             myCheckMain = GameObject.Find("Mission").GetComponent<CheckMain>();
         } else if (Config.currentMISSION != null &&
-            Config.currentMISSION.Type == 35
+            Config.currentMISSION.Type == Config.typeRadarBoxes
         ) {
             myRadarBoxes = GameObject.Find("Mission").GetComponent<RadarBoxes>();
         } else if (Config.currentMISSION != null &&
-            Config.currentMISSION.Type == 34
+            Config.currentMISSION.Type == Config.typeCarryThings
         ) {
             myCheckBoxes = GameObject.Find("Mission").GetComponent<CheckBoxes>();
             myCheckBoxes.UpdateBoxCount(boxesKnockedOut);
