@@ -52,18 +52,18 @@ public class BirdExt : MonoBehaviour {
 	
 		void PlayWolf() {
 
-			if (Config.Step==1 || Config.Step==5) {
+			if (Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady) {
 				if (!isFinished) {
 
 					if (Config.currentMISSION.opt1==2f) {
-						int tmpNbWolf=Utils.nbRandom(3);
-						if (tmpNbWolf==0) { audio.clip=clip1; }
-						else if (tmpNbWolf==1) { audio.clip=clip2; }
+						int clipIndex=Utils.nbRandom(3);
+						if (clipIndex==0) { audio.clip=clip1; }
+						else if (clipIndex==1) { audio.clip=clip2; }
 						else { audio.clip=clip3; }
 					}
 					audio.Play();
 				 	// Reschedules itself every 7 or more seconds until the mission ends or leaves
-				 	// states 1 and 5.
+				 	// stepInGame and stepInGameButNotReady.
 				 	Invoke ("PlayWolf",(7+Utils.nbRandom(5)));
 				}
 			}
@@ -73,35 +73,35 @@ public class BirdExt : MonoBehaviour {
 	void Update () {
 
 
-		if (Config.Step==1 || Config.Step==5) {
+		if (Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady) {
 			if (!isFinished) {
 
-				bool tMp= false;
+				bool retargetBeacon= false;
 				refreshDist+=Time.deltaTime;
 				// The beacon is retargeted only once per second to limit changes.
-				if (refreshDist>=1) {refreshDist=0; tMp=true;}
+				if (refreshDist>=1) {refreshDist=0; retargetBeacon=true;}
 
 				float disToCar=1000f;
 				float disTowolf=1000f;
 				// Calcul de la distance au wolf le plus proche
 				foreach (WolfOne child in allChildren)			{
 					if (child.isOut || child.isAlmostOut) {continue;}
-					float tmpD=Vector3.Distance(myHover.position, child.transform.position);
+					float distance=Vector3.Distance(myHover.position, child.transform.position);
 					
-					if  ( tmpD< disToCar) { disToCar=tmpD; }
+					if  ( distance< disToCar) { disToCar=distance; }
 
-					if (tMp && !child.isAlmostOut && tmpD<disTowolf) { disTowolf=tmpD;  myWrite.changeBeacon(child.transform); }
+					if (retargetBeacon && !child.isAlmostOut && distance<disTowolf) { disTowolf=distance;  myWrite.changeBeacon(child.transform); }
 
 					// Within 10 units the animal moves on; between 10 and 25 it attacks.
-					if (tmpD<10) // goto next waypoint
+					if (distance<10) // goto next waypoint
 					{ child.GoNextCheck(); }
-					else if (tmpD<25) // attaque
+					else if (distance<25) // attaque
 					{ child.Attack();}
 				}
 				Config.currentScore2=disToCar/1.8f;
 
-				// In state 5 distances still update, but the timer does not run.
-				if (Config.Step==5) {
+				// In stepInGameButNotReady distances still update, but the timer does not run.
+				if (Config.Step==Config.stepInGameButNotReady) {
 					return;
 				}
 
@@ -119,7 +119,7 @@ public class BirdExt : MonoBehaviour {
 	
 
 	public void TouchObject() {
-		if  (Config.Step==1 && !isFinished)
+		if  (Config.Step==Config.stepInGame && !isFinished)
 		{
 			if (Config.currentMISSION.opt1	 ==1.0f){
 			myWrite.ecrireTopLeft("You hurt a dog!",1,true);
@@ -136,7 +136,7 @@ public class BirdExt : MonoBehaviour {
 	
 	
 	public void OneMore() {
-		bool tFin=true;
+		bool allOut=true;
 		nbWolfFind++;
 
 			if (Config.currentMISSION.opt1	 ==1f){
@@ -144,34 +144,34 @@ public class BirdExt : MonoBehaviour {
 				myWrite.ecrireTopLeft("Find and bring back the 5 sheep : "+nbWolfFind.ToString()+" / 5",0,true);}
 		// Finishing depends on every animal being out, not on the counter reaching 5.
 		foreach (WolfOne child in allChildren)
-		{	if (!child.isOut) {tFin=false; break; }
+		{	if (!child.isOut) {allOut=false; break; }
 		}
-		if (tFin && !isFinished) {
+		if (allOut && !isFinished) {
 			audioOk.clip=succes;
 			audioOk.Play();
 			isFinished=true;
 			Config.currentScore2=-1f;
 
-			float tmpS;
+			float score;
 			if (Config.currentMISSION.opt1	 ==1f){
 				myWrite.ecrireTopLeft("Good Job! The dogs are gone!",2,false);
-				tmpS=Mathf.Round(mytime*10)/10;
+				score=Mathf.Round(mytime*10)/10;
 				// In the dog mission three stars need the star2 time with no animal hurt; star3 is
 				// not used here.
-				if( tmpS <=Config.currentMISSION.star2 && Config.currentScore==0f) {Config.winNbStar=3;}
-				else if( tmpS <=Config.currentMISSION.star2) {Config.winNbStar=2;}
+				if( score <=Config.currentMISSION.star2 && Config.currentScore==0f) {Config.winNbStar=3;}
+				else if( score <=Config.currentMISSION.star2) {Config.winNbStar=2;}
 				else { Config.winNbStar=1;}
-				Config.levelTime=tmpS.ToString("F1"); }
+				Config.levelTime=score.ToString("F1"); }
 
 			else  {
 				
 					myWrite.ecrireTopLeft("Good !! The Sheep are in the farm",2,false);
-				tmpS=Config.currentScore;
+				score=Config.currentScore;
 					// In the sheep mission fewer hurts is better.
-					if( tmpS <=Config.currentMISSION.star3) {Config.winNbStar=3;}
-					else if( tmpS <=Config.currentMISSION.star2) {Config.winNbStar=2;}
+					if( score <=Config.currentMISSION.star3) {Config.winNbStar=3;}
+					else if( score <=Config.currentMISSION.star2) {Config.winNbStar=2;}
 					else { Config.winNbStar=1;}
-				Config.levelTime=tmpS.ToString();
+				Config.levelTime=score.ToString();
 				} 
 			Invoke("missionEnd",3.5f);
 		} else { // WoofWoof
@@ -187,8 +187,8 @@ public class BirdExt : MonoBehaviour {
 
 	
 	void missionEnd() {
-		// The win is dropped if the game has left state 1 during the 3.5 second delay.
-		if (Config.Step!=1) { return; }
+		// The win is dropped if the game has left stepInGame during the 3.5 second delay.
+		if (Config.Step!=Config.stepInGame) { return; }
 		manageMission.WinMission();
 	}
 }
