@@ -35,18 +35,18 @@ public class AIChecks : MonoBehaviour {
 			}
 
 			float dist = Vector2.Distance(new Vector2(allPos[1].position.x, allPos[1].position.z), new Vector2(lastGoal.x, lastGoal.z));
-			int ta = 1;
+			int nearestIndex = 1;
 
 			for(int i = 2; i < allPos.Count; i++) {
 				float tdist = Vector2.Distance(new Vector2(allPos[i].position.x, allPos[i].position.z), new Vector2(lastGoal.x, lastGoal.z));
 
 				if(tdist < dist) {
 					dist = tdist;
-					ta = i;
+					nearestIndex = i;
 				}
 			}
 
-			return allPos[ta].position;
+			return allPos[nearestIndex].position;
 		}else if(allPos.Count == 1) {
 			return allPos[0].position;
 		}

@@ -176,11 +176,11 @@ public class AiPhysique : MonoBehaviour {
 	private float  rotateHeliZ(float delatTime)
 	{
 		float deltaAngle=Mathf.Abs(goalRotHeliZ-rotHeliZ);
-		float delta=MAX_ACCROTATION_HELIZ*delatTime;
-		float delta2=deltaAngle*delatTime*1.5f;
-		if (delta2>delta) {delta2=delta;}
-		if ((rotHeliZ < goalRotHeliZ) && (rotHeliZ<MAX_ROTATION_Z)) { rotHeliZ+=delta2; }
-		else if ((rotHeliZ>goalRotHeliZ) && (rotHeliZ>-MAX_ROTATION_Z)) { rotHeliZ-=delta2; }
+		float maxStep=MAX_ACCROTATION_HELIZ*delatTime;
+		float step=deltaAngle*delatTime*1.5f;
+		if (step>maxStep) {step=maxStep;}
+		if ((rotHeliZ < goalRotHeliZ) && (rotHeliZ<MAX_ROTATION_Z)) { rotHeliZ+=step; }
+		else if ((rotHeliZ>goalRotHeliZ) && (rotHeliZ>-MAX_ROTATION_Z)) { rotHeliZ-=step; }
 		return rotHeliZ;
 	}
 
@@ -188,12 +188,12 @@ public class AiPhysique : MonoBehaviour {
 	{
 
 		float deltaAngle=Mathf.Abs(goalRotHeliY-rotHeliY);
-		float delta=MAX_ACCROTATION_HELIY*delatTime;
-		float delta2=deltaAngle*delatTime*1.5f;
-		if (delta2>delta) {delta2=delta;}
+		float maxStep=MAX_ACCROTATION_HELIY*delatTime;
+		float step=deltaAngle*delatTime*1.5f;
+		if (step>maxStep) {step=maxStep;}
 
-		if ((rotHeliY < goalRotHeliY) && (rotHeliY<MAX_ROTATION_Y)) { rotHeliY+=delta2; }
-		else if ((rotHeliY>goalRotHeliY) && (rotHeliY>-MAX_ROTATION_Y)) { rotHeliY-=delta2; }
+		if ((rotHeliY < goalRotHeliY) && (rotHeliY<MAX_ROTATION_Y)) { rotHeliY+=step; }
+		else if ((rotHeliY>goalRotHeliY) && (rotHeliY>-MAX_ROTATION_Y)) { rotHeliY-=step; }
 		return rotHeliY;
 	}
 
@@ -264,9 +264,9 @@ public class AiPhysique : MonoBehaviour {
 	/// <summary>
 	/// A request made while a U-turn is running is ignored.
 	/// </summary>
-	public void fctMakeDemiTour(int i) {
+	public void fctMakeDemiTour(int sens) {
 		if (makeDemiTour==0) {
-			makeDemiTour=i;
+			makeDemiTour=sens;
 			goalRotHeliY=30*makeDemiTour;
 			demiTourCount=0f;
 			demiTourOnce=0;

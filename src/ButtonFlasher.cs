@@ -69,8 +69,8 @@ public class ButtonFlasher : MonoBehaviour {
             transform.localPosition += Vector3.right * -1 * Time.deltaTime * flyoutSpeed;
             if (transform.localPosition.x < flyoutTrigger) {
                 gameObject.SetActive(false);
-                foreach (MaskableGraphic allGraphic in allGraphics) {
-                    allGraphic.enabled = false;
+                foreach (MaskableGraphic graphic in allGraphics) {
+                    graphic.enabled = false;
                 }
                 gameObject.SetActive(false);
             }
@@ -84,9 +84,9 @@ public class ButtonFlasher : MonoBehaviour {
         }
         else {
             float newAlpha = transparencyForTimeCurve.Evaluate(currentTime);
-            foreach (MaskableGraphic allGraphic in allGraphics) {
+            foreach (MaskableGraphic graphic in allGraphics) {
                 // A curve range of 0..1 maps alpha to 0.7..0.94.
-                allGraphic.color = new Color(allGraphic.color.r, allGraphic.color.g, allGraphic.color.b, 0.7f + (newAlpha * 0.24f));
+                graphic.color = new Color(graphic.color.r, graphic.color.g, graphic.color.b, 0.7f + (newAlpha * 0.24f));
             }
             float newWiggle = wiggleForTimeCurve.Evaluate(currentTime);
             transform.localPosition = originalPosition + (Vector3.right * newWiggle * wiggleDistance);

@@ -96,7 +96,7 @@ public class CamGarage : MonoBehaviour
 		TimeFirstLaunch = double.Parse(TimeSavedLaunched);
 		if(TimeFirstLaunch==0){
 			TimeSpan span = (DateTime.UtcNow - new DateTime(2010, 01, 01));
-			TimeFirstLaunch = (double) span.TotalSeconds;
+			TimeFirstLaunch = span.TotalSeconds;
 			PlayerPrefs.SetString("secfirstlaunch", TimeFirstLaunch.ToString());
 			PlayerPrefs.Save();
 		}
@@ -251,8 +251,8 @@ public class CamGarage : MonoBehaviour
 		else if(currentCarInfo.TimeToUnlock) //unlock by time 
 		{
 			//Model F
-			TimeSpan span2 = (DateTime.UtcNow - new DateTime(2010, 01, 01));
-			TimeNow = (double) span2.TotalSeconds;
+			TimeSpan span = (DateTime.UtcNow - new DateTime(2010, 01, 01));
+			TimeNow = span.TotalSeconds;
 			
 			TimeLeft = TimeNow - TimeFirstLaunch;
 			
@@ -382,12 +382,12 @@ public class CamGarage : MonoBehaviour
 		
 		updateCarInfo();
 		
-		var coinLaunched = PlayerPrefs.GetInt("launchGarage", 0);
-		if(coinLaunched<=3){
+		var garageLaunches = PlayerPrefs.GetInt("launchGarage", 0);
+		if(garageLaunches<=3){
 			
 			Config.myToast.showToast("Any purchase will remove ads");
 			
-			PlayerPrefs.SetInt("launchGarage", coinLaunched+1);
+			PlayerPrefs.SetInt("launchGarage", garageLaunches+1);
 			PlayerPrefs.Save();
 		}
 	}
@@ -488,11 +488,11 @@ public class CamGarage : MonoBehaviour
 			}
 			
 			//60*60*24 = 86400sec/1day
-			TimeSpan t = TimeSpan.FromSeconds( TimeLeft );
+			TimeSpan left = TimeSpan.FromSeconds( TimeLeft );
 			txtTimeUnlock.text = string.Format("{0:D2}h {1:D2}m {2:D2}s", 
-				t.Hours, 
-	            t.Minutes, 
-	            t.Seconds);
+				left.Hours, 
+	            left.Minutes, 
+	            left.Seconds);
 		}
 	}
 	
