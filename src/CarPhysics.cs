@@ -38,8 +38,8 @@ public class CarPhysics : MonoBehaviour
 		// when sliding sideways.
 		Speed = Vector3.Dot(thisRigidbody.velocity, thisTransform.forward);
 		
-		// The top speed record only updates while Config.MissionStep is 0.
-		if(Speed > Config.MaxSpeed && Config.MissionStep == 0)
+		// The top speed record only updates while Config.MissionStep is mstepNone.
+		if(Speed > Config.MaxSpeed && Config.MissionStep == Config.mstepNone)
 			Config.MaxSpeed = Speed;
 	}
 	

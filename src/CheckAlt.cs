@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Cone mission controller: counts cones hit and shows elapsed time while Step is 1.
+/// Cone mission controller: counts cones hit and shows elapsed time while Step is stepInGame.
 /// </summary>
 public class CheckAlt : MonoBehaviour
 {
@@ -45,7 +45,7 @@ public class CheckAlt : MonoBehaviour
 
     private void Update()
     {
-        if (isCheckpointMainMission && Config.Step == 1 && !isFinnished)
+        if (isCheckpointMainMission && Config.Step == Config.stepInGame && !isFinnished)
         {
             mytime += Time.deltaTime;
             Config.levelTime = mytime.ToString("F1");

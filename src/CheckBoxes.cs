@@ -68,7 +68,7 @@ public class CheckBoxes : MonoBehaviour
     {
         // Ignored unless the mission is running, so late triggers after the end cannot advance the
         // chain.
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
         currentCheck.stopClignote();
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Checkpoint race for mission Type 5, optionally counting boxes carried and penalising touched
-/// cones.
+/// Checkpoint race for typeCheckpoint missions, optionally counting boxes carried and penalising
+/// touched cones.
 /// </summary>
 public class CheckMain : MonoBehaviour
 {
@@ -37,8 +37,8 @@ public class CheckMain : MonoBehaviour
 
         myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
 
-        // Only Type 5 drives timing, messages and star scoring here.
-        if (Config.currentMISSION.Type == 5)
+        // Only typeCheckpoint missions drive timing, messages and star scoring here.
+        if (Config.currentMISSION.Type == Config.typeCheckpoint)
             isCheckpointMainMission = true;
     }
 
@@ -61,7 +61,7 @@ public class CheckMain : MonoBehaviour
 
     private void Update()
     {
-        if (isCheckpointMainMission && Config.Step == 1 && !isFinnished)
+        if (isCheckpointMainMission && Config.Step == Config.stepInGame && !isFinnished)
         {
             mytime += Time.deltaTime;
             // With opt2 equal to 1 the HUD shows the box count instead of time.
@@ -99,7 +99,7 @@ public class CheckMain : MonoBehaviour
 
     public void validCheckPoint()
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
         currentCheck.stopClignote();
 

@@ -56,11 +56,11 @@ public class CheckWarn : MonoBehaviour
 
     public void DelayedSetup()
     {
-        if (Config.currentMISSION.Type == 34)
+        if (Config.currentMISSION.Type == Config.typeCarryThings)
             myCheckBoxes = GameObject.Find("Mission").GetComponent<CheckBoxes>();
-        else if (Config.currentMISSION.Type == 5)
+        else if (Config.currentMISSION.Type == Config.typeCheckpoint)
             myCheckmain = GameObject.Find("Mission").GetComponent<CheckMain>();
-        else if (Config.currentMISSION.Type == 24)
+        else if (Config.currentMISSION.Type == Config.typeRace)
             myRace = (RaceCheckpoint)transform.parent.GetComponent(typeof(RaceCheckpoint));
     }
 
@@ -93,11 +93,11 @@ public class CheckWarn : MonoBehaviour
         if (isActive && check.gameObject.layer == 8)
 
         {
-            if (Config.currentMISSION.Type == 34)
+            if (Config.currentMISSION.Type == Config.typeCarryThings)
                 myCheckBoxes.validCheckPoint();
-            else if (Config.currentMISSION.Type == 5)
+            else if (Config.currentMISSION.Type == Config.typeCheckpoint)
                 myCheckmain.validCheckPoint();
-            else if (Config.currentMISSION.Type == 24)
+            else if (Config.currentMISSION.Type == Config.typeRace)
                 myRace.validCheckPoint();
         }
 

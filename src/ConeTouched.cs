@@ -18,7 +18,7 @@ public class ConeTouched : MonoBehaviour {
     void OnCollisionEnter(Collision check) {
         if (rigidbody == null)
             gameObject.AddComponent<Rigidbody>();
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
         if (check.gameObject.layer == 8 && !hasTouched)
         {

@@ -193,10 +193,10 @@ public static class Config {
     /// <summary>
     /// Both start at stepRotation (0).
     /// </summary>
-    public static int _Step = Config.stepRotation;
-    public static int LastStep = Config.stepRotation;
+    public static int _Step = stepRotation;
+    public static int LastStep = stepRotation;
 
-    public static int MissionStep = Config.mstepNone;
+    public static int MissionStep = mstepNone;
 
     public static string ID = "com.example.offroadtrucks";
     public static string BundleID = "com.example.offroadtrucks";
@@ -233,7 +233,7 @@ public static class Config {
 
     public static bool showStory {
         get {
-            return Step != Config.stepIntroCam;
+            return Step != stepIntroCam;
         }
     }
 

@@ -34,8 +34,8 @@ public class DodgeMain : MonoBehaviour
 	
 	void Update()
 	{
-		// Hits are tracked only while Config.Step is 1.
-		if (Config.Step != 1)
+		// Hits are tracked only while Config.Step is stepInGame.
+		if (Config.Step != Config.stepInGame)
 			return;
 		
 		// The score is the number of distinct AI cars hit.
@@ -51,8 +51,8 @@ public class DodgeMain : MonoBehaviour
 	
 	public void CollisionAi(AIMain aicar)
 	{
-		// Each AI car is counted once, and hits outside step 1 are ignored.
-		if (Config.Step == 1 && !aicars.Contains (aicar)) {
+		// Each AI car is counted once, and hits outside stepInGame are ignored.
+		if (Config.Step == Config.stepInGame && !aicars.Contains (aicar)) {
 			aicars.Add(aicar);
 
 			Instantiate(balloonExplode, aicar.transform.position + Vector3.up * 2, aicar.transform.rotation);

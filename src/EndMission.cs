@@ -19,7 +19,7 @@ public class EndMission : MonoBehaviour {
 	void OnTriggerEnter(Collider check)
 	{
 	
-		if(Config.Step != 1)
+		if(Config.Step != Config.stepInGame)
 			return;
 			
 		if(check.gameObject.layer==8 && !isFin)
@@ -39,7 +39,7 @@ public class EndMission : MonoBehaviour {
 	void FIN()
 	{
 		// The step is checked again because the mission may have ended during the delay.
-		if(Config.Step != 1)
+		if(Config.Step != Config.stepInGame)
 			return;
 		
 		var myMission = GameObject.Find("Mission");
@@ -74,7 +74,7 @@ public class EndMission : MonoBehaviour {
 		}
 		
 		// Wins here unless a mission component's MissionOK has already ended the mission.
-		if(Config.Step == 1)
+		if(Config.Step == Config.stepInGame)
 			manageMission.WinMission();
 		
 		// Clearing isFin lets the finish trigger again.
