@@ -101,23 +101,23 @@ public class CameraMove : MonoBehaviour {
 	/// <summary>
 	/// Distance to the car; the camera eases to it.
 	/// </summary>
-	public void setDistance (float d) {
-		distance = d;
+	public void setDistance (float newDistance) {
+		distance = newDistance;
 	}
 
 	/// <summary>
 	/// True lets a turned view swing back behind the car; false holds it (while the player drags,
 	/// or a mission shows something).
 	/// </summary>
-	public void setResetView (bool b) {
-		resetView = b;
+	public void setResetView (bool reset) {
+		resetView = reset;
 	}
 
 	/// <summary>
-	/// Turns the view by v degrees: x up/down (kept within the angle limits), y around.
+	/// Turns the view by the given degrees: x up/down (kept within the angle limits), y around.
 	/// </summary>
-	public void setRotate (Vector3 v) {
-		rotateView += v;
+	public void setRotate (Vector3 degrees) {
+		rotateView += degrees;
 		rotateView.x = Mathf.Clamp(rotateView.x, minAngle - verticalAngle, maxAngle - verticalAngle);
 		rotateView.y = Mathf.Repeat(rotateView.y + 180f, 360f) - 180f;
 	}

@@ -36,9 +36,8 @@ public class CarInfo : MonoBehaviour {
 	public static CarInfo getCarDetails(int inID)
 	{		
 		// Loads the prefab by id from Resources, e.g. id 3 loads "carModel/Car3".
-		GameObject myobject = (GameObject)Resources.Load("carModel/Car"+inID);	
+		GameObject prefab = (GameObject)Resources.Load("carModel/Car"+inID);	
 		
-		CarInfo inf = myobject.GetComponent<CarInfo>();
-		return inf;
+		return prefab.GetComponent<CarInfo>();
 	}
 }

@@ -93,8 +93,7 @@ public class CheckMain : MonoBehaviour
 
     public void MissionFailed()
     {
-        var aMan = GameObject.Find("Missions").GetComponent<ManageMission>();
-        aMan.LostMission();
+        GameObject.Find("Missions").GetComponent<ManageMission>().LostMission();
     }
 
     public void validCheckPoint()

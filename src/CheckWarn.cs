@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class CheckWarn : MonoBehaviour
 {
-    private Material thisRenderer;
+    private Material thisMaterial;
     public CheckWarn nextCheck;
     public CheckWarn previousCheck;
     public Color color1;
-    private Color color2;
+    private Color colorClear;
     public bool flashyColours = true;
     public int TilingX = 1;
     public int TilingY = 1;
@@ -28,20 +28,20 @@ public class CheckWarn : MonoBehaviour
     {
         // Highlight colour used while the checkpoint is the active one.
         colorPerso = new Color(0f, 76f / 255f, 1f, 145f / 255f);
-        thisRenderer = renderer.material;
+        thisMaterial = renderer.material;
         // Resolves the owning controller by mission Type before stopClignote can hide this object.
         DelayedSetup();
 
-        color2 = new Color(0, 0, 0, 0);
+        colorClear = new Color(0, 0, 0, 0);
 
         if (flashyColours)
-            thisRenderer.color = color2;
+            thisMaterial.color = colorClear;
 
         // Tiling is applied only when X is not 1; a Y alone is ignored, and X alone uses Y of 2.
         if (TilingX != 1 && TilingY != 1)
-            thisRenderer.SetTextureScale("_MainTex", new Vector2(TilingX, TilingY));
+            thisMaterial.SetTextureScale("_MainTex", new Vector2(TilingX, TilingY));
         else if (TilingX != 1)
-            thisRenderer.SetTextureScale("_MainTex", new Vector2(TilingX, 2));
+            thisMaterial.SetTextureScale("_MainTex", new Vector2(TilingX, 2));
 
         stopClignote();
     }
@@ -73,7 +73,7 @@ public class CheckWarn : MonoBehaviour
         if (StayActive)
         {
             if (flashyColours)
-                thisRenderer.color = color2;
+                thisMaterial.color = colorClear;
         }
         else
             gameObject.SetActive(false);
@@ -84,7 +84,7 @@ public class CheckWarn : MonoBehaviour
         isActive = true;
         gameObject.SetActive(true);
         if (flashyColours)
-            thisRenderer.color = colorPerso;
+            thisMaterial.color = colorPerso;
     }
 
     private void OnTriggerEnter(Collider check)

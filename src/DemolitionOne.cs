@@ -98,10 +98,10 @@ public class DemolitionOne : MonoBehaviour {
 		// Only layer 8 colliders count, and only on the first contact, so each object scores once.
 		if(check.gameObject.layer==8 && !isCollided) 
 		{
-			var rigi = rigidBodyInParent(check);
-			if(rigi!=null)
+			var playerCar = rigidBodyInParent(check);
+			if(playerCar!=null)
 			{
-				addImpulseRecursive(transform,rigi);
+				addImpulseRecursive(transform,playerCar);
 				// The layer goes to "AI" after two fixed steps, then to "Player" after 1 second.
 				Invoke("setLayerRecursive_invoke", 1f);	
 			}
