@@ -31,7 +31,7 @@ public class CarCache : MonoBehaviour
         nuCar.name = "Player";
         Debug.Log(" Spawning: " + inCar);
         //transfer control(kinda hacky, although it works)
-        Object.Destroy(oldCar);
+        Destroy(oldCar);
 
 
         cachedCar = nuCar;

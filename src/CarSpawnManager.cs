@@ -26,7 +26,7 @@ public class CarSpawnManager : MonoBehaviour {
 
 		lastVehicleType++;
 		// Types rotate in turn. With 3 sources, counter values 1, 2, 3, 4 pick indices 1, 2, 0, 1.
-		var spawnedVehicle = (GameObject)(Instantiate (self.sourceVehicles [lastVehicleType % self.sourceVehicles.Count]));
+		var spawnedVehicle = Instantiate (self.sourceVehicles [lastVehicleType % self.sourceVehicles.Count]);
 
 		spawnedVehicle.transform.position = sourceCheck.transform.position + Vector3.up*0.1f;
 		spawnedVehicle.transform.eulerAngles = sourceCheck.transform.eulerAngles;

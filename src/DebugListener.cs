@@ -78,7 +78,7 @@ public class DebugListener : MonoBehaviour {
 		
 				if (currentTestMode == 2) {
 						if (isEnabling) {
-								DebugListener.enableRenderers(GameObject.Find("Player").transform);
+								enableRenderers(GameObject.Find("Player").transform);
 
 								infoString = "No Visible Player";
 						} else {
@@ -200,7 +200,7 @@ public class DebugListener : MonoBehaviour {
 				}
 
 				foreach(Transform subT in inTransform){
-						DebugListener.enableRenderers(subT);
+						enableRenderers(subT);
 				}
 		}
 

@@ -48,7 +48,7 @@ public class Deparent : MonoBehaviour
 
     public void payload()
     {
-        if (Deparent.launchedBy == null) {
+        if (launchedBy == null) {
 
             
             Debug.Log("Deparent.cs: null launchedby on payload()");
@@ -57,7 +57,7 @@ public class Deparent : MonoBehaviour
 
         // Only the part whose id matches the mission's sub vehicle acts. Others log the mismatch
         // and return.
-        if ((launchedBy.subVehicleID) != myVehicleID)
+        if (launchedBy.subVehicleID != myVehicleID)
         {
             
             Debug.Log("Deparent.cs: Requested sub vehicle id " + launchedBy.subVehicleID + " own value: " + myVehicleID);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class DistanceObjectBase:MonoBehaviour
@@ -55,12 +54,12 @@ public class DistanceObjectBase:MonoBehaviour
     }
 
 
-    public void UpdateState(bool inValue)
+    public void UpdateState(bool visible)
     {
-        if (lastStateVisible != inValue)
-            onStateChange(inValue);
-        lastStateVisible = inValue;
-        if (!inValue)
+        if (lastStateVisible != visible)
+            onStateChange(visible);
+        lastStateVisible = visible;
+        if (!visible)
         {
             if (returnWhenHidden && pendingHide && Time.time > lastHideTime + returnWhenHiddenAfterTime)
             {
@@ -92,7 +91,7 @@ public class DistanceObjectBase:MonoBehaviour
         if(!lookedForSourceImposter)
         {
             lookedForSourceImposter = true;
-            sourceImposter = UnityEngine.Object.FindObjectOfType<Imposter>();
+            sourceImposter = FindObjectOfType<Imposter>();
         }
         Imposter newImposter = gameObject.AddComponent<Imposter>();
         if (sourceImposter != null)
@@ -117,7 +116,7 @@ public class DistanceObjectBase:MonoBehaviour
         boxCollider.center = boxCollider.center + (Vector3.up * 0.1f);
     }
 
-    public void onStateChange(bool inValue)
+    public void onStateChange(bool visible)
     {
         if (rigidbody != null && !rigidbody.isKinematic)
         {
@@ -126,7 +125,7 @@ public class DistanceObjectBase:MonoBehaviour
         }
         if (isSmashable)
         {
-            if (inValue)
+            if (visible)
             {
                 inSmashedState = false;
                 rigidbody.isKinematic = true;
@@ -146,7 +145,7 @@ public class DistanceObjectBase:MonoBehaviour
                 restorePosition();
             }
         }
-        if (inValue || !returnWhenHidden || pendingHide)
+        if (visible || !returnWhenHidden || pendingHide)
             return;
         if (returnWhenHiddenAfterTime == 0f)
             restorePosition();
@@ -164,14 +163,11 @@ public class DistanceObjectBase:MonoBehaviour
             transform.position = initialPosition;
             transform.eulerAngles = initialRotation;
         }
-        MonoBehaviour[] components = notifyComponents;
-        int length = components.Length;
-        for (int index = 0; index < length; ++index)
+        foreach (MonoBehaviour component in notifyComponents)
         {
-            MonoBehaviour component = components[index];
             component.Invoke("OnRestored", 0f);
         }
-        if (!(rigidbody != null) || rigidbody.isKinematic)
+        if (rigidbody == null || rigidbody.isKinematic)
             return;
         rigidbody.velocity = Vector3.zero;
         rigidbody.angularVelocity = Vector3.zero;

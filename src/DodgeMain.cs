@@ -56,7 +56,7 @@ public class DodgeMain : MonoBehaviour
 			aicars.Add(aicar);
 
 			Instantiate(balloonExplode, aicar.transform.position + Vector3.up * 2, aicar.transform.rotation);
-			this.audio.Play();
+			audio.Play();
 
 		}
 	}
