@@ -39,8 +39,8 @@ public class FallBridge : MonoBehaviour
     {        
         Debug.Log("AA");
 
-        // Falls only count while Config.Step is 1.
-        if (Config.Step != 1)
+        // Falls only count while Config.Step is stepInGame.
+        if (Config.Step != Config.stepInGame)
             return;
 
         Debug.Log("BB");

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Runs the five-target mission. The beacon points at the nearest uncollected target. The clock
-/// runs only in step 1, and the star rating comes from the rounded time.
+/// runs only in stepInGame, and the star rating comes from the rounded time.
 /// </summary>
 public class FindPackages : MonoBehaviour {
 
@@ -36,7 +36,7 @@ public class FindPackages : MonoBehaviour {
 	private float mytime;
 
 	void Update () {
-		if(Config.Step==1 || Config.Step==5)
+		if(Config.Step==Config.stepInGame || Config.Step==Config.stepInGameButNotReady)
 		{
 			if(!isFinished)
 			{
@@ -63,8 +63,8 @@ public class FindPackages : MonoBehaviour {
 						myWrite.changeBeacon(child.transform);
 					}
 				}
-				// In step 5 the beacon still follows the nearest target, but the clock is frozen.
-				if(Config.Step==5)
+				// In stepInGameButNotReady the beacon still follows the nearest target, but the clock is frozen.
+				if(Config.Step==Config.stepInGameButNotReady)
 					return;
 				mytime = mytime + Time.deltaTime;
 				Config.levelTime = mytime.ToString("F1");
@@ -111,7 +111,7 @@ public class FindPackages : MonoBehaviour {
 			else 
 				Config.winNbStar = 1;
 			Config.levelTime = roundTime.ToString("F1");
-			// The win fires after a delay. missionEnd drops it if the step has left 1 meanwhile.
+			// The win fires after a delay. missionEnd drops it if the step has left stepInGame meanwhile.
 			Invoke("missionEnd",3.5f);
 		}
 		else
@@ -127,7 +127,7 @@ public class FindPackages : MonoBehaviour {
 	}
 	
 	private void  missionEnd (){
-		if(Config.Step!=1)
+		if(Config.Step!=Config.stepInGame)
 			return;
 		manageMission.WinMission();
 	}

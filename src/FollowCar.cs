@@ -54,9 +54,9 @@ public class FollowCar : MonoBehaviour {
 	private Vector2 v2Heli,v2Car;
 	private bool onceFinish = false;
 	void Update () {
-		// Waits waitBegin seconds in step 1 before any check. Clamping countBegin to exactly
+		// Waits waitBegin seconds in stepInGame before any check. Clamping countBegin to exactly
 		// waitBegin makes this block stop running.
-		if(waitBegin!=0 && countBegin!=waitBegin && Config.Step==1)
+		if(waitBegin!=0 && countBegin!=waitBegin && Config.Step==Config.stepInGame)
 		{
 			countBegin = countBegin + Time.deltaTime;
 			if(countBegin>waitBegin)
@@ -65,7 +65,7 @@ public class FollowCar : MonoBehaviour {
 				return;
 		}
 
-		if(Config.Step!=1)
+		if(Config.Step!=Config.stepInGame)
 			return;
 		
 		v2Heli.x = myCar.position.x;
@@ -122,7 +122,7 @@ public class FollowCar : MonoBehaviour {
 	}
 	
 	private void  missionOK (){
-		if(Config.Step!=1)
+		if(Config.Step!=Config.stepInGame)
 			return;
 		if(Config.currentMISSION.opt3 == 3)
 		{

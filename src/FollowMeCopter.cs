@@ -98,10 +98,10 @@ public class FollowMeCopter : MonoBehaviour {
 	
 		// The start is held back for waitBegin seconds; countBegin is clamped to waitBegin so the
 		// check stops once the wait is over.
-		if (waitBegin!=0 && countBegin!=waitBegin && Config.Step==1 ) { countBegin+=Time.deltaTime; if (countBegin>waitBegin) {countBegin=waitBegin;} else {return; } }
+		if (waitBegin!=0 && countBegin!=waitBegin && Config.Step==Config.stepInGame ) { countBegin+=Time.deltaTime; if (countBegin>waitBegin) {countBegin=waitBegin;} else {return; } }
 	
-		if (Config.Step==5) { return; }
-		if (Config.Step==1 && !isFinnished) { 
+		if (Config.Step==Config.stepInGameButNotReady) { return; }
+		if (Config.Step==Config.stepInGame && !isFinnished) { 
 			if (!once) { once=true;  aiHeli.audio.Play(); }
 			} 
 		else {
@@ -126,7 +126,7 @@ public class FollowMeCopter : MonoBehaviour {
 			// The first three seconds are not scored, so the starting gap cannot fail the mission.
 			if (wait1sec<3f) { wait1sec+=Time.deltaTime; } else {
 				
-				if (Config.Step==1) { //do not update if not in GameState
+				if (Config.Step==Config.stepInGame) { //do not update if not in GameState
 					if (distance > DistanceFailed) {
 						missionFailed();
 					}

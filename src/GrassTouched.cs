@@ -14,7 +14,7 @@ public class GrassTouched : MonoBehaviour
 
     private void OnTriggerEnter(Collider check)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
         // Only the player, layer 8, while the mission is running.
         if (check.gameObject.layer == 8) myCheckmain.TouchCone();

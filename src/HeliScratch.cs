@@ -27,8 +27,8 @@ public class HeliScratch : MonoBehaviour {
 		
 	private void OnCollisionEnter(Collision check)
 	{
-		// Ground impacts are only heard during play state 1.
-		if (Config.Step!=1) { return; }
+		// Ground impacts are only heard during stepInGame.
+		if (Config.Step!=Config.stepInGame) { return; }
 
 			// Layer 8 is the ground layer used elsewhere as well.
 			if (check.gameObject.layer==8) { //GROUND HARDCODED mais bon deja utilise ailleurs pour le sol
