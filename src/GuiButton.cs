@@ -25,7 +25,7 @@ public class GuiButton : MonoBehaviour {
  
 	public void ResetButton() {
 		lastFingerId = -1;
-		status = 0; 
+		status = Config.touchNone; 
  	}
  
  	public void UpdateMe( Touch touch ){
@@ -33,7 +33,7 @@ public class GuiButton : MonoBehaviour {
 		// A new touch must start inside the zone; left and up record which half of the zone it
 		// landed in.
 		if( touch.phase == TouchPhase.Began && touchZone.Contains( touch.position )){
- 			status = 1; 
+ 			status = Config.touchDown; 
 			lastFingerId = touch.fingerId;
 			if(touch.position.x-touchZone.x < touchZone.width/2){
 				left=true;
@@ -49,9 +49,9 @@ public class GuiButton : MonoBehaviour {
 			
 		}else if( lastFingerId == touch.fingerId) { 
  			if( touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary ) 
-				status = 2; 
+				status = Config.touchMove; 
 			else 
-				status = 5; 
+				status = Config.touchUp; 
 		}else 
 			return;
 	}

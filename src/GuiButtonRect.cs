@@ -26,14 +26,14 @@ public class GuiButtonRect : MonoBehaviour {
  
 	public void ResetButton() {
 		lastFingerId = -1;
-		status = 0; 
+		status = Config.touchNone; 
  	}
  
  	public void UpdateMe( Touch touch ){
 		if(!isActive) return;
 		// A touch must begin inside the zone to take the button.
 		if( touch.phase == TouchPhase.Began && touchZone.Contains( touch.position )){
- 			status = 1; 
+ 			status = Config.touchDown; 
 			lastFingerId = touch.fingerId;
 			if(touch.position.x-touchZone.x < touchZone.width/2){
 				left=true;
@@ -49,9 +49,9 @@ public class GuiButtonRect : MonoBehaviour {
 			
 		}else if( lastFingerId == touch.fingerId) { 
  			if( touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary ) 
-				status = 2; 
+				status = Config.touchMove; 
 			else 
-				status = 5; 
+				status = Config.touchUp; 
 		}else 
 			return;
 	}

@@ -30,7 +30,7 @@ public class GuiPad : MonoBehaviour {
  
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0; 
+		status = Config.touchNone; 
 		position = Vector2.zero;
  	}
  
@@ -38,13 +38,13 @@ public class GuiPad : MonoBehaviour {
 		if(!isActive) return;
 		// A touch must begin inside the zone; later events follow that finger anywhere.
 		if( touch.phase == TouchPhase.Began && touchZone.Contains( touch.position )){
- 			status = 1; 
+ 			status = Config.touchDown; 
 			lastFingerId = touch.fingerId;
 		}else if( lastFingerId == touch.fingerId) { 
  			if( touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary ) 
-				status = 2; 
+				status = Config.touchMove; 
 			else 
-				status = 5; 
+				status = Config.touchUp; 
 		}else 
 			return;
  

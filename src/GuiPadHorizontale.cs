@@ -55,22 +55,22 @@ public class GuiPadHorizontale : MonoBehaviour {
  
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0; 
+		status = Config.touchNone; 
 		targetPosition = Vector2.zero;
  	}
  
  	public void UpdateMe( Touch touch ){
 		if(!isActive) return;
 		if(touch.phase == TouchPhase.Began && touchZone.Contains( touch.position )){
- 			status = 1; 
+ 			status = Config.touchDown; 
 			lastFingerId = touch.fingerId;
 			MobilePadUpdate(touch.position.x);
 		}else if(lastFingerId == touch.fingerId) { 
 			if( touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary ){ 
-				status = 2; 
+				status = Config.touchMove; 
 				MobilePadUpdate(touch.position.x);
 			}else{
-				status = 5; 
+				status = Config.touchUp; 
 				// On release the knob jumps back to center while position keeps its last value
 				// until Update eases it.
 				MobilePadRect.x = mobilePadXcenter;
@@ -91,7 +91,7 @@ public class GuiPadHorizontale : MonoBehaviour {
 
 	void Update(){
 		// With no finger on it, x returns to 0 at 5 units per second, so full lock takes 0.2 s.
-		if (status == 0 && !Mathf.Approximately(0, position.x)){
+		if (status == Config.touchNone && !Mathf.Approximately(0, position.x)){
 			float Dif = 5*Time.deltaTime;
 			// Snap to 0 rather than overshoot past it.
 			if(Mathf.Abs(Dif) > Mathf.Abs(position.x)){

@@ -57,22 +57,22 @@ public class GuiPadThrotle : MonoBehaviour {
  
 	public void ResetPad() {
 		lastFingerId = -1;
-		status = 0; 
+		status = Config.touchNone; 
  	}
  
  	public void UpdateMe( Touch touch ){
 		if(!isActive) return;
 		if(touch.phase == TouchPhase.Began && VirtualTouchRect.Contains( touch.position )){
- 			status = 1; 
+ 			status = Config.touchDown; 
 			lastFingerId = touch.fingerId;
 			// The knob is drawn from the previous position, so it lags input by one event.
 			MobilePadUpdate(position.y);
 		}else if(lastFingerId == touch.fingerId) { 
 			if( touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary ){ 
-				status = 2; 
+				status = Config.touchMove; 
 				MobilePadUpdate(position.y);
 			}else{
-				status = 5; 
+				status = Config.touchUp; 
 			}
 		}else{
 			return;

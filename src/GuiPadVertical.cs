@@ -13,7 +13,7 @@ public class GuiPadVertical : MonoBehaviour {
 	private Vector2 targetPosition;
 	
 	public Rect touchZone; // Size of the GUI on the screen
-	public int status=0; // To know if the gui is touched
+	public int status=Config.touchNone; // To know if the gui is touched
 	
 	//MobilePad
 	private int lastFingerId =-1;
@@ -63,7 +63,7 @@ public class GuiPadVertical : MonoBehaviour {
 	public void ResetPad()
 	{
 		lastFingerId=-1;
-		status=0;
+		status=Config.touchNone;
 		position = Vector2.zero;
 		targetPosition = Vector2.zero;
 	}
@@ -77,19 +77,19 @@ public class GuiPadVertical : MonoBehaviour {
 		// fingers are ignored until ResetPad clears lastFingerId.
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) // Get new touch if not already touch compute
 		{
-			status=1;
+			status=Config.touchDown;
 			lastFingerId=touch.fingerId;
 			MobilePadUpdate(touch.position.y);
 		}
 		else if(lastFingerId==touch.fingerId){
 			if(touch.phase==TouchPhase.Moved || touch.phase==TouchPhase.Stationary){ //Stationary
-				status=2;
+				status=Config.touchMove;
 				MobilePadUpdate(touch.position.y);
 				
 			}else{ 
-				// Status 5 marks the finger lifted or cancelled; the knob snaps back to centre and
+				// Status touchUp marks the finger lifted or cancelled; the knob snaps back to centre and
 				// the caller is expected to call ResetPad.
-				status=5;
+				status=Config.touchUp;
 				
 				MobilePadRect.y=mobilePadYcenter;
 				guiMobilePad.pixelInset=MobilePadRect;

@@ -13,7 +13,7 @@ public class GuiPadXY : MonoBehaviour {
 	private Vector2 targetPosition;
 	
 	public Rect touchZone; // Size of the GUI on the screen
-	public int status=0; // To know if the gui is touched
+	public int status=Config.touchNone; // To know if the gui is touched
 	
 	//MobilePad
 	private int lastFingerId =-1;
@@ -64,7 +64,7 @@ public class GuiPadXY : MonoBehaviour {
 	public void ResetPad()
 	{
 		lastFingerId=-1;
-		status=0;
+		status=Config.touchNone;
 		position = Vector2.zero;
 		targetPosition = Vector2.zero;
 	}
@@ -75,17 +75,17 @@ public class GuiPadXY : MonoBehaviour {
 		
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) // Get new touch if not already touch compute
 		{
-			status=1;
+			status=Config.touchDown;
 			lastFingerId=touch.fingerId;
 			MobilePadUpdate(touch.position.y,touch.position.x);
 		}
 		else if(lastFingerId==touch.fingerId){
 			if(touch.phase==TouchPhase.Moved || touch.phase==TouchPhase.Stationary){ 
-				status=2;
+				status=Config.touchMove;
 				MobilePadUpdate(touch.position.y,touch.position.x);
 				
 			}else{ 
-				status=5;
+				status=Config.touchUp;
 				
 				MobilePadRect.y=mobilePadYcenter;
 				MobilePadRect.x=mobilePadXcenter;

@@ -21,7 +21,7 @@ public class GuiSteerWheel : MonoBehaviour
 	private int lastFingerId=-1;
 	public float position;
 	public Rect touchZone; // Size of the GUI on the screen
-	public int status=0; // To know if the gui is touched
+	public int status=Config.touchNone; // To know if the gui is touched
 	private bool isActive;
 	public bool Normalize;
 	
@@ -63,7 +63,7 @@ public class GuiSteerWheel : MonoBehaviour
 	public void ResetPad()
 	{
 		lastFingerId=-1;
-		status=0;
+		status=Config.touchNone;
 		position=0;
 	}
 	
@@ -78,17 +78,17 @@ public class GuiSteerWheel : MonoBehaviour
 		
 		if (touch.phase == TouchPhase.Began && touchZone.Contains(touch.position)) // Get new touch if not already touch compute
 		{
-			status=1;
+			status=Config.touchDown;
 			lastFingerId=touch.fingerId;
 			// The starting angle is stored so that only later change in angle turns the wheel.
 			wheelTempAngle=Vector2.Angle(Vector2.up,touch.position-guiCenter);
 		}
 		else if(lastFingerId==touch.fingerId){
 			if(touch.phase==TouchPhase.Moved || touch.phase==TouchPhase.Stationary){ 
-				status=2;
+				status=Config.touchMove;
 				isMoving(touch.position);
 			}else{
-				status=5;
+				status=Config.touchUp;
 			}
 		}else{
 			//Multi touch and All is touch
@@ -102,9 +102,9 @@ public class GuiSteerWheel : MonoBehaviour
 	
 	private void Update(){
 		
-		// Returns toward 0 at wheelFreeSpeed degrees per second only while status is 0; the final
-		// step sets exactly 0 so it does not overshoot.
-		if(status == 0 && !Mathf.Approximately (0f, wheelAngle)) {
+		// Returns toward 0 at wheelFreeSpeed degrees per second only while status is touchNone; the
+		// final step sets exactly 0 so it does not overshoot.
+		if(status == Config.touchNone && !Mathf.Approximately (0f, wheelAngle)) {
 			float Move = wheelFreeSpeed * Time.deltaTime;
 
 			if (Mathf.Abs (Move) > Mathf.Abs (wheelAngle)) {
