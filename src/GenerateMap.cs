@@ -33,8 +33,8 @@ public class GenerateMap : MonoBehaviour {
 		}
 	}
 
-	private int ProjectionMap(float v){
-		return Mathf.RoundToInt(v*ratioMap2D3D+(sizePNG/2.0f));
+	private int ProjectionMap(float worldCoord){
+		return Mathf.RoundToInt(worldCoord*ratioMap2D3D+(sizePNG/2.0f));
 	}
 
 	private void DrawCross(int x, int y){

@@ -56,9 +56,9 @@ public class GuiButton : MonoBehaviour {
 			return;
 	}
 
-	public void setActive(bool b){
-		isActive=b;
-		if(!b) ResetButton();
+	public void setActive(bool active){
+		isActive=active;
+		if(!active) ResetButton();
 	}
 	
  

@@ -56,8 +56,8 @@ public class GuiButtonRect : MonoBehaviour {
 			return;
 	}
 
-	public void setActive(bool b){
-		isActive=b;
-		if(!b) ResetButton();
+	public void setActive(bool active){
+		isActive=active;
+		if(!active) ResetButton();
 	}
 }

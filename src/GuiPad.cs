@@ -60,8 +60,8 @@ public class GuiPad : MonoBehaviour {
  
 	}
 
-	public void setActive(bool b){
-		isActive=b;
-		if(!b) ResetPad();
+	public void setActive(bool active){
+		isActive=active;
+		if(!active) ResetPad();
 	}
 }

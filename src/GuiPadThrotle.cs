@@ -87,9 +87,9 @@ public class GuiPadThrotle : MonoBehaviour {
 		position.y = Utils.SmoothFollow(position.y, targetPosition.y, Time.deltaTime * 3);
 	}
 
-	public void setActive(bool b){
-		isActive=b;
-		if(!b) ResetPad();
+	public void setActive(bool active){
+		isActive=active;
+		if(!active) ResetPad();
 	}
 
 	void MobilePadUpdate(float posY){

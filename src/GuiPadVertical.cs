@@ -109,9 +109,9 @@ public class GuiPadVertical : MonoBehaviour {
 		 
 	}
 		
-	public void setActive(bool b){
-		isActive=b;
-		if(!b) ResetPad();
+	public void setActive(bool active){
+		isActive=active;
+		if(!active) ResetPad();
 	}
 	
 	/// <summary>

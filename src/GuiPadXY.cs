@@ -106,9 +106,9 @@ public class GuiPadXY : MonoBehaviour {
 		 
 	}
 		
-	public void setActive(bool b){
-		isActive=b;
-		if(!b) ResetPad();
+	public void setActive(bool active){
+		isActive=active;
+		if(!active) ResetPad();
 	}
 	
 	/// <summary>

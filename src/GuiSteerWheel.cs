@@ -67,9 +67,9 @@ public class GuiSteerWheel : MonoBehaviour
 		position=0;
 	}
 	
-	public void setActive(bool b){
-		isActive=b;
-		if(!b) ResetPad();
+	public void setActive(bool active){
+		isActive=active;
+		if(!active) ResetPad();
 	}
 	
 	public void UpdateMe (Touch touch)
@@ -150,11 +150,11 @@ public class GuiSteerWheel : MonoBehaviour
 	 */
 	void OnGUI () {
 
-		Matrix4x4 temp = GUI.matrix;
+		Matrix4x4 savedMatrix = GUI.matrix;
 
 		GUIUtility.RotateAroundPivot(wheelAngle,wheelCenter );
 		GUI.color = colorAlpha;
 		GUI.DrawTexture (wheelPosition, wheelTexture);
-		GUI.matrix = temp;
+		GUI.matrix = savedMatrix;
 	}
 }

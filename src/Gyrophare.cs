@@ -59,26 +59,26 @@ public class Gyrophare : MonoBehaviour {
 		
 		
 		float range =  MaxBright/2f;
-		float val;	
+		float flareBrightness;	
 	
 		// Brightness swings from 0 to MaxBright; with MaxBright 6 it runs 0 to 6 around 3.
-		val = range + range*Mathf.Sin(time);
+		flareBrightness = range + range*Mathf.Sin(time);
 		if (red)
-			red.brightness = val;
+			red.brightness = flareBrightness;
 		if (red2)
-			red2.brightness = val;
+			red2.brightness = flareBrightness;
 		
 	
-		val = range + range*Mathf.Sin(time + Mathf.PI/2f);
+		flareBrightness = range + range*Mathf.Sin(time + Mathf.PI/2f);
 		if (white)
-			white.brightness = val;
+			white.brightness = flareBrightness;
 		if (white2)
-			white2.brightness = val;
+			white2.brightness = flareBrightness;
 		
-		val = range + range*Mathf.Sin(time + Mathf.PI);
+		flareBrightness = range + range*Mathf.Sin(time + Mathf.PI);
 		if (blue)
-			blue.brightness = val;	
+			blue.brightness = flareBrightness;	
 		if (blue2)
-			blue2.brightness = val;
+			blue2.brightness = flareBrightness;
 	}
 }

@@ -16,9 +16,9 @@ public class HeliRotateX : MonoBehaviour {
 		thisTransform.Rotate(new Vector3(rotationSpeed*Time.deltaTime,0,0));
 	}
 	
-	public void setSpeed (float one) {
+	public void setSpeed (float force) {
 		// Setting 0 gives the base speed; each unit of input adds 200 degrees per second.
-		rotationSpeed=rotationSpeedInit+one*200f;
+		rotationSpeed=rotationSpeedInit+force*200f;
 		
 	}
 	public float getSpeed () {
@@ -26,8 +26,8 @@ public class HeliRotateX : MonoBehaviour {
 		return rotationSpeed;
 	}
 	
-	public void setSpeedAbs (float one) {
-		rotationSpeed=one;
+	public void setSpeedAbs (float speed) {
+		rotationSpeed=speed;
 		
 	}
 

@@ -18,9 +18,9 @@ public class HeliRotateY : MonoBehaviour {
 	}
 	
 	
-	public void setSpeed (float one) {
+	public void setSpeed (float force) {
 		// Setting 0 gives the base speed; each unit of input adds 200 degrees per second.
-		rotationSpeed=rotationSpeedInit+one*200f;
+		rotationSpeed=rotationSpeedInit+force*200f;
 		
 	}
 	public float getSpeed () {
@@ -28,8 +28,8 @@ public class HeliRotateY : MonoBehaviour {
 		return rotationSpeed;
 	}
 	
-	public void setSpeedAbs (float one) {
-		rotationSpeed=one;
+	public void setSpeedAbs (float speed) {
+		rotationSpeed=speed;
 		
 	}
 	

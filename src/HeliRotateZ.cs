@@ -17,9 +17,9 @@ public class HeliRotateZ : MonoBehaviour {
 		thisTransform.Rotate(new Vector3(0,0,rotationSpeed*Time.deltaTime));
 	}
 	
-	public void setSpeed (float one) {
+	public void setSpeed (float force) {
 		// Unlike the x and y rotors, each unit of input adds only 150 degrees per second here.
-		rotationSpeed=rotationSpeedInit+one*150f;
+		rotationSpeed=rotationSpeedInit+force*150f;
 		
 	}
 	public float getSpeed () {
@@ -27,8 +27,8 @@ public class HeliRotateZ : MonoBehaviour {
 		return rotationSpeed;
 	}
 	
-	public void setSpeedAbs (float one) {
-		rotationSpeed=one;
+	public void setSpeedAbs (float speed) {
+		rotationSpeed=speed;
 		
 	}
 	

@@ -9,12 +9,12 @@ public class HideLockedCar : MonoBehaviour
         if (StoryCanvas.lastInstance == null)
             return;
 
-        bool showIsCar = (!QuickBuyCanvas.lastInstance.isCarUnlocked(myCarID));
+        bool isCarLocked = !QuickBuyCanvas.lastInstance.isCarUnlocked(myCarID);
         // Runs once StoryCanvas exists, then disables itself.
         enabled = false;
 
         //just set the button object active or not
-        if (!showIsCar) {
+        if (!isCarLocked) {
                 gameObject.SetActive(false);        
         }
 
