@@ -30,7 +30,7 @@ public class FindPackages : MonoBehaviour {
 		packagesFound = 0;
 	}
 
-	float refreshDist = 1;
+	float beaconRefreshTime = 1;
 	PackageOne[] allChildren;
 	Transform myHover;
 	private float mytime;
@@ -41,12 +41,12 @@ public class FindPackages : MonoBehaviour {
 			if(!isFinished)
 			{
 				bool needUpdateBeacon = false;
-				// The beacon is retargeted at most once per second. refreshDist starts at 1, so
+				// The beacon is retargeted at most once per second. beaconRefreshTime starts at 1, so
 				// the first frame retargets at once.
-				refreshDist = refreshDist + Time.deltaTime;
-				if(refreshDist>=1)
+				beaconRefreshTime = beaconRefreshTime + Time.deltaTime;
+				if(beaconRefreshTime>=1)
 				{
-					refreshDist = 0;
+					beaconRefreshTime = 0;
 					needUpdateBeacon = true;
 				}
 				float minDist = 1000;

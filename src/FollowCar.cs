@@ -25,7 +25,7 @@ public class FollowCar : MonoBehaviour {
 		myWrite = (Write) GameObject.Find("Main Camera").GetComponent(typeof(Write));
 		myWrite.changeTextNotFin();
 		manageMission = GameObject.Find ("Missions").GetComponent<ManageMission> ();
-		v2Heli = Vector2.zero;
+		v2Player = Vector2.zero;
 		v2Car = Vector2.zero;
 		if(Config.currentMISSION.opt3 == 1)
 			Msg1 = Msg2;
@@ -51,7 +51,7 @@ public class FollowCar : MonoBehaviour {
 	private Transform myCar { get { return CarCache.cachedCar.transform; } }
 	private bool pushedInitialBoxValue = false;
 	private bool hitTruck = false;
-	private Vector2 v2Heli,v2Car;
+	private Vector2 v2Player,v2Car;
 	private bool onceFinish = false;
 	void Update () {
 		// Waits waitBegin seconds in stepInGame before any check. Clamping countBegin to exactly
@@ -68,13 +68,13 @@ public class FollowCar : MonoBehaviour {
 		if(Config.Step!=Config.stepInGame)
 			return;
 		
-		v2Heli.x = myCar.position.x;
-		v2Heli.y = myCar.position.z;
+		v2Player.x = myCar.position.x;
+		v2Player.y = myCar.position.z;
 		v2Car.x = aiCar.position.x;
 		v2Car.y= aiCar.position.z;
 		// Ground-plane (x, z) gap, floored and then divided by 1.5. E.g. 7.9 units gives 7 / 1.5 =
 		// 4.67. With DistanceFailed = 2, any raw gap of 4 units or more fails.
-		distance =  Mathf.Floor(Vector2.Distance(v2Heli,v2Car)) / 1.5f;
+		distance =  Mathf.Floor(Vector2.Distance(v2Player,v2Car)) / 1.5f;
 		
 		// Checked before the finish, so falling behind on the frame the lead finishes still fails.
 		if(distance>DistanceFailed)
@@ -139,14 +139,14 @@ public class FollowCar : MonoBehaviour {
 		else
 		{
 			// For tailing, the worst gap over the run is rated, and a smaller gap is better.
-			float roundTime = maxDistance;
-			if(roundTime<=Config.currentMISSION.star3)
+			float largestGap = maxDistance;
+			if(largestGap<=Config.currentMISSION.star3)
 				Config.winNbStar = 3;
-			else if(roundTime<= Config.currentMISSION.star2)
+			else if(largestGap<= Config.currentMISSION.star2)
 				Config.winNbStar = 2;
 			else 
 				Config.winNbStar = 1;
-			Config.levelTime = roundTime.ToString("F1");
+			Config.levelTime = largestGap.ToString("F1");
 			myWrite.changeTextFin();
 		}
 		manageMission.WinMission();

@@ -32,9 +32,9 @@ public class FollowMeCopter : MonoBehaviour {
 	private bool isFinnished=false;
 	private Write myWrite;
 	private bool once=false;
-	private float wait1sec=0f;
-	private Vector2 v2Heli=new Vector2();
-	private Vector2 v2Car=new Vector2();
+	private float waitBeforeScoring=0f;
+	private Vector2 v2Player=new Vector2();
+	private Vector2 v2Ai=new Vector2();
 
 	public AudioClip heliStop;
 	private HeliRotateY rotatePale1;
@@ -49,8 +49,8 @@ public class FollowMeCopter : MonoBehaviour {
 			_stillScoring =value;
 		}
 	}
-	float velocity2=0.0F;
-	float velocity3=0.0F;
+	float pale1Velocity=0.0F;
+	float pale2Velocity=0.0F;
 
 	private string Msg10="Nobody can outrun you !";
 	private string Msg1="Follow the chopper!";
@@ -65,7 +65,7 @@ public class FollowMeCopter : MonoBehaviour {
 	public 	float 	maxDistance=0f;
 
 	void Start () {
-		wait1sec=0f;
+		waitBeforeScoring=0f;
 		_stillScoring=true;
 		stillFlying=true;
 		if (!isDummyChopper) {
@@ -82,8 +82,8 @@ public class FollowMeCopter : MonoBehaviour {
 		aiMove = (AiMove)gameObject.GetComponent(typeof(AiMove));
 		vGoal=currentPos.transform.position;
 		myWrite=(Write)(GameObject.Find("Main Camera").GetComponent(typeof(Write)));
-		v2Heli=Vector2.zero;
-		v2Car=Vector2.zero;
+		v2Player=Vector2.zero;
+		v2Ai=Vector2.zero;
 		
 		rotatePale1=(HeliRotateY)(GameObject.Find("ai_pale1").GetComponent(typeof(HeliRotateY)));
 		rotatePale2=(HeliRotateX)(GameObject.Find("ai_pale2").GetComponent(typeof(HeliRotateX)));
@@ -106,25 +106,25 @@ public class FollowMeCopter : MonoBehaviour {
 			} 
 		else {
 			if (isFinnished || !stillFlying) {
-			rotatePale1.setSpeedAbs(Mathf.SmoothDamp(rotatePale1.getSpeed(),20f,ref velocity2, 1.8f));
-			rotatePale2.setSpeedAbs(Mathf.SmoothDamp(rotatePale2.getSpeed(),20f,ref velocity3, 1.8f));
+			rotatePale1.setSpeedAbs(Mathf.SmoothDamp(rotatePale1.getSpeed(),20f,ref pale1Velocity, 1.8f));
+			rotatePale2.setSpeedAbs(Mathf.SmoothDamp(rotatePale2.getSpeed(),20f,ref pale2Velocity, 1.8f));
 			}
 		
 		}
 		
 	
 		
-		v2Heli.x=myPlayer.position.x;
-		v2Heli.y=myPlayer.position.z;
-		v2Car.x=aiHeli.position.x;
-		v2Car.y=aiHeli.position.z;
+		v2Player.x=myPlayer.position.x;
+		v2Player.y=myPlayer.position.z;
+		v2Ai.x=aiHeli.position.x;
+		v2Ai.y=aiHeli.position.z;
 		
 		// Distance on the ground plane only, floored to whole metres and then divided by 1.5.
-		distance=Mathf.Floor(Vector2.Distance(v2Heli,v2Car))/1.5f;
+		distance=Mathf.Floor(Vector2.Distance(v2Player,v2Ai))/1.5f;
 		
 		if (!isDummyChopper  && _stillScoring) {
 			// The first three seconds are not scored, so the starting gap cannot fail the mission.
-			if (wait1sec<3f) { wait1sec+=Time.deltaTime; } else {
+			if (waitBeforeScoring<3f) { waitBeforeScoring+=Time.deltaTime; } else {
 				
 				if (Config.Step==Config.stepInGame) { //do not update if not in GameState
 					if (distance > DistanceFailed) {
@@ -149,8 +149,8 @@ public class FollowMeCopter : MonoBehaviour {
 			if (currentPos.nextId.Length>1) { 
 				if (currentPos.isLastScoring) { stopScoring(); }
 				if (currentPos.dropRopes) { RopeDrop.dropRopes=true; }
-				int tmpRandom=Random.Range(0,currentPos.nextId.Length);
-				currentPos=(ParcoursInit)(currentPos.nextId[tmpRandom].GetComponent(typeof(ParcoursInit)));
+				int nextIndex=Random.Range(0,currentPos.nextId.Length);
+				currentPos=(ParcoursInit)(currentPos.nextId[nextIndex].GetComponent(typeof(ParcoursInit)));
 			} else if (currentPos.nextId.Length==1) {
 				if (currentPos.isLastScoring) { stopScoring(); }
 				if (currentPos.dropRopes) { RopeDrop.dropRopes=true; }
@@ -191,10 +191,10 @@ public class FollowMeCopter : MonoBehaviour {
 		if (!_stillScoring) { return; }
 		_stillScoring=false;
 		myWrite.ecrireTopLeft(Msg10,0,false);
-		float tmpS=maxDistance;
+		float largestGap=maxDistance;
 		// Lower gap is better: at or under star3 gives three stars, at or under star2 gives two.
-		if( tmpS <=Config.currentMISSION.star3) {Config.winNbStar=3;}
-		else if( tmpS <=Config.currentMISSION.star2) {Config.winNbStar=2;}
+		if( largestGap <=Config.currentMISSION.star3) {Config.winNbStar=3;}
+		else if( largestGap <=Config.currentMISSION.star2) {Config.winNbStar=2;}
 		else { Config.winNbStar=1;}
 		myWrite.changeTextFin();
 		
