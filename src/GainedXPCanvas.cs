@@ -39,7 +39,7 @@ public class GainedXPCanvas : MonoBehaviour
 				self = this;
 				// The position is recorded once, so every showing starts from the same spot.
 				backgroundPanelTransform.gameObject.SetActive (false);
-				originalPosition = backgroundPanelTransform.transform.localPosition;
+				originalPosition = backgroundPanelTransform.localPosition;
 
 		}
 		
@@ -61,7 +61,7 @@ public class GainedXPCanvas : MonoBehaviour
 						return;
 				}
 
-				backgroundPanelTransform.transform.localPosition = originalPosition;
+				backgroundPanelTransform.localPosition = originalPosition;
 				xpPopinState = 0;
 				foregroundText.text = "Gained +" + XPManager.getFormattedXPStringForValue(pendingXPMessage) +"!";
 		
