@@ -145,8 +145,8 @@ public class ManageMission : MonoBehaviour
 			currentMissionStart = TestMission;
 			// The Id is turned into a list position before indexing AllMissions, because Ids start
 			// at 1 and positions at 0.
-			int id = Utils.MissionGetPosFromId(currentMissionStart.ID);
-			Config.currentMISSION = Config.AllMissions[id];
+			int missionIndex = Utils.MissionGetPosFromId(currentMissionStart.ID);
+			Config.currentMISSION = Config.AllMissions[missionIndex];
 			Config.nbMission = currentMissionStart.nbMission;
 			SetupMission(true);
 			if (DirectWin)
@@ -166,8 +166,7 @@ public class ManageMission : MonoBehaviour
 		tabStar = new int[Config.AllMissions.Count];
 		SetStarTab();
 		GameObject.Find("IASAdvertWinLost").SetActive(false);
-		StartMission[] array = allMission;
-		foreach (StartMission startMission in array)
+		foreach (StartMission startMission in allMission)
 		{
 			if (startMission != null)
 			{
@@ -193,25 +192,24 @@ public class ManageMission : MonoBehaviour
 		for (int i = 0; i < Config.AllMissions.Count; i++)
 		{
 			// Missions with no saved value default to 0 stars.
-			int @int = PlayerPrefs.GetInt("mission_" + Config.AllMissions[i].Id, 0);
-			tabStar[i] = @int;
+			tabStar[i] = PlayerPrefs.GetInt("mission_" + Config.AllMissions[i].Id, 0);
 		}
 	}
 
 	public void PreLaunchMission(StartMission inMission)
 	{
-		// The guard against MissionStep 1 ignores a second trigger while a mission is already
+		// The guard against mstepLoading ignores a second trigger while a mission is already
 		// loading.
-		if (Config.MissionStep != 1)
+		if (Config.MissionStep != Config.mstepLoading)
 		{
 			allControl.SetActive(false);
 			Config.showGUI = false;
-			Config.MissionStep = 1;
-			Config.Step = 8;
-			base.audio.Play();
+			Config.MissionStep = Config.mstepLoading;
+			Config.Step = Config.stepLoadingMission;
+			audio.Play();
 			currentMissionStart = inMission;
-			int id = Utils.MissionGetPosFromId(inMission.ID);
-			Config.currentMISSION = Config.AllMissions[id];
+			int missionIndex = Utils.MissionGetPosFromId(inMission.ID);
+			Config.currentMISSION = Config.AllMissions[missionIndex];
 			Config.nbMission = inMission.nbMission;
 			// Position and rotation are stored now, and again when the loading screen appears 1.5
 			// s later. A loss or abort can then return the car to the point where it entered the
@@ -245,7 +243,7 @@ public class ManageMission : MonoBehaviour
 		myPlayer.position = currentMissionStart.SpawnStart.position;
 		myLoadingMissionGui.showLoadingMission(yes: false, 0);
 		ActiveAllMissions(yes: false);
-		Config.MissionStep = 2;
+		Config.MissionStep = Config.mstepInGame;
 		allControl.SetActive(true);
 		Config.showGUI = true;
 		if (!DirectLaunch)
@@ -253,8 +251,8 @@ public class ManageMission : MonoBehaviour
 			// The prefab is loaded by the name pattern "M<ID>-prefab" and renamed to that same
 			// name without "(Clone)". ClearMission finds the instance by that exact name to
 			// destroy it.
-			GameObject original = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("mission/M" + currentMissionStart.ID + "-prefab"));
-			original.name = "M" + currentMissionStart.ID + "-prefab";
+			GameObject missionObject = (GameObject)Instantiate(Resources.Load("mission/M" + currentMissionStart.ID + "-prefab"));
+			missionObject.name = "M" + currentMissionStart.ID + "-prefab";
 		}
 		SetupMission(setup: true);
 		myMap.isActive = false;
@@ -268,9 +266,7 @@ public class ManageMission : MonoBehaviour
 		CarCache.respawn(Config.CAR);
 		if (lastStartedMission.spawnSubVehicle)
 		{
-			Deparent[] components = CarCache.cachedCar.GetComponents<Deparent>();
-			Deparent[] array = components;
-			foreach (Deparent deparent in array)
+			foreach (Deparent deparent in CarCache.cachedCar.GetComponents<Deparent>())
 			{
 				if (deparent != null)
 				{
@@ -278,39 +274,39 @@ public class ManageMission : MonoBehaviour
 				}
 			}
 		}
-		Config.Step = 5;
+		Config.Step = Config.stepInGameButNotReady;
 		StoryCanvas.doYourThing(doOverride: true, overrideValue: true);
 	}
 
 	public void onClickAbortMission()
 	{
-		// flag records whether a respawn has already happened. If neither branch below respawned
-		// the car, it is placed at the nearest mission trigger.
-		bool flag = false;
-		if (Config.MissionStep != 0)
+		// respawned records whether a respawn has already happened. If neither branch below
+		// respawned the car, it is placed at the nearest mission trigger.
+		bool respawned = false;
+		if (Config.MissionStep != Config.mstepNone)
 		{
 			SpawnCar(currentMissionStart, false);
 			ClearMission();
-			flag = true;
+			respawned = true;
 		}
 		MapGui.mustUpdateMap = true;
-		// Step 8 is the loading screen and step 6 is the loss screen. Pending Invoke calls are
-		// cancelled so LaunchLoadingMission cannot fire after the abort.
-		if (Config.Step == 8 || Config.Step == 6)
+		// On the loading screen or the loss screen, pending Invoke calls are cancelled so
+		// LaunchLoadingMission cannot fire after the abort.
+		if (Config.Step == Config.stepLoadingMission || Config.Step == Config.stepFinFailed)
 		{
 			CancelInvoke();
 			SpawnCar(null, false);
 			myLoadingMissionGui.showLoadingMission(yes: false, 0);
 			allControl.SetActive(true);
 			Config.showGUI = true;
-			Config.Step = 1;
-			flag = true;
+			Config.Step = Config.stepInGame;
+			respawned = true;
 		}
 		if (lastStartedMission != null && lastStartedMission.spawnSubVehicle)
 		{
 			CarCache.respawn(Config.CAR);
 		}
-		if (!flag)
+		if (!respawned)
 		{
 			SpawnCar(null, false);
 		}
@@ -319,7 +315,7 @@ public class ManageMission : MonoBehaviour
 	private void ClearMission()
 	{
 		SetupMission(setup: false);
-		UnityEngine.Object.Destroy(GameObject.Find("M" + currentMissionStart.ID + "-prefab"));
+		Destroy(GameObject.Find("M" + currentMissionStart.ID + "-prefab"));
 		myMap.isActive = true;
 	}
 
@@ -336,7 +332,7 @@ public class ManageMission : MonoBehaviour
 			myPlayer.position = lastPos;
 			Camera.main.GetComponent<CameraMove>().currentHeight = lastPos.y + 30f;
 		}
-		else if ((bool)spawn)
+		else if (spawn)
 		{
 			myPlayer.rotation = spawn.ReSpawn.rotation;
 			myPlayer.position = spawn.ReSpawn.position;
@@ -346,15 +342,14 @@ public class ManageMission : MonoBehaviour
 		{
 			// Any mission farther than the 10000 starting distance never replaces the default,
 			// which is the first mission's ReSpawn. allMission must hold at least one entry.
-			float num = 10000f;
+			float bestDistance = 10000f;
 			Transform reSpawn = allMission[0].ReSpawn;
-			StartMission[] array = allMission;
-			foreach (StartMission startMission in array)
+			foreach (StartMission startMission in allMission)
 			{
-				float num2 = Utils.DistanceFast(myPlayer.position, startMission.ReSpawn.position);
-				if (num2 < num)
+				float distance = Utils.DistanceFast(myPlayer.position, startMission.ReSpawn.position);
+				if (distance < bestDistance)
 				{
-					num = num2;
+					bestDistance = distance;
 					reSpawn = startMission.ReSpawn;
 				}
 			}
@@ -365,7 +360,7 @@ public class ManageMission : MonoBehaviour
 		}
 		Config.refreshObjectQualityTime = 999f;
 		myWrite.Clear();
-		Config.MissionStep = 0;
+		Config.MissionStep = Config.mstepNone;
 		ActiveAllMissions(yes: true);
 		playerMove.Reset(turn: false);
 		// Velocities are cleared after the move, so the car does not keep its earlier motion at
@@ -382,20 +377,20 @@ public class ManageMission : MonoBehaviour
 	public bool areAllLevelsComplete()
 	{
 		bool result = true;
-		int num = 0;
+		int completedCount = 0;
 		for (int i = 1; i <= maxLevels; i++)
 		{
-			int @int = PlayerPrefs.GetInt("level_completed_" + i, 0);
-			if (@int == 0)
+			int levelCompleted = PlayerPrefs.GetInt("level_completed_" + i, 0);
+			if (levelCompleted == 0)
 			{
 				result = false;
 			}
-			if (@int == 1)
+			if (levelCompleted == 1)
 			{
-				num++;
+				completedCount++;
 			}
 		}
-		lastCompletedLevelCount = num;
+		lastCompletedLevelCount = completedCount;
 		return result;
 	}
 
@@ -403,17 +398,17 @@ public class ManageMission : MonoBehaviour
 	{
 		// Completion is checked before and after saving this mission. Comparing the two lets the
 		// game-completed screen be logged only once, on the win that finishes the set.
-		bool flag = areAllLevelsComplete();
+		bool wasComplete = areAllLevelsComplete();
 		PlayerPrefs.SetInt("level_completed_" + Config.currentMISSION.Id, 1);
 		PlayerPrefs.Save();
-		bool flag2 = areAllLevelsComplete();
-		if (flag2 && !flag)
+		bool isComplete = areAllLevelsComplete();
+		if (isComplete && !wasComplete)
 		{
 			GoogleAnalytics.Instance.LogScreen("user_completed_game");
 		}
 		GoogleAnalytics.Instance.LogEvent("Level Complete", "NumComplete", string.Empty, lastCompletedLevelCount);
-		Config.Step = 9;
-		Config.MissionStep = 3;
+		Config.Step = Config.stepWinMission;
+		Config.MissionStep = Config.mstepEnd;
 		myWinGui.showWin(yes: true);
 		playerMove.Reset(turn: true);
 		allControl.SetActive(false);
@@ -431,11 +426,10 @@ public class ManageMission : MonoBehaviour
 		// mission with ID + 1. If no mission has that ID, the car stays where it is.
 		if (currentMissionStart != null && currentMissionStart.finishMissionAtNextMission)
 		{
-			int iD = currentMissionStart.ID;
-			StartMission[] array = allMission;
-			foreach (StartMission startMission in array)
+			int currentId = currentMissionStart.ID;
+			foreach (StartMission startMission in allMission)
 			{
-				if (startMission.ID == iD + 1)
+				if (startMission.ID == currentId + 1)
 				{
 					playerMove.transform.position = startMission.ReSpawn.position;
 					playerMove.transform.rotation = startMission.ReSpawn.rotation;
@@ -446,8 +440,8 @@ public class ManageMission : MonoBehaviour
 		myWinGui.showWin(yes: false);
 		ClearMission();
 		myWrite.Clear();
-		Config.Step = 5;
-		Config.MissionStep = 0;
+		Config.Step = Config.stepInGameButNotReady;
+		Config.MissionStep = Config.mstepNone;
 		ActiveAllMissions(yes: true);
 		allControl.SetActive(true);
 		Config.showGUI = true;
@@ -460,7 +454,7 @@ public class ManageMission : MonoBehaviour
 
 	public void LostMission()
 	{
-		Config.Step = 6;
+		Config.Step = Config.stepFinFailed;
 		Config.showGUI = false;
 		allControl.SetActive(false);
 		playerMove.Reset(turn: false);
@@ -473,14 +467,14 @@ public class ManageMission : MonoBehaviour
 		myLostGui.showLost(yes: false);
 		// A retry while the mission is still in a loading, running or won state restarts the
 		// loading flow. Otherwise the car is only respawned.
-		if (Config.MissionStep != 0)
+		if (Config.MissionStep != Config.mstepNone)
 		{
 			sub_retryMission();
 			return;
 		}
 		SpawnCar(null, false);
 		Config.showGUI = true;
-		Config.Step = 1;
+		Config.Step = Config.stepInGame;
 		allControl.SetActive(true);
 	}
 
@@ -489,11 +483,10 @@ public class ManageMission : MonoBehaviour
 		MapGui.mustUpdateMap = true;
 		if (currentMissionStart != null && currentMissionStart.finishMissionAtNextMission)
 		{
-			int iD = currentMissionStart.ID;
-			StartMission[] array = allMission;
-			foreach (StartMission startMission in array)
+			int currentId = currentMissionStart.ID;
+			foreach (StartMission startMission in allMission)
 			{
-				if (startMission.ID == iD)
+				if (startMission.ID == currentId)
 				{
 					playerMove.transform.position = startMission.ReSpawn.position;
 					playerMove.transform.rotation = startMission.ReSpawn.rotation;
@@ -519,8 +512,8 @@ public class ManageMission : MonoBehaviour
 	private void sub_retryMission()
 	{
 		ClearMission();
-		Config.MissionStep = 1;
-		Config.Step = 8;
+		Config.MissionStep = Config.mstepLoading;
+		Config.Step = Config.stepLoadingMission;
 		LaunchLoadingMission();
 	}
 
@@ -551,7 +544,7 @@ public class ManageMission : MonoBehaviour
 	{
 		allControl.SetActive(false);
 		Config.showGUI = false;
-		Config.Step = 10;
+		Config.Step = Config.stepRefuel;
 		playerMove.Reset(turn: false);
 		myWrite.ecrireLimit(write: true, "Need gas !");
 		Invoke("LoadingFuelStart", 1.8f);
@@ -566,8 +559,8 @@ public class ManageMission : MonoBehaviour
 	public void onClickLoadingRefuelEnd()
 	{
 		myLoadingMissionGui.showLoadingMission(yes: false, 1);
-		Config.Step = 5;
-		Config.MissionStep = 0;
+		Config.Step = Config.stepInGameButNotReady;
+		Config.MissionStep = Config.mstepNone;
 		allControl.SetActive(true);
 		Config.showGUI = true;
 	}
@@ -577,18 +570,16 @@ public class ManageMission : MonoBehaviour
 		if (yes)
 		{
 			SetStarTab();
-			StartMission[] array = allMission;
-			foreach (StartMission startMission in array)
+			foreach (StartMission startMission in allMission)
 			{
 				startMission.gameObject.SetActive(value: true);
 			}
 		}
 		else
 		{
-			StartMission[] array = allMission;
-			foreach (StartMission startMission2 in array)
+			foreach (StartMission startMission in allMission)
 			{
-				startMission2.gameObject.SetActive(value: false);
+				startMission.gameObject.SetActive(value: false);
 			}
 		}
 		starsMain.ActiveAllStars(yes);
@@ -602,10 +593,9 @@ public class ManageMission : MonoBehaviour
 			old_CamAngleY = myCam.AngleDefault;
 			if (currentMissionStart.HideObject_M != null && currentMissionStart.HideObject_M.Length > 0)
 			{
-				GameObject[] hideObject_M = currentMissionStart.HideObject_M;
-				foreach (GameObject gameObject in hideObject_M)
+				foreach (GameObject hideObject in currentMissionStart.HideObject_M)
 				{
-					gameObject.SetActive(value: false);
+					hideObject.SetActive(value: false);
 				}
 			}
 			// A Speed_M of 0 means no override. The restore branch checks the same condition, so
@@ -620,10 +610,9 @@ public class ManageMission : MonoBehaviour
 		{
 			if (currentMissionStart.HideObject_M != null)
 			{
-				GameObject[] hideObject_M2 = currentMissionStart.HideObject_M;
-				foreach (GameObject gameObject2 in hideObject_M2)
+				foreach (GameObject hideObject in currentMissionStart.HideObject_M)
 				{
-					gameObject2.SetActive(value: true);
+					hideObject.SetActive(value: true);
 				}
 			}
 			if (currentMissionStart.Speed_M != 0f)
@@ -641,10 +630,9 @@ public class ManageMission : MonoBehaviour
 	/// </summary>
 	public StartMission getMissionByID(int inID)
 	{
-		StartMission[] array = allMission;
-		foreach (StartMission startMission in array)
+		foreach (StartMission startMission in allMission)
 		{
-			if (!(startMission == null) && startMission.ID == inID)
+			if (startMission != null && startMission.ID == inID)
 			{
 				return startMission;
 			}
