@@ -32,8 +32,8 @@ public class InputGyro : MonoBehaviour {
 	
 	public void UpdateMe () {
 		getNormalizeGyroValue();
-		// Step 5 makes the current roll the new zero on every frame.
-		if(Config.Step==5){
+		// stepInGameButNotReady makes the current roll the new zero on every frame.
+		if(Config.Step==Config.stepInGameButNotReady){
 			ResetRoll();
 		}
 		roll=rollReal-defaultRoll;

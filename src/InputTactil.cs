@@ -93,22 +93,22 @@ public class InputTactil : MonoBehaviour {
 		
 		// Steering and throttle are applied only when all three pad singletons exist.
 		if(GuiPadVertical.self!=null && GuiPadHorizontale.self!=null && GuiSteerWheel.self!=null){
-			if(GuiPadVertical.self.status!=0)//IS Pressed
+			if(GuiPadVertical.self.status!=Config.touchNone)//IS Pressed
 			{
-				// Status 5 is reset before the position is read, and ResetPad zeroes it, so
+				// A touchUp status is reset before the position is read, and ResetPad zeroes it, so
 				// release sends 0 throttle.
-				if(GuiPadVertical.self.status==5) GuiPadVertical.self.ResetPad();
+				if(GuiPadVertical.self.status==Config.touchUp) GuiPadVertical.self.ResetPad();
 				playerMove.Forward(GuiPadVertical.self.position.y);
 				
 				
 			}
 			
 			if(Config.PadMode==1){
-				if(GuiPadHorizontale.self.status==5) GuiPadHorizontale.self.ResetPad();
+				if(GuiPadHorizontale.self.status==Config.touchUp) GuiPadHorizontale.self.ResetPad();
 				playerMove.Turn(GuiPadHorizontale.self.position.x);
 			}else if(Config.PadMode==2){
-				if(GuiSteerWheel.self.status!=0){ //IS Pressed
-					if(GuiSteerWheel.self.status==5) GuiSteerWheel.self.ResetPad();
+				if(GuiSteerWheel.self.status!=Config.touchNone){ //IS Pressed
+					if(GuiSteerWheel.self.status==Config.touchUp) GuiSteerWheel.self.ResetPad();
 					playerMove.Turn(GuiSteerWheel.self.position);
 				}
 			}else{
@@ -117,14 +117,14 @@ public class InputTactil : MonoBehaviour {
 			}
 		}
 		
-		if(buttonBreak!=null && buttonBreak!=null && buttonBreak.status!=0)
+		if(buttonBreak!=null && buttonBreak.status!=Config.touchNone)
 		{
-			// Braking happens only on the frame the press begins (status 1).
-			if(buttonBreak.status==1) 
+			// Braking happens only on the frame the press begins (touchDown).
+			if(buttonBreak.status==Config.touchDown) 
 			{	
 				playerMove.Breaks();
 			}
-			else if (buttonBreak.status==5)
+			else if (buttonBreak.status==Config.touchUp)
 			{
 				buttonBreak.ResetButton();
 			}
@@ -132,17 +132,17 @@ public class InputTactil : MonoBehaviour {
 		
 		if(GuiButtonRect.self!=null){
 			Debug.Log("rect is not null touchstatus = "+GuiButtonRect.self.status);
-			if(GuiButtonRect.self.status!=0)
+			if(GuiButtonRect.self.status!=Config.touchNone)
 			{
 				Debug.Log("not touchnone");
-				if(GuiButtonRect.self.status==1) 
+				if(GuiButtonRect.self.status==Config.touchDown) 
 				{
 					
 					Debug.Log("touchDown");
 					playerMove.ShowMap(true);
 					MapActive=true;
 				}
-				else if (GuiButtonRect.self.status==5)
+				else if (GuiButtonRect.self.status==Config.touchUp)
 				{
 					Debug.Log("resetting");
 					
@@ -153,7 +153,7 @@ public class InputTactil : MonoBehaviour {
 		
 		if(playerMove!=null){
 			// padCenterPad is used without a null check here, unlike in the touch loop.
-			if(padCenterPad.status==1)
+			if(padCenterPad.status==Config.touchDown)
 			{
 				demiTourOldX = padCenterPad.position.x;
 				demiTourOldY = padCenterPad.position.y;
@@ -162,13 +162,13 @@ public class InputTactil : MonoBehaviour {
 				playerMove.ResetView(false);
 				
 			}
-			else if (padCenterPad.status==5)
+			else if (padCenterPad.status==Config.touchUp)
 			{
 				playerMove.ResetView(true);
 				padCenterPad.ResetPad();
 				
 			}
-			else if(padCenterPad.status==2)
+			else if(padCenterPad.status==Config.touchMove)
 			{
 				
 				float deltax =  padCenterPad.position.x - previousX;

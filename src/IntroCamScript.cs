@@ -43,7 +43,7 @@ public class IntroCamScript : MonoBehaviour
 		public void Finish(bool wasShowingIntro = false)
 		{
 			Config.mustShowIntro = false;
-			Config.Step = 0;
+			Config.Step = Config.stepRotation;
 
 			mainCamera.enabled = true;
 			mainCamera.GetComponent<AudioListener>().enabled = true;
