@@ -208,13 +208,13 @@ public class LoadingMissionGui : MonoBehaviour {
                 // These Type and opt1 combinations get a fixed third-star wording. Every other
                 // mission composes it from starmsg, starsigne3, star3 and starunite, like the
                 // second star.
-                if(Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1==0f)
+                if(Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1==0f)
                 {
                     goalScore3.text = ": No Cones touched";
-                }else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 1f)
+                }else if (Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 1f)
                 {
                     goalScore3.text = ": No Grass touched";
-                }else if (Config.currentMISSION.Type == 19 && Config.currentMISSION.opt1 == 1f)
+                }else if (Config.currentMISSION.Type == Config.typeBirds && Config.currentMISSION.opt1 == 1f)
                 {
                     goalScore3.text = ": Don't hurt the wolves";
                 }else

@@ -33,9 +33,9 @@ public class LostGui : MonoBehaviour {
         GetComponentInParent<ManageDialog>().showLost(yes);
         if (yes)
 		{
-            // A non-zero MissionStep offers Abort plus "Retry Mission". Zero hides Abort and
-            // offers only "Respawn".
-            if (Config.MissionStep!=0) 
+            // Any MissionStep other than mstepNone offers Abort plus "Retry Mission". mstepNone
+            // hides Abort and offers only "Respawn".
+            if (Config.MissionStep!=Config.mstepNone) 
 			{
 				myBTAbortMission.SetActive(true);
 				myRetry.text="Retry Mission";
@@ -52,8 +52,8 @@ public class LostGui : MonoBehaviour {
             // A 250-unit ad square scaled by WidthRatio sits with a 6-unit margin in the top-left
             // corner. GUITexture y counts from the bottom, so with ratio 1 on a 720-pixel-high
             // screen y = 720 - 250 - 6 = 464.
-            float sizehH = 250 * Config.WidthRatio;
-            i6Ads.pixelInset = new Rect(6*Config.WidthRatio,Screen.height-sizehH-Config.WidthRatio*6, sizehH, sizehH);
+            float adSize = 250 * Config.WidthRatio;
+            i6Ads.pixelInset = new Rect(6*Config.WidthRatio,Screen.height-adSize-Config.WidthRatio*6, adSize, adSize);
 
             GoogleAnalytics.Instance.LogEvent("Mission Failed", "Level " + Config.nbMission, string.Empty, 0);
             IASi6.SetActive(true);

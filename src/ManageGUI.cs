@@ -274,9 +274,9 @@ public class ManageGUI : MonoBehaviour
         }
 
         // test if gui is on
-        if(Config.Step!=1 && Config.Step != 5 && Config.Step != 0 && Config.Step!=3) return;
+        if(Config.Step!=Config.stepInGame && Config.Step != Config.stepInGameButNotReady && Config.Step != Config.stepRotation && Config.Step!=Config.stepPause) return;
 
-        // askForPause resumes when Step is 3, so the same button both pauses and resumes.
+        // askForPause resumes when Step is stepPause, so the same button both pauses and resumes.
         if (GUI.Button(rectPause, "", "PauseBT")) pauseMenu.askForPause();
 
         //this is a delegated function so free for you to change the following stuff

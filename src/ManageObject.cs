@@ -36,20 +36,20 @@ public class ManageObject : MonoBehaviour {
 		self.bumpclip.Play();
 		
 		// clean null entries
-		int n=0;
+		int sparkCount=0;
 		// Walks backwards so RemoveAt does not shift entries still to be visited.
 		for (int i = self.sparkList.Count - 1; i >= 0; i--) {
 			GameObject go = self.sparkList[i];
 			if(go!=null){
-				n++;
+				sparkCount++;
 			} else {
 				// remove nulls
 				self.sparkList.RemoveAt(i);
 			}
 		}
 		// enforce max sparks
-		while(n>4){
-			n--;
+		while(sparkCount>4){
+			sparkCount--;
 			self.sparkList.RemoveAt(0);
 		}
 		
@@ -81,7 +81,7 @@ public class ManageObject : MonoBehaviour {
 		if (Config.mustShowIntro && introCam != null)
 			fromTransform = introCam.transform;
 		
-		bool isMissionRunning = Config.MissionStep != 0;
+		bool isMissionRunning = Config.MissionStep != Config.mstepNone;
 		
 		objectActive = 0;
 		foreach (DistanceObjectBase dist in allObjectsCombined)
@@ -97,11 +97,11 @@ public class ManageObject : MonoBehaviour {
 			// Stored before mission and spawn rules override visibility.
 			dist.lastKnownDistance = distance;
 			bool vis = distance < dist.distance;
-			// While a mission runs (MissionStep not 0), all traffic and mission objects are
+			// While a mission runs (MissionStep not mstepNone), all traffic and mission objects are
 			// hidden.
 			if (dist.isTraffic && isMissionRunning)
 				vis = false;
-			if (dist.isMission == true && Config.MissionStep != 0)
+			if (dist.isMission == true && Config.MissionStep != Config.mstepNone)
 				vis = false;
 			
 			float debugtimestop = 4f;
