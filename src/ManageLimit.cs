@@ -24,15 +24,15 @@ public class ManageLimit : MonoBehaviour {
 		if(!Config.refreshObjectQuality)return;
 		
 		// True when the car is more than 1250 units from the origin on x or z.
-		bool Condition = Mathf.Abs(player.position.x) > 1250 || Mathf.Abs(player.position.z) > 1250;
+		bool isOutside = Mathf.Abs(player.position.x) > 1250 || Mathf.Abs(player.position.z) > 1250;
 		
 		// isActive starts true, so the first frame inside the square hides the object.
-		if(!isActive && Condition)
+		if(!isActive && isOutside)
 		{
 			isActive = true;
 			thisGameobject.SetActive(true);
 		}
-		else if(isActive && !Condition)
+		else if(isActive && !isOutside)
 		{
 			isActive = false;
 			thisGameobject.SetActive(false);

@@ -33,7 +33,7 @@ public class ManageQuality : MonoBehaviour {
 	void Awake () {
 		lastInstance = this;
 		Config.refreshObjectQualityTime = refreshObjectQualityHZ;
-		allTerrain = (Terrain[]) GameObject.FindObjectsOfType(typeof(Terrain));
+		allTerrain = (Terrain[]) FindObjectsOfType(typeof(Terrain));
 		mainCamera = Camera.main;
 			
 		PixelError_C = new Vector3(117,20,10);
@@ -78,16 +78,16 @@ public class ManageQuality : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Applies a preset where i runs 0 to 1: Lerp blends each two-value range, so i = 0.5 gives a
-	/// tree distance of 500 from 400 to 600.
+	/// Applies a preset where quality runs 0 to 1: Lerp blends each two-value range, so quality = 0.5
+	/// gives a tree distance of 500 from 400 to 600.
 	/// </summary>
-	public void SetQuality(float i) {
-		if (Config.DEBUG) Debug.Log("QUALITY : "+i);
+	public void SetQuality(float quality) {
+		if (Config.DEBUG) Debug.Log("QUALITY : "+quality);
 		PixelError = Utils.QualityToV3(PixelError_C);
-		BaseMapDistance = Mathf.Lerp(BaseMapDistance_C.x,BaseMapDistance_C.y,i);
-		TreeDistance = Mathf.Lerp(TreeDistance_C.x,TreeDistance_C.y,i);
-		TreeBillboard = Mathf.Lerp(TreeBillboard_C.x,TreeBillboard_C.y,i);
-		TreeFadeBillboard = Mathf.Lerp(TreeFadeBillboard_C.x,TreeFadeBillboard_C.y,i);
+		BaseMapDistance = Mathf.Lerp(BaseMapDistance_C.x,BaseMapDistance_C.y,quality);
+		TreeDistance = Mathf.Lerp(TreeDistance_C.x,TreeDistance_C.y,quality);
+		TreeBillboard = Mathf.Lerp(TreeBillboard_C.x,TreeBillboard_C.y,quality);
+		TreeFadeBillboard = Mathf.Lerp(TreeFadeBillboard_C.x,TreeFadeBillboard_C.y,quality);
 		GrassDistance = Utils.QualityToV3(GrassDistance_C);
 		
 		CameraDistance = Utils.QualityToV3(CameraDistance_C);
@@ -97,7 +97,7 @@ public class ManageQuality : MonoBehaviour {
 		Anisotropic = true;
 		
 		// Values of 0.5 and above count as high quality here and below.
-		if (i < 0.5f) {
+		if (quality < 0.5f) {
 			Fog = false;
 			Anisotropic = false;
 		}
@@ -132,10 +132,10 @@ public class ManageQuality : MonoBehaviour {
 		if (mainCamera.GetComponent<CameraMove>() != null) {
 			if (mainCamera.GetComponent<CameraMove>().solidCurvesBehaviour != null) {
 				// The curve behaviour is turned on only at medium quality or higher.
-				mainCamera.GetComponent<CameraMove>().solidCurvesBehaviour.enabled = (i >= 0.5f);
+				mainCamera.GetComponent<CameraMove>().solidCurvesBehaviour.enabled = (quality >= 0.5f);
 			}
 		}
-		if (i >= 0.5f) {
+		if (quality >= 0.5f) {
 			mat_terrain.shader = shader_high;
 		} else {
 			mat_terrain.shader = shader_low;
