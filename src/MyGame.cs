@@ -8,9 +8,9 @@ public class MyGame : MonoBehaviour {
 	{
 		get
 		{
-			GameObject g = CarCache.cachedCar;
-			if (_inClavier == null && g != null) {
-				_inClavier = g.GetComponent<InputClavier>();
+			GameObject car = CarCache.cachedCar;
+			if (_inClavier == null && car != null) {
+				_inClavier = car.GetComponent<InputClavier>();
 			}
 			return _inClavier;
 		}
@@ -19,9 +19,9 @@ public class MyGame : MonoBehaviour {
 	{
 		get
 		{
-			GameObject g = CarCache.cachedCar;
-			if (_inTactil == null && g != null) {
-				_inTactil = g.GetComponent<InputTactil>();
+			GameObject car = CarCache.cachedCar;
+			if (_inTactil == null && car != null) {
+				_inTactil = car.GetComponent<InputTactil>();
 			}
 			return _inTactil;
 		}
@@ -29,7 +29,7 @@ public class MyGame : MonoBehaviour {
 	PauseGui pauseMenu;
 	
 	GameObject allControl;
-	float wait2sec;
+	float waitTimer;
 	bool mustWait;
 	bool showHints = true;
 	
@@ -38,23 +38,23 @@ public class MyGame : MonoBehaviour {
 	{
 		get
 		{
-			GameObject g = CarCache.cachedCar;
-			if (_playerMove == null && g != null) {
-				_playerMove = g.GetComponent<PlayerMove>();
+			GameObject car = CarCache.cachedCar;
+			if (_playerMove == null && car != null) {
+				_playerMove = car.GetComponent<PlayerMove>();
 			}
 			return _playerMove;
 		}
 	}
 	
 	void Awake() {
-		// Step 7 is kept while the intro camera plays, and Update holds the controls back until it
-		// changes.
-		if (Config.mustShowIntro && (bool)GameObject.Find("IntroCam")) {
-			Config.Step = 7;
+		// stepIntroCam is kept while the intro camera plays, and Update holds the controls back
+		// until it changes.
+		if (Config.mustShowIntro && GameObject.Find("IntroCam")) {
+			Config.Step = Config.stepIntroCam;
 			((ManageMission)GameObject.Find("Missions").GetComponent(typeof(ManageMission))).showSkipButton();
 		} else {
-			Config.Step = 0;
-			if ((bool)GameObject.Find("Canvas")) {
+			Config.Step = Config.stepRotation;
+			if (GameObject.Find("Canvas")) {
 				GameObject.Find("Canvas").SetActive(false);
 			}
 		}
@@ -106,17 +106,17 @@ public class MyGame : MonoBehaviour {
 		// Controls stay hidden until Update has counted a little over one second.
 		allControl.SetActive(false);
 		Config.showGUI = false;
-		wait2sec = 0;
+		waitTimer = 0;
 		mustWait = true;
 	}
 	
 	void Update() {
-		if (mustWait && Config.Step != 7) {
-			wait2sec += Time.deltaTime;
-			if (wait2sec > 1) {
+		if (mustWait && Config.Step != Config.stepIntroCam) {
+			waitTimer += Time.deltaTime;
+			if (waitTimer > 1) {
 				allControl.SetActive(true);
 				Config.showGUI = true;
-				Config.Step = 5;
+				Config.Step = Config.stepInGameButNotReady;
 				Config.LastStep = Config.Step;
 				mustWait = false;
 			}
@@ -127,22 +127,23 @@ public class MyGame : MonoBehaviour {
 				inTactil.UpdateMe(playerMove);
 			}
 			if (Input.GetKeyDown(KeyCode.Escape)) {
-				// Escape leaves for the menu on steps 2, 6 and 10, ends or retries a mission on 8
-				// and 9, and otherwise opens the pause box.
-				if (Config.Step == 2 || Config.Step == 6) {
+				// Escape leaves for the menu on stepFin, stepFinFailed and stepRefuel, ends the
+				// mission on stepLoadingMission and stepWinMission, and otherwise opens the pause
+				// box.
+				if (Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed) {
 					GameObject.Find("ClicButton").audio.Play();
 					Application.LoadLevel("menu");
 				} else 
-				if (Config.Step == 8) {
+				if (Config.Step == Config.stepLoadingMission) {
 					((ManageMission)GameObject.Find("Missions").GetComponent(typeof(ManageMission))).onClickAbortMission();
 				} else 
-				if (Config.Step == 9) {
+				if (Config.Step == Config.stepWinMission) {
 					((ManageMission)GameObject.Find("Missions").GetComponent(typeof(ManageMission))).onClickWinEndMission();
 				} else 
-				if (Config.Step == 6) {
+				if (Config.Step == Config.stepFinFailed) {
 					((ManageMission)GameObject.Find("Missions").GetComponent(typeof(ManageMission))).onClickLostEndRetry();
 				} else 
-				if (Config.Step == 10) {
+				if (Config.Step == Config.stepRefuel) {
 					GameObject.Find("ClicButton").audio.Play();
 					Application.LoadLevel("menu");
 				} else {
@@ -152,20 +153,20 @@ public class MyGame : MonoBehaviour {
 		} else {
 			inClavier.UpdateMe(playerMove);
 			if (Input.GetKeyDown(KeyCode.Escape)) {
-				if (Config.Step == 2 || Config.Step == 6) {
+				if (Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed) {
 					GameObject.Find("ClicButton").audio.Play();
 					Application.LoadLevel("menu");
 				} else 
-				if (Config.Step == 8) {
+				if (Config.Step == Config.stepLoadingMission) {
 					((ManageMission)GameObject.Find("Missions").GetComponent(typeof(ManageMission))).onClickAbortMission();
 				} else 
-				if (Config.Step == 9) {
+				if (Config.Step == Config.stepWinMission) {
 					((ManageMission)GameObject.Find("Missions").GetComponent(typeof(ManageMission))).onClickWinEndMission();
 				} else 
-				if (Config.Step == 6) {
+				if (Config.Step == Config.stepFinFailed) {
 					((ManageMission)GameObject.Find("Missions").GetComponent(typeof(ManageMission))).onClickLostEndRetry();
 				} else 
-				if (Config.Step == 10) {
+				if (Config.Step == Config.stepRefuel) {
 					GameObject.Find("ClicButton").audio.Play();
 					Application.LoadLevel("menu");
 				} else {
@@ -178,9 +179,9 @@ public class MyGame : MonoBehaviour {
 		void OnApplicationPause(bool isPause) {
 	    // Going to the background opens the pause box unless the pause came from an interstitial;
 	    // the flag is cleared every call, so it covers a single pause.
-	    if (isPause && Config.Step != 3 && pauseMenu != null && !Config.PauseBecauseInterstitial) {
+	    if (isPause && Config.Step != Config.stepPause && pauseMenu != null && !Config.PauseBecauseInterstitial) {
 	        pauseMenu.askForPause(true);
-	    } else if (Config.Step == 3){
+	    } else if (Config.Step == Config.stepPause){
 			AudioListener.pause = true;
 	    }
 		Config.PauseBecauseInterstitial = false;

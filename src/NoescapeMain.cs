@@ -23,11 +23,11 @@ public class NoescapeMain : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only counts while Config.Step is 1. Each opponent knocked out adds to both counters, while
-	/// finishOK adds only to currentScore2, so both paths move toward the opt2 total.
+	/// Only counts while Config.Step is stepInGame. Each opponent knocked out adds to both counters,
+	/// while finishOK adds only to currentScore2, so both paths move toward the opt2 total.
 	/// </summary>
 	public void isOUT(bool playMusic) {
-		if (Config.Step != 1)
+		if (Config.Step != Config.stepInGame)
 			return;
 		Config.currentScore2 ++;
 		Config.currentScore ++;
@@ -40,7 +40,7 @@ public class NoescapeMain : MonoBehaviour {
 	}
 	
 	public void finishOK() {
-		if (Config.Step != 1)
+		if (Config.Step != Config.stepInGame)
 			return;
 		Config.currentScore2 ++;
 		if (Config.currentScore2 >= Config.currentMISSION.opt2) {
@@ -56,16 +56,16 @@ public class NoescapeMain : MonoBehaviour {
 			myWrite.failedExplication = "All opponents escaped...";
 			manageMission.LostMission();
 		} else {
-			int time = (int) (Config.currentScore);
-			if (time >= Config.currentMISSION.star3) {
+			int knockouts = (int) (Config.currentScore);
+			if (knockouts >= Config.currentMISSION.star3) {
 				Config.winNbStar = 3;
 			} else
-			if (time >= Config.currentMISSION.star2) {
+			if (knockouts >= Config.currentMISSION.star2) {
 				Config.winNbStar = 2;
 			} else {
 				Config.winNbStar = 1;
 			} 
-			Config.levelTime = "" + time;
+			Config.levelTime = "" + knockouts;
 			manageMission.WinMission();
 		}
 	}

@@ -20,7 +20,7 @@ public class Ombre : MonoBehaviour
     private Transform ombrePlane;
     private Transform watterEffect;
 
-    private int layerMaskGun;
+    private int shadowLayerMask;
 
     private bool isWatter;
 
@@ -30,7 +30,7 @@ public class Ombre : MonoBehaviour
     private void Start()
     {
         // Ray hits only layers 4 and 9; layer 4 is treated as water in Update.
-        layerMaskGun = ((1 << 4) | (1 << 9));
+        shadowLayerMask = ((1 << 4) | (1 << 9));
 
         newPosition = Vector3.zero;
 
@@ -81,7 +81,7 @@ public class Ombre : MonoBehaviour
             return;
         RaycastHit hit;
 
-        if (Physics.Raycast(thisTransform.position + Vector3.up, -Vector3.up, out hit, 20f, layerMaskGun))
+        if (Physics.Raycast(thisTransform.position + Vector3.up, -Vector3.up, out hit, 20f, shadowLayerMask))
         {
             distance = hit.distance;
             if (hit.transform.gameObject.layer == 4)
@@ -129,17 +129,17 @@ public class Ombre : MonoBehaviour
             // heading.
             ombrePlane.Rotate(0f, thisTransform.localEulerAngles.y, 0f, Space.Self);
 
-            var value = distance * aScale + bScale;
-            var value2 = distance * aAlpha + bAlpha;
+            var scale = distance * aScale + bScale;
+            var alpha = distance * aAlpha + bAlpha;
 
             // Both values are floored at 0.1 because the lines keep falling past their far ends;
             // the scale value is computed but not applied.
-            if (value < 0.1f)
-                value = 0.1f;
-            if (value2 < 0.1f) value2 = 0.1f;
+            if (scale < 0.1f)
+                scale = 0.1f;
+            if (alpha < 0.1f) alpha = 0.1f;
 
             var thisColor = material.color;
-            thisColor.a = value2;
+            thisColor.a = alpha;
             material.color = thisColor;
         }
         else
@@ -159,17 +159,17 @@ public class Ombre : MonoBehaviour
             material.color = thisColor;
 
 
-            var deb = 0f;
+            var emission = 0f;
             // Lerp with t = 1 always yields 20, so emission is 20 when frame rate allows and 0
             // otherwise.
             if (!Config.VERY_LOW_FPS)
-                deb = Mathf.Lerp(15f, 20f, 1f);
-            watterEffect.particleEmitter.maxEmission = deb;
-            watterEffect.particleEmitter.minEmission = deb;
+                emission = Mathf.Lerp(15f, 20f, 1f);
+            watterEffect.particleEmitter.maxEmission = emission;
+            watterEffect.particleEmitter.minEmission = emission;
         }
 
-        // Step 6 overrides any emission set above this frame.
-        if (Config.Step == 6)
+        // stepFinFailed overrides any emission set above this frame.
+        if (Config.Step == Config.stepFinFailed)
             watterEffect.particleEmitter.emit = false;
     }
 }

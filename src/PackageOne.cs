@@ -24,7 +24,7 @@ public class PackageOne : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
         if (isCollected)
             return;
@@ -32,7 +32,7 @@ public class PackageOne : MonoBehaviour
 
     private void OnTriggerEnter(Collider check)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
 
         // Layer 8 is the player; isCollected guards against a second trigger in the same frame.

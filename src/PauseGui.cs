@@ -79,9 +79,9 @@ public class PauseGui : MonoBehaviour {
             textQuality.text = "Quality : High";
         }
 
-        // Retry and Abort are offered only while a mission is set and MissionStep is 2. Otherwise
-        // Garage and Respawn are offered.
-        if (Config.currentMISSION != null && Config.MissionStep == 2)
+        // Retry and Abort are offered only while a mission is set and MissionStep is mstepInGame.
+        // Otherwise Garage and Respawn are offered.
+        if (Config.currentMISSION != null && Config.MissionStep == Config.mstepInGame)
         {
             buttonGarage.SetActive(false);
             buttonRetry.SetActive(true);
@@ -177,8 +177,8 @@ public class PauseGui : MonoBehaviour {
     {
         // The slider splits into thirds. Below 1/3 is low, above 2/3 is high and the rest, such as
         // 0.5, is normal. SetQuality receives 0, 0.5 or 1, the same positions InitPauseDiag sets.
-        float ssl = sliderQuality.value;
-        if (ssl < 0.33333334f)
+        float sliderValue = sliderQuality.value;
+        if (sliderValue < 0.33333334f)
         {
             Config.Quality = -1;
             myQuality.SetQuality(0f);
@@ -186,7 +186,7 @@ public class PauseGui : MonoBehaviour {
             PlayerPrefs.Save();
             textQuality.text = "Quality : Low";
         }
-        else if (ssl > 0.6666667f)
+        else if (sliderValue > 0.6666667f)
         {
             Config.Quality = 1;
             myQuality.SetQuality(1f);
@@ -205,29 +205,30 @@ public class PauseGui : MonoBehaviour {
     }
 
     /// <summary>
-    /// This toggles: any step other than 3 pauses and step 3 resumes. Steps 2 and 6 only pause
-    /// audio without the dialog, and steps 8 to 10 are ignored.
+    /// This toggles: any step other than stepPause pauses and stepPause resumes. stepFin and
+    /// stepFinFailed only pause audio without the dialog, and stepLoadingMission, stepWinMission
+    /// and stepRefuel are ignored.
     /// </summary>
     public void askForPause(bool areWeReturningToTheGame = true)
     {
-        if (Config.Step == 2 || Config.Step == 6)
+        if (Config.Step == Config.stepFin || Config.Step == Config.stepFinFailed)
         {
             AudioListener.pause = true;
             return;
         }
-        else if (Config.Step == 8 || Config.Step == 9 || Config.Step == 10)
+        else if (Config.Step == Config.stepLoadingMission || Config.Step == Config.stepWinMission || Config.Step == Config.stepRefuel)
         {
             return;
         }
         else
         {
-            if (Config.Step != 3)
+            if (Config.Step != Config.stepPause)
             {
-                // LastStep keeps the running step so resume can restore it. Step 3 marks the game
-                // as paused and is one of the steps in which ManageGUI still draws the pause
+                // LastStep keeps the running step so resume can restore it. stepPause marks the
+                // game as paused and is one of the steps in which ManageGUI still draws the pause
                 // button.
                 Config.LastStep = Config.Step;
-                Config.Step = 3;
+                Config.Step = Config.stepPause;
                 allControl.SetActive(false);
                 Config.showGUI = false;
                 myWrite.ecrirePause();
@@ -240,21 +241,21 @@ public class PauseGui : MonoBehaviour {
             else
             {
                 IAS_Manager.RefreshBanners(0, 1, false, null);
-                Debug.Log("unpause:  last step = " + Config.LastStep + " SIC=" + 7);
+                Debug.Log("unpause:  last step = " + Config.LastStep + " SIC=" + Config.stepIntroCam);
                 // When false, the controls stay hidden and the dialog stays up; only time, audio
                 // and Step are restored.
                 if (areWeReturningToTheGame == false)
                 {
                 }
-                else if (Config.LastStep != 7)
+                else if (Config.LastStep != Config.stepIntroCam)
                 {
                     allControl.SetActive(true);
                     Config.showGUI = true;
                 }
                 else
                 {
-                    // A paused step 7 resumes without controls, clears the text and brings back
-                    // the skip button.
+                    // A paused stepIntroCam resumes without controls, clears the text and brings
+                    // back the skip button.
                     myWrite.Clear();
                     myMissions.showSkipButton();
                 }
