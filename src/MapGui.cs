@@ -135,7 +135,7 @@ public class MapGui : MonoBehaviour {
 		wholeCollectStar = wWholeMap*0.02f;
 		
 		currentW = wMiniMap;
-		Step = 0;
+		Step = STEP_MINI;
 		rectMap =  new Rect(Screen.width - wMiniMap, 0, wMiniMap, wMiniMap);
 		rectMiniPlayer = new Rect(rectMap.x + rectMap.width/2 - wMiniPlayer/2, rectMap.y + rectMap.height/2 - wMiniPlayer/2, wMiniPlayer, wMiniPlayer);
 		centerPlayer = new Vector2(rectMiniPlayer.x + wMiniPlayer/2, rectMiniPlayer.y + wMiniPlayer/2);
@@ -327,9 +327,9 @@ public class MapGui : MonoBehaviour {
 		{
 			for(int i = 0; i < srcTexture.width; i++)
 			{
-				Color c = srcTexture.GetPixel(i, j);
-				Color c2 = destTexture.GetPixel(i + xOffset, j + yOffset);
-				destTexture.SetPixel(i + xOffset, j + yOffset, c * c.a + c2 * (1-c.a));
+				Color src = srcTexture.GetPixel(i, j);
+				Color dest = destTexture.GetPixel(i + xOffset, j + yOffset);
+				destTexture.SetPixel(i + xOffset, j + yOffset, src * src.a + dest * (1-src.a));
 			}
 		}
 	}
@@ -341,17 +341,17 @@ public class MapGui : MonoBehaviour {
 			for(int i = 0; i < srcTexture.width; i++)
 			{
 				//Assuming source texture twice as small as destination
-				Color c = srcTexture.GetPixel(i, j);
+				Color src = srcTexture.GetPixel(i, j);
 				// Each source pixel covers a 2x2 block of the destination; the right-hand pixels
 				// are brightened by 5 percent.
-				Color c2 = destTexture.GetPixel(i * 2 + xOffset, j * 2 + yOffset);
-				Color c3 = destTexture.GetPixel(i * 2 + 1 + xOffset, j * 2 + yOffset);
-				Color c4 = destTexture.GetPixel(i * 2 + xOffset, j * 2 + 1 + yOffset);
-				Color c5 = destTexture.GetPixel(i * 2 + 1 + xOffset, j * 2 + 1 + yOffset);
-				destTexture.SetPixel(i * 2 + xOffset, j * 2 + yOffset, c * c.a + c2 * (1-c.a));
-				destTexture.SetPixel(i * 2 + 1 + xOffset, j * 2 + yOffset, c * c.a * 1.05f + c3 * (1-c.a));
-				destTexture.SetPixel(i * 2 + xOffset, j * 2 + 1 + yOffset, c * c.a + c4 * (1-c.a));
-				destTexture.SetPixel(i * 2 + 1 + xOffset, j * 2 + 1 + yOffset, c * c.a * 1.05f + c5 * (1-c.a));
+				Color destBottomLeft = destTexture.GetPixel(i * 2 + xOffset, j * 2 + yOffset);
+				Color destBottomRight = destTexture.GetPixel(i * 2 + 1 + xOffset, j * 2 + yOffset);
+				Color destTopLeft = destTexture.GetPixel(i * 2 + xOffset, j * 2 + 1 + yOffset);
+				Color destTopRight = destTexture.GetPixel(i * 2 + 1 + xOffset, j * 2 + 1 + yOffset);
+				destTexture.SetPixel(i * 2 + xOffset, j * 2 + yOffset, src * src.a + destBottomLeft * (1-src.a));
+				destTexture.SetPixel(i * 2 + 1 + xOffset, j * 2 + yOffset, src * src.a * 1.05f + destBottomRight * (1-src.a));
+				destTexture.SetPixel(i * 2 + xOffset, j * 2 + 1 + yOffset, src * src.a + destTopLeft * (1-src.a));
+				destTexture.SetPixel(i * 2 + 1 + xOffset, j * 2 + 1 + yOffset, src * src.a * 1.05f + destTopRight * (1-src.a));
 			}
 		}
 	}
@@ -392,7 +392,7 @@ public class MapGui : MonoBehaviour {
 				Vector2 worldTerrainSize = new Vector2(myTerrain.terrainData.size.x, myTerrain.terrainData.size.z);
 				Vector2 worldTextureSize = new Vector2(inTexture.width, inTexture.height);
 				
-				positionWorld = (Vector3)new Vector2(
+				positionWorld = new Vector2(
 					positionWorld.x * (worldTextureSize.x / worldTerrainSize.x),
 					positionWorld.z * (worldTextureSize.y / worldTerrainSize.y) );
 

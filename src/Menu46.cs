@@ -79,8 +79,7 @@ public class Menu46 : MonoBehaviour {
 
 		GUITexture IasTexture = (GUITexture)IASi6.GetComponent(typeof(GUITexture));
 		AdSizeI6 = 175f * Config.WidthRatio;
-		float AsSizeI6tmp = AdSizeI6 * 1.6f;
-		IasTexture.pixelInset = new Rect(0f,0f,AdSizeI6,AsSizeI6tmp);
+		IasTexture.pixelInset = new Rect(0f,0f,AdSizeI6,AdSizeI6 * 1.6f);
 
 		if(Config.muteAll == false){
 			AudioListener.pause = false;
@@ -225,8 +224,8 @@ public class Menu46 : MonoBehaviour {
 
 
 		for (int cont = 0; cont < Config.AllMissions.Count; cont++) {
-			int getCurrentScore = PlayerPrefs.GetInt("mission_" + Config.AllMissions[cont].Id.ToString(), 0);
-			nbTotalStar +=getCurrentScore;
+			int missionStars = PlayerPrefs.GetInt("mission_" + Config.AllMissions[cont].Id.ToString(), 0);
+			nbTotalStar +=missionStars;
 		}
 		
 		showRate = false;

@@ -74,18 +74,18 @@ public class MudDamage : MonoBehaviour
 
 		// first set the deformMesh
 
-		MeshFilter F=inTransform.GetComponent<MeshFilter>();
+		MeshFilter filter=inTransform.GetComponent<MeshFilter>();
 
 		// Only filters that actually carry a mesh are kept. The search recurses through this
 		// transform and every child.
-		if(F!=null && F.sharedMesh!=null)
+		if(filter!=null && filter.sharedMesh!=null)
 		{
-			DeformMeshes.Add(F);
+			DeformMeshes.Add(filter);
 		}
 
-		foreach(Transform T in inTransform)
+		foreach(Transform child in inTransform)
 		{
-			findDeformMeshes(T);
+			findDeformMeshes(child);
 		}
 
 	}
@@ -163,23 +163,23 @@ public class MudDamage : MonoBehaviour
 	/// </summary>
 	public bool meshIsnearAContact(Collision inCollision, Transform inTransform)
 	{
-		bool returnBool=false;
+		bool isNear=false;
 
 
 		float sqrRad=deformCenterCheck*deformCenterCheck;
 
-		foreach(ContactPoint CP in inCollision.contacts)
+		foreach(ContactPoint contact in inCollision.contacts)
 		{
-			float closestDist=inTransform.renderer.bounds.SqrDistance(CP.point);	
+			float closestDist=inTransform.renderer.bounds.SqrDistance(contact.point);	
 
 			if(closestDist<sqrRad)
 			{
-				returnBool=true;
+				isNear=true;
 			}
 
 		}
 
-		return returnBool;
+		return isNear;
 
 	}
 
@@ -395,21 +395,21 @@ public class MudDamage : MonoBehaviour
 
 
 
-	private bool BounceNode(Transform T, Vector3 originalLocalPos, Vector3 originalLocalAngles, float bounceDelta)
+	private bool BounceNode(Transform node, Vector3 originalLocalPos, Vector3 originalLocalAngles, float bounceDelta)
 	{
 
-		Vector3 posSeekVector=originalLocalPos-T.localPosition;
+		Vector3 posSeekVector=originalLocalPos-node.localPosition;
 		
-		T.localPosition+=posSeekVector*bounceDelta;
+		node.localPosition+=posSeekVector*bounceDelta;
 
-		Vector3 rotVect=AnglesToVector(T.localEulerAngles);
+		Vector3 rotVect=AnglesToVector(node.localEulerAngles);
 
 		Vector3 rotSeekVector=originalLocalAngles-rotVect;
 
 		rotVect+=rotSeekVector*bounceDelta;
 
 
-		T.localEulerAngles=rotVect;
+		node.localEulerAngles=rotVect;
 
 		if(posSeekVector.magnitude<bounceBackSleepCap && rotSeekVector.magnitude<bounceBackSleepCap*2)
 		{
@@ -421,11 +421,11 @@ public class MudDamage : MonoBehaviour
 		}
 	}
 
-	private void RestoreNode(Transform T, Vector3 originalLocalPos, Vector3 originalLocalAngles)
+	private void RestoreNode(Transform node, Vector3 originalLocalPos, Vector3 originalLocalAngles)
 	{
-		T.localPosition=originalLocalPos;
+		node.localPosition=originalLocalPos;
 		
-		T.localEulerAngles=originalLocalAngles;
+		node.localEulerAngles=originalLocalAngles;
 	}
 
 
