@@ -47,8 +47,8 @@ public class ParcoursMain : MonoBehaviour
 
     public void MissionFailed()
     {
-        var aMan = GameObject.Find("Missions").GetComponent<ManageMission>();
-        aMan.LostMission();
+        var manageMission = GameObject.Find("Missions").GetComponent<ManageMission>();
+        manageMission.LostMission();
     }
 
     public void getStar()

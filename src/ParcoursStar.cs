@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class ParcoursStar : MonoBehaviour
 {
-    private ParcoursMain myWaterLand;
+    private ParcoursMain myMission;
 
     private void Start()
     {
         // Stars must be children of the ParcoursMain object.
-        myWaterLand = (ParcoursMain)transform.parent.GetComponent(typeof(ParcoursMain));
+        myMission = (ParcoursMain)transform.parent.GetComponent(typeof(ParcoursMain));
     }
 
     private void OnTriggerEnter(Collider check)
@@ -17,7 +17,7 @@ public class ParcoursStar : MonoBehaviour
         if (check.gameObject.layer == 8 && gameObject.activeInHierarchy)
         {
             gameObject.SetActive(false);
-            myWaterLand.getStar();
+            myMission.getStar();
         }
     }
 }

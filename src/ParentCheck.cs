@@ -34,7 +34,7 @@ public class ParentCheck : MonoBehaviour
 			{
 				destroyCalled=true;
 
-				DestroyImmediate(this.gameObject);
+				DestroyImmediate(gameObject);
 			}
 		}
 
