@@ -45,13 +45,14 @@ public class PlayerMove : MonoBehaviour
 
     public void Forward(float force)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
         {
-            // In Step 5 any nonzero throttle starts the mission; that input itself is not applied.
-            if (Config.Step == 5)
+            // In stepInGameButNotReady any nonzero throttle starts the mission; that input itself is
+            // not applied.
+            if (Config.Step == Config.stepInGameButNotReady)
                 if (force != 0f)
                 {
-                    Config.Step = 1;
+                    Config.Step = Config.stepInGame;
                     isBreaking = false;
 
                     m_CarControl.brakeInput = breakForce;
@@ -87,7 +88,7 @@ public class PlayerMove : MonoBehaviour
 
     public void Turn(float force)
     {
-        if (Config.Step != 1)
+        if (Config.Step != Config.stepInGame)
             return;
 
         var value = 0f;
@@ -104,22 +105,22 @@ public class PlayerMove : MonoBehaviour
         m_CarControl.steerInput = value;
     }
 
-    public void ResetView(bool b)
+    public void ResetView(bool reset)
     {
-        if (Config.Step != 1 && Config.Step != 5)
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
             return;
-        myCameraMove.setResetView(b);
+        myCameraMove.setResetView(reset);
     }
 
-    public void ShowMap(bool b)
+    public void ShowMap(bool show)
     {
-        if (Config.Step != 1 && Config.Step != 5)
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
         {
             myMap.wholemapHide();
             return;
         }
 
-        if (b)
+        if (show)
             myMap.wholemapShow();
         else
             myMap.wholemapHide();
@@ -127,14 +128,14 @@ public class PlayerMove : MonoBehaviour
 
     public void RotateView(float x, float y)
     {
-        if (Config.Step != 1 && Config.Step != 5)
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
             return;
         myCameraMove.setRotate(new Vector3(x, y, 0));
     }
 
     public void Action()
     {
-        if (Config.Step != 1 && Config.Step != 5)
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
             return;
     }
 
@@ -143,11 +144,11 @@ public class PlayerMove : MonoBehaviour
     /// </summary>
     public void Breaks()
     {
-        if (Config.Step != 1 && Config.Step != 5)
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
             return;
 
-        var aForce = myGyrophare.SetGyro();
-        myGui.RefreshBreakTexture(!aForce);
+        var gyroOn = myGyrophare.SetGyro();
+        myGui.RefreshBreakTexture(!gyroOn);
     }
 
     public void Reset(bool turn)
