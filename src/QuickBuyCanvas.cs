@@ -46,8 +46,8 @@ public class QuickBuyCanvas : MonoBehaviour
 	
 	void Update ()
 	{
-		// Shown only while a story canvas exists and is hidden and Config.Step is 1; testing mode
-		// always forces it on.
+		// Shown only while a story canvas exists and is hidden and Config.Step is stepInGame;
+		// testing mode always forces it on.
 		bool isActive = true;
 		
 		if(StoryCanvas.lastInstance == null)
@@ -59,7 +59,7 @@ public class QuickBuyCanvas : MonoBehaviour
 			if(StoryCanvas.lastInstance.gameObject.activeSelf)
 				isActive = false;
 		}
-		if(Config.Step != 1)
+		if(Config.Step != Config.stepInGame)
 			isActive = false;
 
 		if(DebugListener.isTesting)
@@ -124,7 +124,7 @@ public class QuickBuyCanvas : MonoBehaviour
 	{
 		// -1 is the default when no car is chosen.
 		Config.GARAGE_CAR_OVERRIDE = inValue;
-		UnityEngine.Application.LoadLevel("Garage");
+		Application.LoadLevel("Garage");
 	}
 	
 	public void setCar1()
@@ -203,7 +203,7 @@ public class QuickBuyCanvas : MonoBehaviour
 	
 	public bool isCarUnlocked (int inCar)
 	{
-		bool flag = false;
+		bool unlocked = false;
 		this.initialisePurchaseData();
 		
 		// Cancels this component's pending Invoke calls and clears the countdown flag on every
@@ -225,7 +225,7 @@ public class QuickBuyCanvas : MonoBehaviour
 			// elapsed leaves TimeLeft 82800.
 			if(TimeLeft > 86400 || iapVal == 1)
 			{
-				flag = true;
+				unlocked = true;
 			}
 			else
 			{
@@ -236,16 +236,16 @@ public class QuickBuyCanvas : MonoBehaviour
 		}
 		else if(tmpCarinfo.DateToUnlock)
 		{
-			flag = false;
+			unlocked = false;
 		}
 		else if((tmpCarinfo.StarToUnlock == 0) || (iapVal == 1))
 		{
-			flag = true;
+			unlocked = true;
 		}
 		else
 		{
-			flag = false;
+			unlocked = false;
 		}
-		return flag;
+		return unlocked;
 	}
 }

@@ -49,7 +49,7 @@ public class RaceCheckpoint : MonoBehaviour
 
     void Update()
     {
-        if (Config.Step != 1) return;
+        if (Config.Step != Config.stepInGame) return;
 
         // The lap count selects which per-lap RacePosition list to read, so AIPassCheckByTour must
         // hold at least opt1 entries.
@@ -98,7 +98,7 @@ public class RaceCheckpoint : MonoBehaviour
     }
     public void validCheckPoint()
     {
-        if (Config.Step != 1) return;
+        if (Config.Step != Config.stepInGame) return;
 
         currentCheck.stopClignote();
 

@@ -10,8 +10,8 @@ public class RadarCollide : MonoBehaviour {
 
     void OnCollisionStay(Collision check)
     {
-        // Contact only counts during steps 1 and 5.
-        if (Config.Step != 1 && Config.Step != 5) return;
+        // Contact only counts during stepInGame and stepInGameButNotReady.
+        if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 
         if (check.gameObject.layer == 8 && myMission != null)
             myMission.currentlyCollide();

@@ -32,10 +32,10 @@ public class RescueMain : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        if (Config.Step == 1 && !isFinnished) {
+        if (Config.Step == Config.stepInGame && !isFinnished) {
 			mytime = mytime - Time.deltaTime;
 			// The clock is clamped to 0 and the mission fails. Later frames still run while Step
-			// stays 1.
+			// stays stepInGame.
 			if (mytime < 0) {
 				mytime = 0;
 				missionFailed();

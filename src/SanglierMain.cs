@@ -17,7 +17,7 @@ public class SanglierMain : MonoBehaviour {
 		myWrite.ecrireTopLeft(Msg1,0,true);
 	}
 	void Update () {
-	if (Config.Step == 1) {
+	if (Config.Step == Config.stepInGame) {
 			mytime = mytime - Time.deltaTime;
 			if (mytime < 0)	{
 				mytime = 0;
@@ -27,7 +27,7 @@ public class SanglierMain : MonoBehaviour {
 		}
 	}
 	public void TouchObject(){
-		if (Config.Step == 1) {
+		if (Config.Step == Config.stepInGame) {
 			Config.currentScore ++;
 			audio.Play();
 		}

@@ -63,7 +63,7 @@ public class SanglierOne : MonoBehaviour {
 			myRenderer.enabled = false;
 		}
 
-		if (Config.Step != 1) return;
+		if (Config.Step != Config.stepInGame) return;
 		// Movement starts only once per animal. After it stops, it never starts again.
 		if (dist < ActiveDist && !isOnceActivate) {
 			isActivate = true;
@@ -117,7 +117,7 @@ public class SanglierOne : MonoBehaviour {
 
     void OnCollisionEnter(Collision check)
     {
-        if (Config.Step != 1 || isDead) return;
+        if (Config.Step != Config.stepInGame || isDead) return;
 
         // Death sets isDead, so each animal is scored at most once.
         if (check.gameObject.layer == 8 && !isDead)

@@ -59,7 +59,7 @@ public class StarsMain : MonoBehaviour {
 
 		// Culling runs only when quality refresh is on and no mission is active. Taken stars are
 		// skipped so they never reappear.
-		if (!Config.refreshObjectQuality || Config.MissionStep != 0)
+		if (!Config.refreshObjectQuality || Config.MissionStep != Config.mstepNone)
 			return;
 
 		foreach (StarsOne star in allStars){
