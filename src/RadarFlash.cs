@@ -60,8 +60,8 @@ public class RadarFlash : MonoBehaviour {
 			}
 			
 		
-			float val = maxBright*Mathf.Clamp01(timeFlash);
-			white.brightness = val;
+			float brightness = maxBright*Mathf.Clamp01(timeFlash);
+			white.brightness = brightness;
 			
 			
 			

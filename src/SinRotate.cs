@@ -24,10 +24,10 @@ public class SinRotate : MonoBehaviour {
 		}
 		
 		// Yaw swings DistX degrees either side of the starting angle.
-		float val = Mathf.Sin(timeX)*DistX + (Init);
-		Vector3 v = thisTransform.localEulerAngles;
-		v.y = val;
-		thisTransform.localEulerAngles = v;
+		float yaw = Mathf.Sin(timeX)*DistX + (Init);
+		Vector3 angles = thisTransform.localEulerAngles;
+		angles.y = yaw;
+		thisTransform.localEulerAngles = angles;
 		
 	}
 }

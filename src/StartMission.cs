@@ -189,13 +189,13 @@ public class StartMission : MonoBehaviour {
 			return;
 		}
 
-		// Launching is only allowed while the global step is 1 or 5.
-		if(Config.Step != 1 && Config.Step != 5)
+		// Launching is only allowed while the global step is stepInGame or stepInGameButNotReady.
+		if(Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady)
 			return;
 
 
 		// isGoingOn stops repeated launches while the player stays in the trigger.
-		if(check.gameObject.layer == 8 && Config.MissionStep == 0 && isGoingOn == false)
+		if(check.gameObject.layer == 8 && Config.MissionStep == Config.mstepNone && isGoingOn == false)
 		{
 			emit1.enableEmission = false;
 			emit2.enableEmission = false;
@@ -261,11 +261,11 @@ public class StartMission : MonoBehaviour {
 			{
 				// Only hours, minutes and seconds are shown, so days are dropped; 90000 seconds
 				// shows as 01h 00m 00s.
-				System.TimeSpan t = System.TimeSpan.FromSeconds(unlockTime - Utils.unixTime());
+				System.TimeSpan remaining = System.TimeSpan.FromSeconds(unlockTime - Utils.unixTime());
 				string answer = string.Format("{0:D2}h {1:D2}m {2:D2}s", 
-				                              t.Hours, 
-				                              t.Minutes, 
-				                              t.Seconds);
+				                              remaining.Hours, 
+				                              remaining.Minutes, 
+				                              remaining.Seconds);
 				
 				Text.text = answer;
 			}
@@ -307,8 +307,7 @@ public class StartMission : MonoBehaviour {
 
 	public void startDelayed_Invoke() 
 	{
-		ManageMission manageMission = GetComponentInParent<ManageMission>();
-		manageMission.PreLaunchMission(this);
+		GetComponentInParent<ManageMission>().PreLaunchMission(this);
 
 		isGoingOn = true;
 		
