@@ -64,7 +64,7 @@ public class StartUp : MonoBehaviour {
 				          "DPI : " + Screen.dpi + "(" + Screen.width + ")");
 			}
 			// init ratio for different screen settings
-			float ratio = (float)width/(float)height;
+			float ratio = (float)width/height;
 			// Uses FictifWidth before it is changed below, so this line must stay first.
 			Config.WidthRealRatio 	= width/Config.FictifWidth;
 
@@ -123,11 +123,9 @@ public class StartUp : MonoBehaviour {
 				Config.NOADS = false;
 			}
 			
-			int pad = PlayerPrefs.GetInt("pad",1);
-			Config.PadMode = pad;
+			Config.PadMode = PlayerPrefs.GetInt("pad",1);
 			
-			int quality = PlayerPrefs.GetInt("quality",1);
-			Config.Quality = quality;
+			Config.Quality = PlayerPrefs.GetInt("quality",1);
 			
 			int muteall = PlayerPrefs.GetInt("muteall",0);
 			if(muteall == 0){

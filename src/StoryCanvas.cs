@@ -106,7 +106,7 @@ public class StoryCanvas : MonoBehaviour {
 				currentMissionID = Config.currentMISSION.Id;
 
 				//dont show strings unless we're actually in the mission
-				if (Config.MissionStep != 1 && Config.MissionStep != 2) {
+				if (Config.MissionStep != Config.mstepLoading && Config.MissionStep != Config.mstepInGame) {
 					currentMissionID = 0;
 				}
 			}
@@ -160,8 +160,7 @@ public class StoryCanvas : MonoBehaviour {
 			// Falls back to looking the canvas up by name when no instance is stored.
 			GameObject go = GameObject.Find("panel_story");
 			if (go != null) {
-				StoryCanvas sc = go.GetComponent<StoryCanvas>();
-				lastInstance = sc;
+				lastInstance = go.GetComponent<StoryCanvas>();
 			}
 			Debug.Log("Canvas is now " + lastInstance);
 		}

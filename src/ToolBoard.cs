@@ -31,8 +31,7 @@ public class ToolBoard : MonoBehaviour {
 	public CarPhysics myAircraft {
 		get {
 			if (_myAircraft == null) {
-				GameObject de = CarCache.cachedCar.gameObject;
-				_myAircraft = de.GetComponent<CarPhysics>();
+				_myAircraft = CarCache.cachedCar.gameObject.GetComponent<CarPhysics>();
 			}
 			return _myAircraft;
 		}
@@ -108,8 +107,8 @@ public class ToolBoard : MonoBehaviour {
 		GUI.DrawTexture(rectImgSpeed,SpeedTxt);
 		GUI.Label(rectLabelSpeed,  (myAircraft.Speed * Config.SpeedAdjust).ToString("F0")+" km/h", "GameLabelSpeed");
 
-		// Fuel and XP are shown only while MissionStep is 0; speed is always shown.
-		if(Config.MissionStep != 0) return;
+		// Fuel and XP are shown only while MissionStep is mstepNone; speed is always shown.
+		if(Config.MissionStep != Config.mstepNone) return;
 		// Example: 256 px image, fuel 0.5 gives a fill width of 187 * 0.5 = 93.5 px (before the
 		// 0.45 and WidthRatio scaling).
 		rectTextureFill.width = (fillwaterMax-fillwaterMin)*FillFuelCL;
@@ -121,7 +120,7 @@ public class ToolBoard : MonoBehaviour {
 	}
 
 	void Update(){
-		if(Config.Step != 1 || Config.MissionStep != 0) return;
+		if(Config.Step != Config.stepInGame || Config.MissionStep != Config.mstepNone) return;
 
 		// Distance and fuel change in proportion to absolute speed, so reversing counts too.
 		Config.DistanceKM += Mathf.Abs(myAircraft.Speed) * Time.deltaTime * 0.003f;
