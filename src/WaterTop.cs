@@ -5,12 +5,13 @@ public class WaterTop : MonoBehaviour {
 	public static float lastActivateTime = 0;
 	void OnTriggerEnter (Collider check) {
 		
-		// Only steps 1 and 5 fail the car in water; every other step, 7 included, returns here.
-		if (Config.Step == 7) {
+		// Only stepInGame and stepInGameButNotReady fail the car in water; every other step,
+		// stepIntroCam included, returns here.
+		if (Config.Step == Config.stepIntroCam) {
 			return;
 		}
 		
-		if(Config.Step != 1 && Config.Step !=5) {
+		if(Config.Step != Config.stepInGame && Config.Step !=Config.stepInGameButNotReady) {
 			return;
 		}
 		

@@ -57,7 +57,7 @@ public class WolfOne : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Config.Step != 1 && Config.Step != 5) return;
+		if (Config.Step != Config.stepInGame && Config.Step != Config.stepInGameButNotReady) return;
 		if (!isRunning || isOut) return;
 
 		Vector3 target = checks[currentCheck].position;
@@ -88,7 +88,7 @@ public class WolfOne : MonoBehaviour {
 	}
 
 	void OnCollisionEnter (Collision check) {
-		if (Config.Step != 1 || isOut) return;
+		if (Config.Step != Config.stepInGame || isOut) return;
 
 		// Layer 8 is the player: the car has hit the animal.
 		if (check.gameObject.layer == 8) {
