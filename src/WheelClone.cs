@@ -55,9 +55,9 @@ public class WheelClone : MonoBehaviour {
 		copyWheels (wheelSourceRight, wheelTargetRight);		
 	}
 	
-	public void copyPosition(Transform sourceTransform, Transform targetTransform, bool l = true)
+	public void copyPosition(Transform sourceTransform, Transform targetTransform, bool left = true)
 	{
-		if (l)
+		if (left)
 			targetTransform.localPosition = sourceTransform.localPosition + leftPositionOffset;
 		else
 			targetTransform.localPosition = sourceTransform.localPosition + rightPositionOffset;

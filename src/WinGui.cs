@@ -59,14 +59,14 @@ public class WinGui : MonoBehaviour {
 		myWrite.ecrireMission("Mission  Completed !",0);
 		myWrite.hasFailedExplication = false;
 
-		 int newSatrt = PlayerPrefs.GetInt("mission_"+Config.currentMISSION.Id,0);
+		 int savedStars = PlayerPrefs.GetInt("mission_"+Config.currentMISSION.Id,0);
 		// Only an improvement is saved, and the global STARS total gains just the difference.
 		// Example: saved 1, won 3, STARS grows by 2.
-		if(Config.winNbStar > newSatrt){
+		if(Config.winNbStar > savedStars){
 			// enregistrer
 			PlayerPrefs.SetInt("mission_"+Config.currentMISSION.Id, Config.winNbStar);
 			// enregistrer les étoiles
-			Config.STARS += Config.winNbStar-newSatrt;
+			Config.STARS += Config.winNbStar-savedStars;
 			PlayerPrefs.SetInt("stars",Config.STARS);
 			PlayerPrefs.Save();
 		}
@@ -93,13 +93,13 @@ public class WinGui : MonoBehaviour {
 		// info
 		myScore.text = ""+Config.currentMISSION.starmsg+" : "+ Config.levelTime+" "+Config.currentMISSION.starunite;
 		// star2 3
-		if( Config.currentMISSION.Type == 8 && Config.currentMISSION.opt3 ==3f){
+		if( Config.currentMISSION.Type == Config.typeFollowMe && Config.currentMISSION.opt3 ==3f){
 			goalScore3.text = ": Don't hit the truck";
-		}else if(Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 0f){
+		}else if(Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 0f){
 			goalScore3.text = ": No Cones touched";
-		}else if(Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 1f){
+		}else if(Config.currentMISSION.Type == Config.typeCheckpoint && Config.currentMISSION.opt1 == 1f){
 			goalScore3.text = ": No Grass touched";
-		}else if(Config.currentMISSION.Type == 19 && Config.currentMISSION.opt1 == 1f){
+		}else if(Config.currentMISSION.Type == Config.typeBirds && Config.currentMISSION.opt1 == 1f){
 			goalScore3.text = ": Don't hurt the wolves";
 		}else{
 			goalScore3.text = ": "+Config.currentMISSION.starmsg+" "+Config.currentMISSION.starsigne3+" "+Config.currentMISSION.star3+" "+ Config.currentMISSION.starunite;
