@@ -136,7 +136,7 @@ public class Write : MonoBehaviour{
 	public void ecrireTopLeft( string msg ,int color ,  bool radar){
 		hasRadar = radar;
 		radarAlert = false;
-		if (Config.currentMISSION.Type == 24)
+		if (Config.currentMISSION.Type == Config.typeRace)
 			radarAlert = true;
 		if(GameObject.Find("Beacon"))
 			radarTarget = GameObject.Find("Beacon").transform;
@@ -183,9 +183,9 @@ public class Write : MonoBehaviour{
 		if (hasRadar == true && radarTarget != null)
 		{
 			myParam2Point.calculParam(radarFrom.position,radarTarget.position,radarFrom.eulerAngles.y);
-			// Type 24 turns on radarAlert in ecrireTopLeft. The counting only runs while
-			// Config.Step is 1.
-			if(radarAlert == true && Config.Step  == 1){
+			// typeRace turns on radarAlert in ecrireTopLeft. The counting only runs while
+			// Config.Step is stepInGame.
+			if(radarAlert == true && Config.Step  == Config.stepInGame){
 				// The arrow must point more than 90 degrees off for about 2 accumulated seconds
 				// before the warning turns on. It then decays at 1.5 times that speed, so it
 				// clears after about 1.3 seconds of facing the right way.
@@ -217,9 +217,9 @@ public class Write : MonoBehaviour{
 		// Pause and intro are drawn alone. The early return hides everything else, including the
 		// objective arrow and the counters.
 		if(isPause == true){
-			string jm = "Pause";
-			if(Config.MissionStep != 0){
-				jm = "Pause : Mission " + Config.nbMission.ToString();
+			string pauseText = "Pause";
+			if(Config.MissionStep != Config.mstepNone){
+				pauseText = "Pause : Mission " + Config.nbMission.ToString();
 			}
 			if (initPause == false){
 				initPause=true;
@@ -230,15 +230,15 @@ public class Write : MonoBehaviour{
 				GUI.skin.GetStyle("GameLabelTopLeft").fontSize = Mathf.RoundToInt(22*Config.WidthRatio);
 				GUI.skin.GetStyle("GameLabelTopLeft").padding.right  = Mathf.RoundToInt(10*Config.WidthRatio);
 				GUI.skin.GetStyle("GameLabelTopLeft").normal.textColor = Color.white ;
-				Vector2 value = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(jm) );
-				float w = value.x  + Mathf.RoundToInt(10*Config.WidthRatio);
-				float h = value.y + 4 * Config.WidthRatio ;
+				Vector2 size = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(pauseText) );
+				float w = size.x  + Mathf.RoundToInt(10*Config.WidthRatio);
+				float h = size.y + 4 * Config.WidthRatio ;
 				labelRectPause.x= Screen.width-w;	
 				labelRectPause.y= 12*Config.HeightRatio;	
 				labelRectPause.width= w ;
 				labelRectPause.height= h ;
 			}
-			GUI.Label( labelRectPause , jm  , "GameLabelTopLeft" ) ;
+			GUI.Label( labelRectPause , pauseText  , "GameLabelTopLeft" ) ;
 			return;
 		}
 		else if ( labelIntro == true &&  deltaIntro >0){
@@ -249,9 +249,9 @@ public class Write : MonoBehaviour{
 				GUI.skin.GetStyle("GameLabelTopLeft").fontSize = Mathf.RoundToInt(22*Config.WidthRatio);
 				GUI.skin.GetStyle("GameLabelTopLeft").padding.right  = Mathf.RoundToInt(10*Config.WidthRatio);
 				GUI.skin.GetStyle("GameLabelTopLeft").normal.textColor = Color.white ;
-				Vector2 value = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgIntro) );
-				float w = value.x  + Mathf.RoundToInt(10*Config.WidthRatio);
-				float h = value.y + 4 * Config.WidthRatio ;
+				Vector2 size = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgIntro) );
+				float w = size.x  + Mathf.RoundToInt(10*Config.WidthRatio);
+				float h = size.y + 4 * Config.WidthRatio ;
 				labelRectIntro.x= Screen.width-w;	
 				labelRectIntro.y= 12*Config.HeightRatio;	
 				labelRectIntro.width= w ;
@@ -269,12 +269,12 @@ public class Write : MonoBehaviour{
 					GUI.skin.GetStyle("GameLabelTopLeft").fontSize = Mathf.RoundToInt(30*Config.WidthRatio);
 					GUI.skin.GetStyle("GameLabelTopLeft").padding.right  = Mathf.RoundToInt(10*Config.WidthRatio);
 					GUI.skin.GetStyle("GameLabelTopLeft").normal.textColor = colorMission ;
-					Vector2 value = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgMission) );
-					float w = value.x  + Mathf.RoundToInt(10*Config.WidthRatio);
+					Vector2 size = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgMission) );
+					float w = size.x  + Mathf.RoundToInt(10*Config.WidthRatio);
 					// The mission, XP and total labels all use the font size, padding and colour
 					// set here for GameLabelTopLeft. They are stacked at 12, 64 and 116 times
 					// HeightRatio and sit 5% of screen width in from the right edge.
-					float h = value.y + 4 * Config.WidthRatio ;
+					float h = size.y + 4 * Config.WidthRatio ;
 					labelRectMission.x= Screen.width-w - Screen.width * 0.05f;	
 					labelRectMission.y= 12*Config.HeightRatio;	
 					labelRectMission.width= w ;
@@ -301,9 +301,9 @@ public class Write : MonoBehaviour{
 						
 					// The ".." is added only when measuring, so the label is slightly wider than
 					// msgXP.
-					Vector2 value = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgXP+"..") );
-					float w = value.x  + Mathf.RoundToInt(10*Config.WidthRatio);
-					float h = value.y + 4 * Config.WidthRatio ;
+					Vector2 size = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgXP+"..") );
+					float w = size.x  + Mathf.RoundToInt(10*Config.WidthRatio);
+					float h = size.y + 4 * Config.WidthRatio ;
 					labelRectXP.x= Screen.width-w - Screen.width * 0.05f;	
 					labelRectXP.y= 64*Config.HeightRatio;	
 					labelRectXP.width= w ;
@@ -330,9 +330,9 @@ public class Write : MonoBehaviour{
 					// every pass.
 					initLabelXPTotal=false;
 						
-					Vector2 value = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize(new GUIContent(msgXPTotal+".."));
-					float w = value.x  + Mathf.RoundToInt(10*Config.WidthRatio);
-					float h = value.y + 4 * Config.WidthRatio ;
+					Vector2 size = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize(new GUIContent(msgXPTotal+".."));
+					float w = size.x  + Mathf.RoundToInt(10*Config.WidthRatio);
+					float h = size.y + 4 * Config.WidthRatio ;
 					labelRectXPTotal.x= Screen.width-w - Screen.width * 0.05f;	
 					labelRectXPTotal.y= 116*Config.HeightRatio;	
 					labelRectXPTotal.width= w ;
@@ -366,9 +366,9 @@ public class Write : MonoBehaviour{
 					GUI.skin.GetStyle("GameLabelTopLeft").fontSize = Mathf.RoundToInt(19*Config.WidthRatio);
 					GUI.skin.GetStyle("GameLabelTopLeft").padding.right  = Mathf.RoundToInt(10*Config.WidthRatio);
 					GUI.skin.GetStyle("GameLabelTopLeft").normal.textColor = colorTopLeft ;
-					Vector2 value = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgTopLeft) );
-					float w = value.x  + Mathf.RoundToInt(10*Config.WidthRatio);
-					float h = value.y + 4 * Config.WidthRatio ;
+					Vector2 size = GUI.skin.GetStyle("GameLabelTopLeft").CalcSize( new GUIContent(msgTopLeft) );
+					float w = size.x  + Mathf.RoundToInt(10*Config.WidthRatio);
+					float h = size.y + 4 * Config.WidthRatio ;
 					labelRectTopLeft.x= Screen.width-w;	
 					labelRectTopLeft.y= 12*Config.HeightRatio;	
 					labelRectTopLeft.width= w ;
@@ -393,8 +393,8 @@ public class Write : MonoBehaviour{
 				}
 			}
 			
-			// The per-mission counters are drawn only when MissionStep is 2.
-			if(Config.MissionStep != 2)
+			// The per-mission counters are drawn only when MissionStep is mstepInGame.
+			if(Config.MissionStep != Config.mstepInGame)
 				return;
 			
 			// This runs once for the whole component. Nothing shown here resets initLabelLeft.
@@ -412,7 +412,7 @@ public class Write : MonoBehaviour{
 			Color couleur1 = Color.white; 
 			Color couleur2 = Color.white; 
 			switch(Config.currentMISSION.Type){
-				case 35 :	
+				case Config.typeRadarBoxes :	
 					// colorRouge*2 gives (1.76,0,0), which is brighter than plain colorRouge. It
 					// marks the middle tier for missions with three tiers.
 					if(Config.currentScore == 3 ) 
@@ -425,9 +425,9 @@ public class Write : MonoBehaviour{
 					msg = "Boxes Saved: " +Config.currentScore;
 				break;
 				
-				case 34 :	
+				case Config.typeCarryThings :	
 					// This writes Config.winNbStar while drawing, so the star count is only
-					// updated when OnGUI runs during MissionStep 2 with showGUI on.
+					// updated when OnGUI runs during mstepInGame with showGUI on.
 					if(Config.currentScore >= Config.currentMISSION.opt3 ) {
 						Config.winNbStar = 3;
 					}else if(Config.currentScore >= Config.currentMISSION.opt2 ){
@@ -440,7 +440,7 @@ public class Write : MonoBehaviour{
 					msg = "Cargo: " +Config.currentScore;
 				break;
 				
-				case 33 :
+				case Config.typeCones :
 					// When opt1 is 0, a higher score is worse: reaching opt2 gives 1 star and
 					// reaching opt3 gives 2 stars. When opt1 is 1, a lower score is worse: below
 					// opt2 gives 1 star, below opt3 gives 2 stars, and otherwise 3 stars.
@@ -470,7 +470,7 @@ public class Write : MonoBehaviour{
 					}
 				break;
 				
-				case 5:
+				case Config.typeCheckpoint:
 					if(Config.currentMISSION.opt2 == 1){
 						msg = "Boxes : "+CheckMain.boxCount ;
 						if(CheckMain.boxCount >= Config.currentMISSION.opt3) {
@@ -518,37 +518,37 @@ public class Write : MonoBehaviour{
 					}
 				break;
 				
-				case 2:
+				case Config.typeParking:
 					msg = "Stars collected: " + Config.currentScore + " / 2";
 				break;
 				
-				case 32:
+				case Config.typeRadar:
 					msg = "Stars collected: " + Config.currentScore + " / 2";
 					msg2 = "Arrest progression : "+Config.currentScore2+"%";
 				break;
 				
-				case 22:
+				case Config.typeParcours:
 					msg = "Stars collected: "+ Config.currentScore + " / 2";
 				break;
 				
-				case 25:
+				case Config.typeNoEscape:
 					msg = "Gangsters Crashed: " + Config.currentScore.ToString() + " / 3";
 				break;
 				
-				case 24:
+				case Config.typeRace:
 					msg = "Position : "+ Utils.NbToPos(Mathf.FloorToInt(Config.currentScore2));
 				break;
 				
-				case 29:
+				case Config.typeDodge:
 					msg = "Cars Hit : "+ Config.currentScore.ToString() + "";
 				break;
 				
-				case 36:
+				case Config.typeFindPackages:
 					msg = "Found: "+Config.currentScore;
 					msg2 = "Time: "+Config.levelTime;	
 				break;
 				
-				case 19 :
+				case Config.typeBirds :
 					if(Config.currentScore2 >0){
 						msg2 = "Distance : " + Config.currentScore2.ToString("F1") ;
 					}
@@ -559,19 +559,19 @@ public class Write : MonoBehaviour{
 					}
 				break;
 				
-				case 30 :
+				case Config.typeDemolitionCount :
 					msg = "Exploded things : "+Config.currentScore+" / "+Config.currentMISSION.opt1;
 				break;
-				case 27 :
+				case Config.typePedestrian :
 					msg = "Time Left : " + Config.levelTime + " sec";
 					msg2 = "Animals down : "+Config.currentScore;
 				break;
-				case 31:
+				case Config.typeRescue:
 					msg = "Time Left : " + Config.levelTime + " sec" ;
 					msg2 = "Car Accident : "+Config.currentScore+" m";
 				break ;
 				
-				case 8:
+				case Config.typeFollowMe:
 					
 					if(Config.currentMISSION != null && Config.currentMISSION.opt3 == 3){
 						couleur1=Color.green;
@@ -617,23 +617,23 @@ public class Write : MonoBehaviour{
 			
 			
 			if(msg.Length > 0){
-				Vector2 value;
+				Vector2 size;
 				if(msg2.Length > 0){
-					Vector2 value1 = GUI.skin.GetStyle("GameLabelLeft").CalcSize( new GUIContent(msg) );
-					Vector2 value2 = GUI.skin.GetStyle("GameLabelLeft2").CalcSize( new GUIContent(msg2) );
+					Vector2 size1 = GUI.skin.GetStyle("GameLabelLeft").CalcSize( new GUIContent(msg) );
+					Vector2 size2 = GUI.skin.GetStyle("GameLabelLeft2").CalcSize( new GUIContent(msg2) );
 					// Both lines share the wider of the two measured widths, so msg and msg2 line
 					// up on their right edges.
-					if(value1.x < value2.x)
-						value = value2;
+					if(size1.x < size2.x)
+						size = size2;
 					else
-						value = value1;
+						size = size1;
 				}else{
-					value = GUI.skin.GetStyle("GameLabelLeft").CalcSize( new GUIContent(msg) );
+					size = GUI.skin.GetStyle("GameLabelLeft").CalcSize( new GUIContent(msg) );
 				}
 				
 				
-				float w = value.x  + Mathf.RoundToInt(10*Config.WidthRatio);
-				float h = value.y + 6 * Config.WidthRatio ;
+				float w = size.x  + Mathf.RoundToInt(10*Config.WidthRatio);
+				float h = size.y + 6 * Config.WidthRatio ;
 
 				labelRectLeft.x= Screen.width-w;	
 				// The counters sit 6*HeightRatio under the top-right label. They use that label's
