@@ -23,7 +23,6 @@ public static class Config {
 
     /// <summary>
     /// Step values do not follow play order, so compare against the named constants, not ranges.
-    /// BoxContainer tests against the literal 5.
     /// </summary>
     public const int stepRotation = 0;
     public const int stepIntroCam = 7;
@@ -42,8 +41,7 @@ public static class Config {
     public const int mstepInGame       = 2;
     public const int mstepEnd          = 3;
     /// <summary>
-    /// Mission type ids are sparse and must match OneMission.Type. BoxContainer uses the literals
-    /// 5, 8, 34 and 35.
+    /// Mission type ids are sparse and must match OneMission.Type.
     /// </summary>
     public const int typeFreeFlight    = 0;
     public const int typeParking       = 2;
@@ -94,7 +92,7 @@ public static class Config {
 
     public static bool PauseBecauseInterstitial;
 
-    public static bool isInitailzed;
+    public static bool isInitialized;
 
     /// <summary>
     /// Starts dirty, so the first totalXP read loads from PlayerPrefs.

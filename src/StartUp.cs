@@ -15,8 +15,8 @@ public class StartUp : MonoBehaviour {
 	
 	void Awake () {
 		
-		// The block runs until isInitailzed is set at its end, so later scenes skip it.
-		if (!Config.isInitailzed) {
+		// The block runs until isInitialized is set at its end, so later scenes skip it.
+		if (!Config.isInitialized) {
 
 			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			QualitySettings.SetQualityLevel (1, true);			
@@ -155,7 +155,7 @@ public class StartUp : MonoBehaviour {
 			}
 			
 			Config.guiskin=Resources.Load("MainGui") as GUISkin;
-			Config.isInitailzed=true;
+			Config.isInitialized=true;
 		}
 		
 		
